@@ -1,0 +1,19 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using BraviLor.SDK.Archetypes.Core;
+using BraviLor.SDK.Entities;
+
+namespace OblivionMP.SDK.Common.Archetypes.Mixins;
+
+[EditorBrowsable(EditorBrowsableState.Never)]
+public static class CellDiscoveryOnCell
+{
+    public static bool get_IsDiscovered(in Cell shape)
+        => CellDiscoveryAccessors.GetIsDiscovered(EntityHandle.Of(in shape));
+
+    public static void set_IsDiscovered(in Cell shape, bool value)
+        => CellDiscoveryAccessors.SetIsDiscovered(EntityHandle.Of(in shape), value);
+
+    public static void SetIsDiscovered(this in Cell shape, bool value)
+        => CellDiscoveryAccessors.SetIsDiscovered(EntityHandle.Of(in shape), value);
+}

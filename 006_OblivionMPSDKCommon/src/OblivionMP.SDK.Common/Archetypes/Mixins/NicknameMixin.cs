@@ -1,0 +1,31 @@
+namespace OblivionMP.SDK.Common.Archetypes.Mixins;
+
+using BraviLor.Native.Container;
+using BraviLor.Relay.Common.Oblivion.ECS.Components;
+using BraviLor.SDK.Archetypes;
+using BraviLor.SDK.Archetypes.Access;
+using BraviLor.SDK.Attributes;
+using BraviLor.SDK.Attributes.Generated;
+using BraviLor.SDK.Entities;
+using BraviLor.SDK.Archetypes.Core;
+
+[ArchetypeMixin(Replication.Shadow)]
+[Extends(typeof(Player))]
+[ExplicitComponent(typeof(NicknameComponent))]
+public readonly partial struct NicknameMixin(EntityHandle handle) : IArchetypeMixin
+{
+    public NativeString256 Nickname
+    {
+        get { return NicknameMixinAccessors.GetNickname(in _handle); }
+        set { NicknameMixinAccessors.SetNickname(in _handle, value); }
+    }
+
+    public static class Field
+    {
+        public static Shape<NicknameMixin> All { get; } = Shape.Of<NicknameMixin, NicknameComponent>();
+
+        public static Value<NicknameMixin, NativeString256>
+            Nickname { get; } = Value.Of<NicknameMixin, NicknameComponent, NativeString256>(
+                /* component field */ NicknameComponent.Fields.Nickname);
+    }
+}

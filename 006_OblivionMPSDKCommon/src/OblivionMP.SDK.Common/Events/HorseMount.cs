@@ -1,0 +1,7 @@
+namespace OblivionMP.SDK.Common.Events;
+
+public enum HorseMountReject
+{
+    /// <summary>Another rider already occupies the horse's rider slot; clear their mount first.</summary>
+    Occupied,
+}

@@ -1,0 +1,368 @@
+using BraviLor.SDK.Attributes;
+using BraviLor.SDK.Entities;
+using BraviLor.SDK.Events;
+using BraviLor.Api.Multiplayer.Extensions;
+using BraviLor.Api.Multiplayer.Protocol.Enums;
+using LiteNetLib.Utils;
+using BraviLor.Relay.Common.Oblivion.Rpc;
+using BraviLor.Relay.Common.Oblivion.ECS.Values;
+using OblivionMP.SDK.Common.Archetypes;
+
+namespace OblivionMP.SDK.Common.Events;
+
+[NetworkedEvent(EventScope.Replicate, Policy.CallerFreeze, Reject = typeof(LockChangeReject))]
+public struct LockChangeEvent : INetworkedEvent {
+	[Subject]
+	public MainCharacter? Actor { get; set; }
+	public uint RefId { get; set; }
+	public bool IsLocked { get; set; }
+	public int Level { get; set; }
+	public LockChangeSource Source { get; set; }
+
+	public RelayMessageCode Code => (RelayMessageCode)(20 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var actor = Actor;
+		RpcEntityCodec.WriteOptional<MainCharacter>(writer, ref actor, "Actor");
+		writer.Put(RefId);
+		writer.Put(IsLocked);
+		writer.Put(Level);
+		writer.Put((byte)Source);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(LockpickReject))]
+public struct LockpickClaimEvent : INetworkedEvent {
+	[Subject]
+	public MainCharacter Picker { get; set; }
+	public uint RefId { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(21 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var picker = Picker;
+		RpcEntityCodec.Write<MainCharacter>(writer, ref picker, "Picker");
+		writer.Put(RefId);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+public struct LockpickReleaseEvent : INetworkedEvent {
+	[Subject]
+	public MainCharacter Picker { get; set; }
+	public uint RefId { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(22 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var picker = Picker;
+		RpcEntityCodec.Write<MainCharacter>(writer, ref picker, "Picker");
+		writer.Put(RefId);
+	}
+}
+
+[NetworkedEvent(EventScope.Replicate, Policy.ServerAuthority, Reject = typeof(PlacementChangeReject))]
+public struct PlacementChangeEvent : INetworkedEvent {
+	public uint RefId { get; set; }
+	public BraviLor.Api.Idents.FullCellId Cell { get; set; }
+	public System.Numerics.Vector3 Position { get; set; }
+	public float Rotation { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(23 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		writer.Put(RefId);
+		writer.Put(Cell);
+		Position.Serialize(writer);
+		writer.Put(Rotation);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+public struct PlayerConsumeEvent : INetworkedEvent {
+	[Subject]
+	public Character Character { get; set; }
+	public NetworkFormId Item { get; set; }
+	public ConsumeKind Kind { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(24 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var character = Character;
+		RpcEntityCodec.Write<Character>(writer, ref character, "Character");
+		writer.Put(Item);
+		writer.Put((byte)Kind);
+	}
+}
+
+[NetworkedEvent(EventScope.Replicate, Policy.ServerAuthority, Reject = typeof(PresenceChangeReject))]
+public struct PresenceChangeEvent : INetworkedEvent {
+	public uint RefId { get; set; }
+	public PresenceFlag Flag { get; set; }
+	public bool Value { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(25 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		writer.Put(RefId);
+		writer.Put((byte)Flag);
+		writer.Put(Value);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+public struct ScriptActivationEvent : INetworkedEvent {
+	[Subject]
+	public Character? Instigator { get; set; }
+	[Area]
+	public BraviLor.Api.Idents.AreaId Area { get; set; }
+	public uint RefId { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
+	public ulong Seed { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(26 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var instigator = Instigator;
+		RpcEntityCodec.WriteOptional<Character>(writer, ref instigator, "Instigator");
+		writer.Put(Area);
+		writer.Put(RefId);
+		writer.Put(Script);
+		writer.Put(Seed);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+public struct ScriptButtonChosenEvent : INetworkedEvent {
+	[Subject]
+	public MainCharacter Player { get; set; }
+	[Area]
+	public BraviLor.Api.Idents.AreaId Area { get; set; }
+	public uint RefId { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
+	public sbyte Button { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(27 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var player = Player;
+		RpcEntityCodec.Write<MainCharacter>(writer, ref player, "Player");
+		writer.Put(Area);
+		writer.Put(RefId);
+		writer.Put(Script);
+		writer.Put(Button);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+public struct ScriptDialogueResultEvent : INetworkedEvent {
+	[Subject]
+	public Character Talker { get; set; }
+	[Area]
+	public BraviLor.Api.Idents.AreaId Area { get; set; }
+	public uint RefId { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId TopicInfo { get; set; }
+	public ulong Seed { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(28 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var talker = Talker;
+		RpcEntityCodec.Write<Character>(writer, ref talker, "Talker");
+		writer.Put(Area);
+		writer.Put(RefId);
+		writer.Put(TopicInfo);
+		writer.Put(Seed);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+public struct ScriptHitEvent : INetworkedEvent {
+	[Subject]
+	public Character Attacker { get; set; }
+	[Area]
+	public BraviLor.Api.Idents.AreaId Area { get; set; }
+	public uint RefId { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(29 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var attacker = Attacker;
+		RpcEntityCodec.Write<Character>(writer, ref attacker, "Attacker");
+		writer.Put(Area);
+		writer.Put(RefId);
+		writer.Put(Script);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+public struct ScriptHitWithEvent : INetworkedEvent {
+	[Subject]
+	public Character Attacker { get; set; }
+	[Area]
+	public BraviLor.Api.Idents.AreaId Area { get; set; }
+	public uint RefId { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId Weapon { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(30 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var attacker = Attacker;
+		RpcEntityCodec.Write<Character>(writer, ref attacker, "Attacker");
+		writer.Put(Area);
+		writer.Put(RefId);
+		writer.Put(Script);
+		writer.Put(Weapon);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+public struct ScriptTriggerEnteredEvent : INetworkedEvent {
+	[Subject]
+	public Character Actor { get; set; }
+	[Area]
+	public BraviLor.Api.Idents.AreaId Area { get; set; }
+	public uint RefId { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(31 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var actor = Actor;
+		RpcEntityCodec.Write<Character>(writer, ref actor, "Actor");
+		writer.Put(Area);
+		writer.Put(RefId);
+		writer.Put(Script);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+public struct ScriptTriggerLeftEvent : INetworkedEvent {
+	[Subject]
+	public Character Actor { get; set; }
+	[Area]
+	public BraviLor.Api.Idents.AreaId Area { get; set; }
+	public uint RefId { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(32 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var actor = Actor;
+		RpcEntityCodec.Write<Character>(writer, ref actor, "Actor");
+		writer.Put(Area);
+		writer.Put(RefId);
+		writer.Put(Script);
+	}
+}
+
+[NetworkedEvent(EventScope.Replicate, Policy.ServerAuthority, Reject = typeof(ScriptVariablesChangeReject))]
+public struct ScriptVariablesChangeEvent : INetworkedEvent {
+	public uint RefId { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
+	public ScriptVariablesData Variables { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(33 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		writer.Put(RefId);
+		writer.Put(Script);
+		writer.Put(Variables);
+	}
+}
+
+[NetworkedEvent(EventScope.Replicate, Policy.ServerAuthority, Reject = typeof(SequenceChangeReject))]
+public struct SequenceChangeEvent : INetworkedEvent {
+	public uint RefId { get; set; }
+	public string Sequence { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(34 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		writer.Put(RefId);
+		writer.Put(Sequence);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+public struct ShieldBashEvent : INetworkedEvent {
+	[Subject]
+	public Character Attacker { get; set; }
+	public Character Struck { get; set; }
+	public uint ActionIndex { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(35 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var attacker = Attacker;
+		RpcEntityCodec.Write<Character>(writer, ref attacker, "Attacker");
+		var struck = Struck;
+		RpcEntityCodec.Write<Character>(writer, ref struck, "Struck");
+		writer.Put(ActionIndex);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+public struct SpellCastEvent : INetworkedEvent {
+	[Subject]
+	public Character Caster { get; set; }
+	public NetworkFormId Spell { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(36 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var caster = Caster;
+		RpcEntityCodec.Write<Character>(writer, ref caster, "Caster");
+		writer.Put(Spell);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+public struct SpellReleaseCastEvent : INetworkedEvent {
+	[Subject]
+	public Character Caster { get; set; }
+	public bool IsStaff { get; set; }
+	public System.Numerics.Vector3 AimDirection { get; set; }
+	public uint CastIndex { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(37 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var caster = Caster;
+		RpcEntityCodec.Write<Character>(writer, ref caster, "Caster");
+		writer.Put(IsStaff);
+		AimDirection.Serialize(writer);
+		writer.Put(CastIndex);
+	}
+}
+
+[NetworkedEvent(EventScope.Replicate, Policy.Total)]
+public struct TimeChangeEvent : INetworkedEvent {
+	[Area]
+	public BraviLor.SDK.Archetypes.Core.Area Area { get; set; }
+	public float GameHour { get; set; }
+	public float GameDaysPassed { get; set; }
+	public float TimeScale { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(38 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var area = Area;
+		RpcEntityCodec.Write<BraviLor.SDK.Archetypes.Core.Area>(writer, ref area, "Area");
+		writer.Put(GameHour);
+		writer.Put(GameDaysPassed);
+		writer.Put(TimeScale);
+	}
+}
+
+[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+public struct UndockEvent : INetworkedEvent {
+	[Subject]
+	public Character Character { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(39 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var character = Character;
+		RpcEntityCodec.Write<Character>(writer, ref character, "Character");
+	}
+}
+
+[NetworkedEvent(EventScope.Replicate, Policy.Total)]
+public struct WeatherChangeEvent : INetworkedEvent {
+	[Area]
+	public BraviLor.SDK.Archetypes.Core.Area Area { get; set; }
+	public BraviLor.Relay.Common.Oblivion.FormId WeatherFormId { get; set; }
+	public float TransitionRatio { get; set; }
+	public RelayMessageCode Code => (RelayMessageCode)(40 + NetworkedEventManifest.Offset);
+
+	public void Serialize(NetDataWriter writer) {
+		var area = Area;
+		RpcEntityCodec.Write<BraviLor.SDK.Archetypes.Core.Area>(writer, ref area, "Area");
+		writer.Put(WeatherFormId);
+		writer.Put(TransitionRatio);
+	}
+}

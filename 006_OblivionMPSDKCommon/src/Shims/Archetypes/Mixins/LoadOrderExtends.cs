@@ -1,0 +1,14 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using BraviLor.SDK.Archetypes;
+using BraviLor.SDK.Archetypes.Core;
+
+namespace OblivionMP.SDK.Common.Archetypes.Mixins;
+
+[EditorBrowsable(EditorBrowsableState.Never)]
+internal static class LoadOrderExtends
+{
+    [ModuleInitializer]
+    public static void Register() =>
+        ArchetypeRegistry.Extend(typeof(World), typeof(LoadOrder), LoadOrderAccessors.Components);
+}

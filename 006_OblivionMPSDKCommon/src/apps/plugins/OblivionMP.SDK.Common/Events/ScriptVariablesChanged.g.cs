@@ -1,0 +1,14 @@
+namespace OblivionMP.SDK.Common.Events
+{
+    public enum ScriptVariablesChangeReject
+    {
+        /// <summary>The server refused the change (does not match, or unowned); nothing written.</summary>
+        Refused,
+        /// <summary>The entity no longer exists on the server.</summary>
+        NoEntity,
+        /// <summary>Another peer won arbitration, so the server rejected this change.</summary>
+        Claimed,
+        /// <summary>A per-player variable set by anyone but the changer is rejected — each client keeps its own value.</summary>
+        PerPlayer,
+    }
+}

@@ -1,0 +1,11 @@
+using OblivionMP.SDK.Common.Archetypes.Mixins;
+using BraviLor.SDK.Attributes;
+
+namespace OblivionMP.SDK.Serverside.Archetypes;
+
+[Archetype(
+    Networked = false)]
+[Include(typeof(LeveledListTemplateMixin))]
+public readonly partial struct LeveledListTemplate
+{
+}

@@ -1,0 +1,30 @@
+#nullable enable
+namespace OblivionMP.SDK.Serverside.Generated;
+
+internal sealed class ScriptDialogueResultEventHandlers : global::BraviLor.SDK.Events.INetworkedEventHandlers<global::OblivionMP.SDK.Common.Events.ScriptDialogueResultEvent>
+{
+    private global::OblivionMP.SDK.Serverside.Events.ScriptEventsHandler _scriptEventsHandler;
+
+    public ScriptDialogueResultEventHandlers(global::OblivionMP.SDK.Serverside.Events.ScriptEventsHandler scriptEventsHandler)
+    {
+        _scriptEventsHandler = scriptEventsHandler;
+        After = global::System.Array.Empty<global::System.String>();
+    }
+
+    public global::System.String Mod => "OblivionMP.SDK.Serverside";
+
+    public global::System.Collections.Generic.IReadOnlyList<global::System.String> After { get; }
+
+    public void Run(global::BraviLor.SDK.Attributes.Stage stage, ref global::OblivionMP.SDK.Common.Events.ScriptDialogueResultEvent networkEvent, global::BraviLor.SDK.Events.EventContext context)
+    {
+        switch (stage)
+        {
+            case global::BraviLor.SDK.Attributes.Stage.Validate:
+                _scriptEventsHandler.OnScriptDialogueResultValidate(in networkEvent, context);
+                return;
+            case global::BraviLor.SDK.Attributes.Stage.Apply:
+                _scriptEventsHandler.OnScriptDialogueResult(in networkEvent, context);
+                return;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace OblivionMP.SDK.Serverside.Archetypes;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using BraviLor.SDK.Archetypes;
+
+/// <summary>
+/// Fast-lane access helpers for components of the 'LockpickAttempt' archetype.
+/// </summary>
+[EditorBrowsable(EditorBrowsableState.Never)]
+public static class LockpickAttemptAccessors
+{
+    /// <summary>
+    /// The composed component set. A cached instance — treat as read-only.
+    /// </summary>
+    public static ComponentSet Components { get; } = ComponentSet.Archetype(
+        networked: false,
+        OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.Components
+    );
+}
+
+/// <summary>Module initializer keeping the declared archetype type live under trimming.</summary>
+[EditorBrowsable(EditorBrowsableState.Never)]
+internal static class LockpickAttemptDeclared
+{
+    [ModuleInitializer]
+    public static void Register() => ArchetypeRegistry.Declare(typeof(LockpickAttempt));
+}

@@ -1,0 +1,32 @@
+namespace OblivionMP.SDK.Serverside.Archetypes;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using BraviLor.SDK.Archetypes;
+
+/// <summary>
+/// Fast-lane access helpers for components of the 'Spawner' archetype.
+/// </summary>
+[EditorBrowsable(EditorBrowsableState.Never)]
+public static class SpawnerAccessors
+{
+    /// <summary>
+    /// The composed component set. A cached instance — treat as read-only.
+    /// </summary>
+    public static ComponentSet Components { get; } = ComponentSet.Archetype(
+        networked: false,
+        OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.Components,
+        OblivionMP.SDK.Common.Archetypes.Mixins.BaseIdMixinAccessors.Components,
+        OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.Components,
+        OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.Components,
+        OblivionMP.SDK.Common.Archetypes.Mixins.LevelMixinAccessors.Components,
+        OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.Components
+    );
+}
+
+/// <summary>Module initializer keeping the declared archetype type live under trimming.</summary>
+[EditorBrowsable(EditorBrowsableState.Never)]
+internal static class SpawnerDeclared
+{
+    [ModuleInitializer]
+    public static void Register() => ArchetypeRegistry.Declare(typeof(Spawner));
+}

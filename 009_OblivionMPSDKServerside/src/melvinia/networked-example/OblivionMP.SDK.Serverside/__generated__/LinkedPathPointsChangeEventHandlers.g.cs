@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+
+using OblivionMP.SDK.Common.Events;
+using OblivionMP.SDK.Serverside.Events;
+
+using BraviLor.SDK.Attributes;
+using BraviLor.SDK.Events;
+
+#pragma warning disable CS9113
+namespace OblivionMP.SDK.Serverside.Generated;
+
+internal sealed class LinkedPathPointsChangeEventHandlers(RefStateEventsHandler refStateEventsHandler) : INetworkedEventHandlers<LinkedPathPointsChangeEvent>
+{
+    public string Mod => "OblivionMP.SDK.Serverside";
+    public IReadOnlyList<string> After { get; } = [];
+
+    public void Run(Stage stage, ref LinkedPathPointsChangeEvent networkEvent, EventContext context)
+    {
+        switch (stage)
+        {
+            case Stage.Validate:
+                refStateEventsHandler.OnLinkedPathPointsChangeValidate(in networkEvent, context);
+                break;
+            case Stage.Intercept:
+                refStateEventsHandler.OnLinkedPathPointsChange(in networkEvent, context);
+                break;
+        }
+    }
+}

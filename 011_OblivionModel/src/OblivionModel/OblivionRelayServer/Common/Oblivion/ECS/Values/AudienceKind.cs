@@ -1,0 +1,8 @@
+namespace BraviLor.Relay.Common.Oblivion.ECS.Values;
+
+public enum AudienceKind : byte
+{
+    World,
+
+    Player,
+}

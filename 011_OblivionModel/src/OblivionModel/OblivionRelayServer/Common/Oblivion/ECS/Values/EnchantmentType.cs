@@ -1,0 +1,9 @@
+namespace BraviLor.Relay.Common.Oblivion.ECS.Values;
+
+public enum EnchantmentType
+{
+    Scroll,
+    Staff,
+    Weapon,
+    Apparel
+}

@@ -1,0 +1,7 @@
+namespace BraviLor.Relay.Common.Oblivion.ECS.Values.Scripting;
+
+public enum QuestScriptPolicy : byte
+{
+    Run   = 0,
+    Block = 1 << 0,
+}

@@ -1,0 +1,6 @@
+namespace BraviLor.Relay.Common.Oblivion;
+
+internal static class OblivionVitals
+{
+    public const float KillHealth = 1f;
+}

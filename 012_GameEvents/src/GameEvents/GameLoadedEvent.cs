@@ -1,0 +1,17 @@
+using System.ComponentModel;
+using BraviLor.Api.Interop.Registry;
+using BraviLor.Api.Mapping.Tags;
+
+namespace OblivionMpCSharpMod.GameEvents;
+
+[EditorBrowsable(EditorBrowsableState.Never)]
+[InteropType]
+public struct GameLoadedEvent : IAlwaysPropagates
+{
+    public byte Reserved;
+
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public static int Id;
+
+    int IInteropType.GetClassId() => Id;
+}

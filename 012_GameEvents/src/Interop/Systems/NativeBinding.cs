@@ -1,0 +1,6 @@
+namespace OblivionMpCSharpMod.Interop.Systems;
+
+internal interface INativeBinding
+{
+    bool IsValid { get; }
+}

@@ -1,0 +1,35 @@
+using Friflo.Engine.ECS;
+using Microsoft.Extensions.Logging;
+using OblivionMpCSharpMod.Logging;
+using BraviLor.Api.Attributes;
+using BraviLor.Api.ECS;
+using BraviLor.Api.ECS.Components;
+using BraviLor.Api.ECS.Managers;
+using BraviLor.Relay.Client;
+
+namespace OblivionMpCSharpMod.ECS.Components;
+
+[NativeComponent(mapping: true, removeOnDelete: false)]
+internal partial struct LocalAnimationComponent : IComponent
+{
+    public partial class NativeEntityDeleteImpl : IEntityDeleteImpl
+    {
+        public unsafe partial struct NativeBinding
+        {
+            public bool IsValid => Target != null && OnEntityDeleteHandler != null;
+
+            public void EnsureValid()
+            {
+                EnsureValid("LocalAnimationComponent.NativeEntityDeleteImpl");
+            }
+
+            public void EnsureValid(string path)
+            {
+                if (Target == null)
+                    throw new InvalidOperationException($"{path}.Target is null");
+                if (OnEntityDeleteHandler == null)
+                    throw new InvalidOperationException($"{path}.OnEntityDeleteHandler is null");
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace OblivionMpCSharpMod.Save;
+
+internal static class PlayerSaveFormat
+{
+    public const ushort Version = 4;
+}

@@ -1,0 +1,6 @@
+namespace OblivionMpCSharpMod.Utils;
+
+internal static class SpawnUtils
+{
+    public static nint Pawn;
+}

@@ -1,0 +1,20 @@
+using System;
+using LiteNetLib.Utils;
+
+namespace Ixdetro.Native.Serialization;
+
+public static class NetDataWriterExtensions
+{
+    //
+    // Writes the bytes at a pointer, of given size, into the writer.
+    //
+
+    public static unsafe void Put(this NetDataWriter writer, byte* value, int length)
+    {
+        writer.ResizeIfNeed(length);
+
+        fixed (byte* destination = writer.Data)
+            Buffer.MemoryCopy(value, destination + writer.Length, length, length);
+        writer.SetPosition(writer.Length + length);
+    }
+}
