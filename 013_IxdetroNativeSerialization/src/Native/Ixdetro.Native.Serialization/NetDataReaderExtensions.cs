@@ -1,7 +1,7 @@
 using System;
 using LiteNetLib.Utils;
 
-namespace Ixdetro.Native.Serialization;
+namespace BraviLor.Native.Serialization;
 
 public static class NetDataReaderExtensions
 {

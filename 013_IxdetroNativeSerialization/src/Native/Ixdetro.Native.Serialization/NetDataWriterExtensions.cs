@@ -1,7 +1,7 @@
 using System;
 using LiteNetLib.Utils;
 
-namespace Ixdetro.Native.Serialization;
+namespace BraviLor.Native.Serialization;
 
 public static class NetDataWriterExtensions
 {
@@ -11,7 +11,7 @@ public static class NetDataWriterExtensions
 
     public static unsafe void Put(this NetDataWriter writer, byte* value, int length)
     {
-        writer.ResizeIfNeed(length);
+        writer.EnsureFit(length);
 
         fixed (byte* destination = writer.Data)
             Buffer.MemoryCopy(value, destination + writer.Length, length, length);

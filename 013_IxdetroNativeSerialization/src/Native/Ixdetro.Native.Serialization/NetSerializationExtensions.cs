@@ -1,8 +1,8 @@
 using System;
 using LiteNetLib.Utils;
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 
-namespace Ixdetro.Native.Serialization;
+namespace BraviLor.Native.Serialization;
 
 public static class NetSerializationExtensions
 {
