@@ -28,6 +28,20 @@ public unsafe struct NativeString64
     public bool IsWide => _wide != 0;
 
     public void CopyTo(byte* destination) => ((ReadOnlySpan<byte>)_bytes)[.._length].CopyTo(new Span<byte>(destination, _length));
+
+    // The characters of value, narrow (UTF-8) or wide (UTF-16)
+    public NativeString64(string value, bool isWide)
+    {
+        byte[] bytes = isWide ? System.Text.Encoding.Unicode.GetBytes(value) : System.Text.Encoding.UTF8.GetBytes(value);
+        if (bytes.Length > 62) throw new ArgumentOutOfRangeException(nameof(value));
+        bytes.CopyTo(_bytes);
+        _length = (byte)bytes.Length;
+        _wide = isWide ? (byte)1 : (byte)0;
+    }
+
+    public override string ToString() => IsWide
+        ? System.Text.Encoding.Unicode.GetString(((ReadOnlySpan<byte>)_bytes)[.._length])
+        : System.Text.Encoding.UTF8.GetString(((ReadOnlySpan<byte>)_bytes)[.._length]);
 }
 
 public unsafe struct NativeString256
@@ -48,4 +62,18 @@ public unsafe struct NativeString256
     public bool IsWide => _wide != 0;
 
     public void CopyTo(byte* destination) => ((ReadOnlySpan<byte>)_bytes)[.._length].CopyTo(new Span<byte>(destination, _length));
+
+    // The characters of value, narrow (UTF-8) or wide (UTF-16)
+    public NativeString256(string value, bool isWide)
+    {
+        byte[] bytes = isWide ? System.Text.Encoding.Unicode.GetBytes(value) : System.Text.Encoding.UTF8.GetBytes(value);
+        if (bytes.Length > 254) throw new ArgumentOutOfRangeException(nameof(value));
+        bytes.CopyTo(_bytes);
+        _length = (byte)bytes.Length;
+        _wide = isWide ? (byte)1 : (byte)0;
+    }
+
+    public override string ToString() => IsWide
+        ? System.Text.Encoding.Unicode.GetString(((ReadOnlySpan<byte>)_bytes)[.._length])
+        : System.Text.Encoding.UTF8.GetString(((ReadOnlySpan<byte>)_bytes)[.._length]);
 }

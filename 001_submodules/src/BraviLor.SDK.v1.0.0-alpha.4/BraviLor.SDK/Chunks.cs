@@ -9,7 +9,7 @@ using BraviLor.SDK.Entities;
 namespace BraviLor.SDK.Chunks;
 
 [EditorBrowsable(EditorBrowsableState.Never)]
-public readonly ref struct ComponentChunk
+public readonly ref partial struct ComponentChunk
 {
     private readonly ref byte _origin;
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using BraviLor.Api;
 using BraviLor.Api.Attributes;
 using BraviLor.Api.DI;
-using BraviLor.Api.Helpers;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Entities;
 using BraviLor.Api.Idents;

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using Friflo.Engine.ECS;
 using BraviLor.Api.Idents;
 using BraviLor.Api.Multiplayer.ECS.Components;
-using BraviLor.Api.Multiplayer.Subscriptions.Other;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Core;
 using BraviLor.SDK.Chunks;
@@ -60,8 +59,7 @@ namespace BraviLor.SDK.Server.Entities
 			{
 				get
 				{
-					var value = new T();
-					value.Handle = new EntityHandle(_buffer[_index], _api);
+					var value = new T { Handle = new EntityHandle(_buffer[_index], _api) };
 					return value;
 				}
 			}

@@ -66,22 +66,22 @@ internal sealed class ServerNetworkedEventCoordinator<T>(
                 var refused = new EventContext(
                     origin,
                     false,
-                    EventCancellation.Cancelled(PolicyCancellerName));
+                    EventCancellation.Cancelled(PolicyCancellerName, null));
                 Refuse(ref networkEvent, refused);
                 return;
             }
         }
 
-        var context = new EventContext(origin, false);
-        RunStage(Stage.PreTick, ref networkEvent, context);
-        RunStage(Stage.PreProcess, ref networkEvent, context);
+        var context = new EventContext(origin, false, new EventCancellation());
+        RunStage(Stage.Validate, ref networkEvent, context);
+        RunStage(Stage.Filter, ref networkEvent, context);
         if (context.IsCancelled) {
             Refuse(ref networkEvent, context);
             return;
         }
 
-        RunStage(Stage.Process, ref networkEvent, context);
-        RunStage(Stage.PostProcess, ref networkEvent, context);
+        RunStage(Stage.Apply, ref networkEvent, context);
+        RunStage(Stage.Observe, ref networkEvent, context);
         if (TryResolveAudience(networkEvent, out var audience)) {
             sender.SendAccepted(contract.Code, audience, origin, Serialize(networkEvent));
         }
@@ -93,18 +93,18 @@ internal sealed class ServerNetworkedEventCoordinator<T>(
         payload.Put(context.CancelledBy);
         contract.WriteReason(payload, context.CancellationReason);
         sender.SendRefusal(contract.Code, context.Origin, payload);
-        RunStage(Stage.PostTick, ref networkEvent, context);
+        RunStage(Stage.Rejected, ref networkEvent, context);
     }
 
     private bool TryResolveAudience(in T networkEvent, out EventAudience audience) {
         audience = default;
         switch (contract.Scope) {
-            case EventScope.None:
+            case EventScope.Server:
                 return false;
             case EventScope.Global:
                 audience = EventAudience.Global;
                 return true;
-            case EventScope.Entity:
+            case EventScope.Single:
                 audience = EventAudience.Single(contract.Target(networkEvent));
                 return true;
             case EventScope.Area:

@@ -24,11 +24,11 @@ internal sealed class ServerNetworkedEventPolicy(ServerNetworkedEventScopes scop
         }
 
         return policy switch {
-            Policy.None => true,
-            Policy.Impossible => false,
-            Policy.RequiresMetadataOwner => Required(subject, "[Subject]").TryGetOwner(out var owner) && owner == origin,
-            Policy.RequiresCellMasterClient => scopes.TryFindCell(Required(cell, "[Cell]"), out var claimed) && claimed.MasterClient == origin,
-            Policy.RequiresAreaMasterClient => scopes.TryFindArea(Required(area, "[Area]"), out var claimed) && claimed.MasterClient == origin,
+            Policy.Anyone => true,
+            Policy.ServerAuthoritative => false,
+            Policy.SubjectOwner => Required(subject, "[Subject]").TryGetOwner(out var owner) && owner == origin,
+            Policy.CellMaster => scopes.TryFindCell(Required(cell, "[Cell]"), out var claimed) && claimed.MasterClient == origin,
+            Policy.AreaMaster => scopes.TryFindArea(Required(area, "[Area]"), out var claimed) && claimed.MasterClient == origin,
             _ => throw new ArgumentOutOfRangeException(nameof(policy), policy, "Unhandled networked event policy."),
         };
     }

@@ -52,7 +52,7 @@ internal sealed class ServerNetworkedEventSender(
 
     private List<PlayerId> PlayersIn(EventAudience audience) {
         switch (audience.Kind) {
-            case EventScope.Entity:
+            case EventScope.Single:
                 return [audience.Player];
             case EventScope.Global:
                 var everyone = new List<PlayerId>();

@@ -1,6 +1,7 @@
 using System;
 using BraviLor.Api.DI;
 using BraviLor.Api.Idents;
+using BraviLor.SDK.Entities;
 using BraviLor.SDK.Events;
 using BraviLor.SDK.Server.Entities;
 

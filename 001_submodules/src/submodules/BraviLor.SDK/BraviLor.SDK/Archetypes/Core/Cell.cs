@@ -11,8 +11,6 @@ using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Access;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Mapping;
-using NativeWrappers = BraviLor.Api.Multiplayer.NativeWrappers;
 
 namespace BraviLor.SDK.Archetypes.Core;
 

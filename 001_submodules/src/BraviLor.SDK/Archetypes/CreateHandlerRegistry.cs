@@ -1,0 +1,13 @@
+using BraviLor.SDK.Entities;
+
+namespace BraviLor.SDK.Archetypes;
+
+/// <summary>Handlers run on each new entity that carries their archetype's components.</summary>
+public static class CreateHandlerRegistry
+{
+    private static readonly EntityHandlers Handlers = new();
+
+    public static void Observe(ComponentSet components, EntityHandler handler) => Handlers.Observe(components, handler);
+
+    internal static void Run(in EntityHandle entity) => Handlers.Run(entity);
+}

@@ -1,0 +1,8 @@
+// Stand-in for BraviLor.Api.Generators.DeriveSaveSerializableAttribute: marks a value whose save code a source
+// generator writes (the generated parts are checked in by hand here).
+namespace BraviLor.Api.Generators;
+
+[AttributeUsage(AttributeTargets.Struct | AttributeTargets.Class, AllowMultiple = true)]
+public sealed class DeriveSaveSerializableAttribute : Attribute
+{
+}
