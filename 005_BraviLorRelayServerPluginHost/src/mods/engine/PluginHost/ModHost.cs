@@ -8,13 +8,9 @@ using BraviLor.Api.ECS.Registry;
 using BraviLor.Api.ECS.Worlds;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ConflictResolution;
-using BraviLor.Api.Multiplayer.ECS.Registry;
-using BraviLor.Api.Multiplayer.Interning;
-using BraviLor.Api.Multiplayer.Interop;
 using BraviLor.Api.Multiplayer.RPC;
 using BraviLor.Api.Multiplayer.Serialization;
 using BraviLor.Api.Multiplayer.Protocol.Enums;
-using BraviLor.Api.Interop;
 using BraviLor.Relay.Server.Sdk;
 using BraviLor.Relay.Server.Sdk.ConflictResolution;
 using BraviLor.Relay.Server.Sdk.Ecs;
@@ -77,7 +73,7 @@ internal class DI : DependencyContainerBase
         Container.RegisterMany<TSystem>(serviceTypeCondition: t => t == typeof(ModSystemBase) || t == typeof(TSystem));
 }
 
-public static class ModHost
+public static unsafe class ModHost
 {
     [ThreadStatic] private static DI? _services;
     [ThreadStatic] private static PinnedDelegateStore? _delegateStore;
