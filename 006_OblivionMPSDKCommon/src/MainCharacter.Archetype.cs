@@ -20,7 +20,7 @@ namespace OblivionMP.SDK.Common.Archetypes;
 /// <summary>
 /// An actor controlled by another player
 /// </summary>
-[Archetype(Replication = BraviLor.SDK.Attributes.Replication.Auto)]
+[Archetype(Replication = BraviLor.SDK.Attributes.Replication.Both)]
 [ExplicitComponent(typeof(MainCharacterComponent))]
 [IncludeArchetype(typeof(Character))]
 [Include(typeof(Appearance), "")]

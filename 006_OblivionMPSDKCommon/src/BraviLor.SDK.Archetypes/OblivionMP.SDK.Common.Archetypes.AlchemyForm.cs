@@ -5,20 +5,9 @@ using System.Numerics;
 using System.Runtime.CompilerServices;
 using BraviLor.Api.Multiplayer.ECS.Tags;
 using BraviLor.Native.Container;
-using BraviLor.Native.Tasks;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
-using BraviLor.Relay.Common.Oblivion.ECS.Data;
-using BraviLor.Relay.Common.Oblivion.ECS.Info;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Abilities;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Alchemy;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Animations;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Leveling;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Magic;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Quests;
 using BraviLor.Relay.Common.Oblivion.ECS.Values.Scripting;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Stats;
-using BraviLor.Relay.Common.BraviLor10.ECS.Values;
 using BraviLor.SDK.Entities;
 using BraviLor.SDK.Archetypes;
 
@@ -38,7 +27,7 @@ namespace OblivionMP.SDK.Common.Archetypes
         /// <summary>
         /// Sets <see cref="AlchemyFormComponent.Value"/> through the typed value accessor. Local peer is the only writer (request-protocol off by default).
         /// </summary>
-        public static void SetValue(in EntityHandle handle, uint value) => handle.Write<AlchemyFormComponent, uint>(AlchemyFormComponent.Fields.Value, value, WriteKind.Local);
+        public static void SetValue(in EntityHandle handle, uint value) => handle.Write<AlchemyFormComponent, uint>(AlchemyFormComponent.Fields.Value, value, WriteKind.Override);
         /// <summary>
         /// Tries to read the component; returns <c>false</c> when absent.
         /// </summary>
@@ -59,7 +48,7 @@ namespace OblivionMP.SDK.Common.Archetypes
         /// <summary>
         /// Sets <see cref="AlchemyFormComponent.Weight"/> through the typed value accessor. Local peer is the only writer (request-protocol off by default).
         /// </summary>
-        public static void SetWeight(in EntityHandle handle, float value) => handle.Write<AlchemyFormComponent, float>(AlchemyFormComponent.Fields.Weight, value, WriteKind.Local);
+        public static void SetWeight(in EntityHandle handle, float value) => handle.Write<AlchemyFormComponent, float>(AlchemyFormComponent.Fields.Weight, value, WriteKind.Override);
         /// <summary>
         /// Tries to read the component; returns <c>false</c> when absent.
         /// </summary>
@@ -80,7 +69,7 @@ namespace OblivionMP.SDK.Common.Archetypes
         /// <summary>
         /// Sets <see cref="AlchemyFormComponent.Flags"/> through the typed value accessor. Local peer is the only writer (request-protocol off by default).
         /// </summary>
-        public static void SetFlags(in EntityHandle handle, byte value) => handle.Write<AlchemyFormComponent, byte>(AlchemyFormComponent.Fields.Flags, value, WriteKind.Local);
+        public static void SetFlags(in EntityHandle handle, byte value) => handle.Write<AlchemyFormComponent, byte>(AlchemyFormComponent.Fields.Flags, value, WriteKind.Override);
         /// <summary>
         /// Tries to read the component; returns <c>false</c> when absent.
         /// </summary>
@@ -101,7 +90,7 @@ namespace OblivionMP.SDK.Common.Archetypes
         /// <summary>
         /// Sets <see cref="AlchemyFormComponent.Name"/> through the typed value accessor. Local peer is the only writer (request-protocol off by default).
         /// </summary>
-        public static void SetName(in EntityHandle handle, NativeString256 value) => handle.Write<AlchemyFormComponent, NativeString256>(AlchemyFormComponent.Fields.Name, value, WriteKind.Local);
+        public static void SetName(in EntityHandle handle, NativeString256 value) => handle.Write<AlchemyFormComponent, NativeString256>(AlchemyFormComponent.Fields.Name, value, WriteKind.Override);
         /// <summary>
         /// Tries to read the component; returns <c>false</c> when absent.
         /// </summary>
@@ -122,7 +111,7 @@ namespace OblivionMP.SDK.Common.Archetypes
         /// <summary>
         /// Sets <see cref="AlchemyFormComponent.ModelPath"/> through the typed value accessor. Local peer is the only writer (request-protocol off by default).
         /// </summary>
-        public static void SetModelPath(in EntityHandle handle, NativeString256 value) => handle.Write<AlchemyFormComponent, NativeString256>(AlchemyFormComponent.Fields.ModelPath, value, WriteKind.Local);
+        public static void SetModelPath(in EntityHandle handle, NativeString256 value) => handle.Write<AlchemyFormComponent, NativeString256>(AlchemyFormComponent.Fields.ModelPath, value, WriteKind.Override);
         /// <summary>
         /// Tries to read the component; returns <c>false</c> when absent.
         /// </summary>
@@ -143,7 +132,7 @@ namespace OblivionMP.SDK.Common.Archetypes
         /// <summary>
         /// Sets <see cref="AlchemyFormComponent.IconPath"/> through the typed value accessor. Local peer is the only writer (request-protocol off by default).
         /// </summary>
-        public static void SetIconPath(in EntityHandle handle, NativeString256 value) => handle.Write<AlchemyFormComponent, NativeString256>(AlchemyFormComponent.Fields.IconPath, value, WriteKind.Local);
+        public static void SetIconPath(in EntityHandle handle, NativeString256 value) => handle.Write<AlchemyFormComponent, NativeString256>(AlchemyFormComponent.Fields.IconPath, value, WriteKind.Override);
         /// <summary>
         /// Tries to read the component; returns <c>false</c> when absent.
         /// </summary>
@@ -168,7 +157,7 @@ namespace OblivionMP.SDK.Common.Archetypes
         public static void SetEffects(scoped in EntityHandle handle, in NativeList<MagicEffectEntry> value)
         {
             if (!handle.Mirrors<AlchemyFormComponent, NativeList<MagicEffectEntry>>(AlchemyFormComponent.Fields.Effects)) return;
-            handle.GetComponent<AlchemyFormComponent>().SetEffects(ref value);
+            handle.GetComponent<AlchemyFormComponent>().SetEffects(in value);
         }
 
         public static MagicEffectEntry GetEffects(scoped in EntityHandle handle, int index) => handle.GetComponent<AlchemyFormComponent>().GetEffects(index);
@@ -176,21 +165,21 @@ namespace OblivionMP.SDK.Common.Archetypes
         public static void SetEffects(scoped in EntityHandle handle, int index, in MagicEffectEntry value)
         {
             if (!handle.Mirrors<AlchemyFormComponent, NativeList<MagicEffectEntry>>(AlchemyFormComponent.Fields.Effects)) return;
-            handle.GetComponent<AlchemyFormComponent>().SetEffects(index, ref value);
+            handle.GetComponent<AlchemyFormComponent>().SetEffects(index, in value);
         }
 
-        public static bool ContainsEffects(scoped in EntityHandle handle, in MagicEffectEntry value) => handle.GetComponent<AlchemyFormComponent>().ContainsEffects(ref value);
+        public static bool ContainsEffects(scoped in EntityHandle handle, in MagicEffectEntry value) => handle.GetComponent<AlchemyFormComponent>().ContainsEffects(in value);
 
         public static void AddEffects(scoped in EntityHandle handle, in MagicEffectEntry value)
         {
             if (!handle.Mirrors<AlchemyFormComponent, NativeList<MagicEffectEntry>>(AlchemyFormComponent.Fields.Effects)) return;
-            handle.GetComponent<AlchemyFormComponent>().AddEffects(ref value);
+            handle.GetComponent<AlchemyFormComponent>().AddEffects(in value);
         }
 
         public static void InsertEffects(scoped in EntityHandle handle, int index, in MagicEffectEntry value)
         {
             if (!handle.Mirrors<AlchemyFormComponent, NativeList<MagicEffectEntry>>(AlchemyFormComponent.Fields.Effects)) return;
-            handle.GetComponent<AlchemyFormComponent>().InsertEffects(index, ref value);
+            handle.GetComponent<AlchemyFormComponent>().InsertEffects(index, in value);
         }
 
         public static MagicEffectEntry RemoveAtEffects(scoped in EntityHandle handle, int index)

@@ -5,20 +5,9 @@ using System.Numerics;
 using System.Runtime.CompilerServices;
 using BraviLor.Api.Multiplayer.ECS.Tags;
 using BraviLor.Native.Container;
-using BraviLor.Native.Tasks;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
-using BraviLor.Relay.Common.Oblivion.ECS.Data;
-using BraviLor.Relay.Common.Oblivion.ECS.Info;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Abilities;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Alchemy;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Animations;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Leveling;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Magic;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Quests;
 using BraviLor.Relay.Common.Oblivion.ECS.Values.Scripting;
-using BraviLor.Relay.Common.Oblivion.ECS.Values.Stats;
-using BraviLor.Relay.Common.BraviLor10.ECS.Values;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Entities;
 using BraviLor.SDK.Archetypes;
@@ -29,7 +18,7 @@ namespace OblivionMP.SDK.Common.Archetypes
 {
     [Archetype(Replication = (Replication)5)]
     [ExplicitComponent(typeof(SpellFormComponent))]
-    [ExplicitCollection(nameof(global::BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent.Effects))]
+    [ExplicitCollection("Effects")]
     public readonly struct SpellForm : IArchetype, IArchetypeQueryable, IEntityShape
     {
         private readonly EntityHandle _handle;

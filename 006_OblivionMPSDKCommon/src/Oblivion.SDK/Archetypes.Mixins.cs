@@ -80,7 +80,7 @@ public static class ContainerTemplateMixinAccessors
     public static bool GetIsOwnedByMerchant(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent>().IsOwnedByMerchant;
     
     /// <summary>Write IsOwnedByMerchant. No-op on read-only handles.</summary>
-    public static void SetIsOwnedByMerchant(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.IsOwnedByMerchant, value, global::BraviLor.SDK.Entities.WriteKind.ChangedOnly);
+    public static void SetIsOwnedByMerchant(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.IsOwnedByMerchant, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
     /// <summary>Try-read IsOwnedByMerchant.</summary>
     public static bool TryGetIsOwnedByMerchant(in global::BraviLor.SDK.Entities.EntityHandle handle, out bool value)
     {
@@ -91,7 +91,7 @@ public static class ContainerTemplateMixinAccessors
     public static bool GetRespawns(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent>().Respawns;
     
     /// <summary>Write Respawns. No-op on read-only handles.</summary>
-    public static void SetRespawns(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.Respawns, value, global::BraviLor.SDK.Entities.WriteKind.ChangedOnly);
+    public static void SetRespawns(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.Respawns, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
     /// <summary>Try-read Respawns.</summary>
     public static bool TryGetRespawns(in global::BraviLor.SDK.Entities.EntityHandle handle, out bool value)
     {
@@ -102,7 +102,7 @@ public static class ContainerTemplateMixinAccessors
     public static bool GetIsRollPending(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent>().IsRollPending;
     
     /// <summary>Write IsRollPending. No-op on read-only handles.</summary>
-    public static void SetIsRollPending(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.IsRollPending, value, global::BraviLor.SDK.Entities.WriteKind.ChangedOnly);
+    public static void SetIsRollPending(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.IsRollPending, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
     /// <summary>Try-read IsRollPending.</summary>
     public static bool TryGetIsRollPending(in global::BraviLor.SDK.Entities.EntityHandle handle, out bool value)
     {
@@ -113,7 +113,7 @@ public static class ContainerTemplateMixinAccessors
     public static uint GetMerchantRefId(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent>().MerchantRefId;
     
     /// <summary>Write MerchantRefId. No-op on read-only handles.</summary>
-    public static void SetMerchantRefId(in global::BraviLor.SDK.Entities.EntityHandle handle, uint value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, uint>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.MerchantRefId, value, global::BraviLor.SDK.Entities.WriteKind.ChangedOnly);
+    public static void SetMerchantRefId(in global::BraviLor.SDK.Entities.EntityHandle handle, uint value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, uint>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.MerchantRefId, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
     /// <summary>Try-read MerchantRefId.</summary>
     public static bool TryGetMerchantRefId(in global::BraviLor.SDK.Entities.EntityHandle handle, out uint value)
     {
@@ -124,7 +124,7 @@ public static class ContainerTemplateMixinAccessors
     public static int GetBarterGold(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent>().BarterGold;
     
     /// <summary>Write BarterGold. No-op on read-only handles.</summary>
-    public static void SetBarterGold(in global::BraviLor.SDK.Entities.EntityHandle handle, int value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, int>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.BarterGold, value, global::BraviLor.SDK.Entities.WriteKind.ChangedOnly);
+    public static void SetBarterGold(in global::BraviLor.SDK.Entities.EntityHandle handle, int value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent, int>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerTemplateComponent.Fields.BarterGold, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
     /// <summary>Try-read BarterGold.</summary>
     public static bool TryGetBarterGold(in global::BraviLor.SDK.Entities.EntityHandle handle, out int value)
     {

@@ -2,7 +2,6 @@ using System.Numerics;
 using BraviLor.SDK.Attributes;
 using BraviLor.Api.Multiplayer.ECS.Values;
 using BraviLor.Api.Idents;
-using BraviLor.Api.Multiplayer.Codecs;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using BraviLor.Relay.Common.Oblivion.Rpc;
 using BraviLor.Relay.Common.Oblivion.Rpc.Values;

@@ -12,7 +12,7 @@ public sealed class NativeComponentAttribute : Attribute
         bool hasDefaultCtor = false, bool managedInitCascade = false, bool fullBurst = false, bool cachedPtrs = false,
         bool excludeStandardMask = false, bool excludeApiMask = false, bool copyOnConvert = false,
         bool autoRegistration = false, bool disable = false, bool acceptsFromPeer = false, bool genNotifyChanged = false,
-        bool dispose = false, bool integrated = false)
+        bool dispose = false, bool integrated = false, bool AddToStartup = false, bool AddToShutdown = false)
     {
     }
 }

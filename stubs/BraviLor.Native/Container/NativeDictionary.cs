@@ -1,6 +1,6 @@
 // Stand-in for BraviLor.Native.Container.NativeDictionary<TKey, TValue, THash>: a hash map owned by a native
 // allocator, hashing keys with THash. Copies of the struct share one storage, as copies of the native handle share
-// one buffer; here the storage is a managed dictionary.
+// one buffer; here the storage is a managed dictionary behind a handle.
 using System.Collections;
 using BraviLor.Native.Logging;
 using BraviLor.Native.LowLevel;
@@ -11,11 +11,12 @@ public struct NativeDictionary<TKey, TValue, THash> : IEnumerable<KeyValuePair<T
     where TKey : notnull
     where THash : struct, IEqualityComparer<TKey>
 {
-    private Dictionary<TKey, TValue>? _map;
+    private int _handle;
+    private readonly Dictionary<TKey, TValue>? _map => NativeHandles<Dictionary<TKey, TValue>>.Get(_handle);
 
     public NativeDictionary(int size, AllocatorKind allocatorKind, NativeLogLevel logLevel = default)
     {
-        _map = new Dictionary<TKey, TValue>(size, default(THash));
+        _handle = NativeHandles<Dictionary<TKey, TValue>>.Add(new Dictionary<TKey, TValue>(size, default(THash)));
     }
 
     public readonly bool IsCreated => _map != null;
@@ -28,7 +29,7 @@ public struct NativeDictionary<TKey, TValue, THash> : IEnumerable<KeyValuePair<T
     public bool TryCreate(AllocatorKind allocatorKind = AllocatorKind.Heap, NativeLogLevel logLevel = default)
     {
         if (_map != null) return true;
-        _map = new Dictionary<TKey, TValue>(default(THash));
+        _handle = NativeHandles<Dictionary<TKey, TValue>>.Add(new Dictionary<TKey, TValue>(default(THash)));
         return true;
     }
 
@@ -91,7 +92,11 @@ public struct NativeDictionary<TKey, TValue, THash> : IEnumerable<KeyValuePair<T
 
     public readonly ReadOnly AsReadOnly() => new(this);
 
-    public void Dispose() => _map = null;
+    public void Dispose()
+    {
+        NativeHandles<Dictionary<TKey, TValue>>.Free(_handle);
+        _handle = 0;
+    }
 
     public readonly Dictionary<TKey, TValue>.Enumerator GetEnumerator() => (_map ?? new Dictionary<TKey, TValue>()).GetEnumerator();
 

@@ -1,5 +1,5 @@
 // Stand-in for BraviLor.Native.Container.NativeList<T>: a growable list owned by a native allocator. Copies of the
-// struct share one storage, as copies of the native handle share one buffer; here the storage is a managed list.
+// struct share one storage, as copies of the native handle share one buffer; here the storage is a managed list behind a handle.
 using System.Collections;
 using BraviLor.Native.Logging;
 using BraviLor.Native.LowLevel;
@@ -8,12 +8,13 @@ namespace BraviLor.Native.Container;
 
 public struct NativeList<T> : IEnumerable<T>, IDisposable
 {
-    private List<T>? _items;
+    private int _handle;
+    private readonly List<T>? _items => NativeHandles<List<T>>.Get(_handle);
     private AllocatorKind _kind;
 
     public NativeList(int initialCapacity, AllocatorKind allocatorKind, NativeLogLevel logLevel = default)
     {
-        _items = new List<T>(initialCapacity);
+        _handle = NativeHandles<List<T>>.Add(new List<T>(initialCapacity));
         _kind = allocatorKind;
     }
 
@@ -35,7 +36,7 @@ public struct NativeList<T> : IEnumerable<T>, IDisposable
     public bool TryCreate(AllocatorKind allocatorKind = AllocatorKind.Heap, NativeLogLevel logLevel = default)
     {
         if (_items != null) return true;
-        _items = new List<T>();
+        _handle = NativeHandles<List<T>>.Add(new List<T>());
         _kind = allocatorKind;
         return true;
     }
@@ -82,7 +83,11 @@ public struct NativeList<T> : IEnumerable<T>, IDisposable
 
     public readonly ReadOnly AsReadOnly() => new(this);
 
-    public void Dispose() => _items = null;
+    public void Dispose()
+    {
+        NativeHandles<List<T>>.Free(_handle);
+        _handle = 0;
+    }
 
     public readonly List<T>.Enumerator GetEnumerator() => (_items ?? []).GetEnumerator();
 

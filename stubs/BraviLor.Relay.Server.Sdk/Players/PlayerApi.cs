@@ -19,6 +19,13 @@ public sealed unsafe class PlayerApi(PlayerApiPointers pointers) : IPlayers
         return ToList(result, pointers.PlayersInCell(pointers.Context, cell.AreaId.Value, cell.CellId.Value, result, MaxPlayers));
     }
 
+    /// <summary>Asks the native server to give the cells this player is master of to other players in them.</summary>
+    public void RotateCellMasters(PlayerId player)
+    {
+        if (pointers.RotateCellMasters != null)
+            pointers.RotateCellMasters(pointers.Context, player.Value);
+    }
+
     private static List<PlayerId> ToList(byte* players, int count)
     {
         var list = new List<PlayerId>(count);

@@ -11,4 +11,7 @@ public unsafe struct PlayerApiPointers
 
     /// <summary>(context, area, cell, result, capacity) → how many connected players are in the cell.</summary>
     public delegate* unmanaged<nint, int, uint, byte*, int, int> PlayersInCell;
+
+    /// <summary>(context, player): hands each cell the player is master of to another player in it.</summary>
+    public delegate* unmanaged<nint, byte, void> RotateCellMasters;
 }

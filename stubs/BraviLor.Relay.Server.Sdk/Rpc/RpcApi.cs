@@ -54,7 +54,7 @@ public sealed unsafe class RpcApi
             return 0;
         var reader = new NetDataReader(new ReadOnlySpan<byte>(payload, length).ToArray());
         using (ComponentWriteContext.EnterServerAuthoring(_time!.GetCurrentTime(), _changes!))
-            handler(new ServerEventHeader(new PlayerId(player)), reader);
+            handler(new ServerEventHeader(new PlayerId(player), code), reader);
         return 1;
     }
 

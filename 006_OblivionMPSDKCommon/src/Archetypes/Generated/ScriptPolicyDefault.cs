@@ -32,19 +32,42 @@ public static class ScriptPolicyDefaultAccessors
 [EditorBrowsable(EditorBrowsableState.Never)]
 public static class ScriptPolicyDefaultOnWorld
 {
-    public static QuestScriptPolicy get_Quests(in World shape) => ScriptPolicyDefaultAccessors.GetQuests(EntityHandle.Of(in shape));
-    public static void set_Quests(in World shape, QuestScriptPolicy value) => ScriptPolicyDefaultAccessors.SetQuests(EntityHandle.Of(in shape), value);
+    extension(in World shape)
+    {
+        public QuestScriptPolicy Quests
+        {
+            get => ScriptPolicyDefaultAccessors.GetQuests(EntityHandle.Of(in shape));
+            set => ScriptPolicyDefaultAccessors.SetQuests(EntityHandle.Of(in shape), value);
+        }
+
+        public DialogueResultPolicy DialogueResults
+        {
+            get => ScriptPolicyDefaultAccessors.GetDialogueResults(EntityHandle.Of(in shape));
+            set => ScriptPolicyDefaultAccessors.SetDialogueResults(EntityHandle.Of(in shape), value);
+        }
+
+        public ActorScriptPolicy Actors
+        {
+            get => ScriptPolicyDefaultAccessors.GetActors(EntityHandle.Of(in shape));
+            set => ScriptPolicyDefaultAccessors.SetActors(EntityHandle.Of(in shape), value);
+        }
+
+        public ObjectScriptPolicy Objects
+        {
+            get => ScriptPolicyDefaultAccessors.GetObjects(EntityHandle.Of(in shape));
+            set => ScriptPolicyDefaultAccessors.SetObjects(EntityHandle.Of(in shape), value);
+        }
+
+        public ScriptTargetPolicy Targets
+        {
+            get => ScriptPolicyDefaultAccessors.GetTargets(EntityHandle.Of(in shape));
+            set => ScriptPolicyDefaultAccessors.SetTargets(EntityHandle.Of(in shape), value);
+        }
+    }
+
     public static void SetQuests(this in World shape, QuestScriptPolicy value) => ScriptPolicyDefaultAccessors.SetQuests(EntityHandle.Of(in shape), value);
-    public static DialogueResultPolicy get_DialogueResults(in World shape) => ScriptPolicyDefaultAccessors.GetDialogueResults(EntityHandle.Of(in shape));
-    public static void set_DialogueResults(in World shape, DialogueResultPolicy value) => ScriptPolicyDefaultAccessors.SetDialogueResults(EntityHandle.Of(in shape), value);
     public static void SetDialogueResults(this in World shape, DialogueResultPolicy value) => ScriptPolicyDefaultAccessors.SetDialogueResults(EntityHandle.Of(in shape), value);
-    public static ActorScriptPolicy get_Actors(in World shape) => ScriptPolicyDefaultAccessors.GetActors(EntityHandle.Of(in shape));
-    public static void set_Actors(in World shape, ActorScriptPolicy value) => ScriptPolicyDefaultAccessors.SetActors(EntityHandle.Of(in shape), value);
     public static void SetActors(this in World shape, ActorScriptPolicy value) => ScriptPolicyDefaultAccessors.SetActors(EntityHandle.Of(in shape), value);
-    public static ObjectScriptPolicy get_Objects(in World shape) => ScriptPolicyDefaultAccessors.GetObjects(EntityHandle.Of(in shape));
-    public static void set_Objects(in World shape, ObjectScriptPolicy value) => ScriptPolicyDefaultAccessors.SetObjects(EntityHandle.Of(in shape), value);
     public static void SetObjects(this in World shape, ObjectScriptPolicy value) => ScriptPolicyDefaultAccessors.SetObjects(EntityHandle.Of(in shape), value);
-    public static ScriptTargetPolicy get_Targets(in World shape) => ScriptPolicyDefaultAccessors.GetTargets(EntityHandle.Of(in shape));
-    public static void set_Targets(in World shape, ScriptTargetPolicy value) => ScriptPolicyDefaultAccessors.SetTargets(EntityHandle.Of(in shape), value);
     public static void SetTargets(this in World shape, ScriptTargetPolicy value) => ScriptPolicyDefaultAccessors.SetTargets(EntityHandle.Of(in shape), value);
 }

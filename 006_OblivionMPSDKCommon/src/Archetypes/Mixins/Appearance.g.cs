@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using BraviLor.Native.Container;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
-using BraviLor.Runtime.ECS.Safety;
 using BraviLor.SDK;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Access;

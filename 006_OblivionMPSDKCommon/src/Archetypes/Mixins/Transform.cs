@@ -9,7 +9,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Reactive)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(TransformComponent))]
 public readonly struct Transform : IArchetypeMixin, IArchetypeQueryable, IEntityShape {
 

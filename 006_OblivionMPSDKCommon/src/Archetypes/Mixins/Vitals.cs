@@ -8,7 +8,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Reactive)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(VitalsComponent))]
 public readonly struct Vitals : IArchetypeMixin, IArchetypeQueryable, IEntityShape {
 

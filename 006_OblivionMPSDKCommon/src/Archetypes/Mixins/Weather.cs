@@ -9,7 +9,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Reactive)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(WeatherComponent))]
 [Extends(typeof(Area), "")]
 public readonly struct Weather : IArchetypeMixin, IArchetypeQueryable, IEntityShape {

@@ -11,7 +11,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Reactive)]
+[ArchetypeMixin(Replication.Both)]
 [Extends(typeof(World), "")]
 [ExplicitComponent(typeof(WorldStateComponent))]
 [ExplicitCollection("Flags")]

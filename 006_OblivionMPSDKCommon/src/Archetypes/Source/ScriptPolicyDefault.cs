@@ -11,7 +11,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
  * User-configured script policy default overrides. (BYOV-120)
  */
-[ArchetypeMixin(Broadcast), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ScriptPolicyDefaultComponent)), Extends(typeof(World))]
+[ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ScriptPolicyDefaultComponent)), Extends(typeof(World))]
 public readonly struct ScriptPolicyDefault : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {
     private readonly EntityHandle _handle;

@@ -14,7 +14,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
  * Per-entity script variable mailbox. (BYOV-93)
  */
-[ArchetypeMixin(Broadcast), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ScriptVariablesComponent)), ExplicitCollection(nameof(Variables))]
+[ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ScriptVariablesComponent)), ExplicitCollection(nameof(Variables))]
 public readonly struct ScriptVariables : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {
     private readonly EntityHandle _handle;

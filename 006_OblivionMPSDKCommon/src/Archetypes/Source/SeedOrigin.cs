@@ -11,7 +11,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
  * Where the entity came from.
  * (BYOV-20)
  */
-[ArchetypeMixin(Broadcast), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SeedOriginComponent))]
+[ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SeedOriginComponent))]
 public readonly struct SeedOrigin : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {
     private readonly EntityHandle _handle;

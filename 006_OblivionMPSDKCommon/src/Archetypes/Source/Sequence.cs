@@ -12,7 +12,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
  * FormRef string id of the most recently finished TES4Sequence (BYOV-119). A bounded *last* value, not a
  * run history.
  */
-[ArchetypeMixin(Broadcast), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SequenceComponent))]
+[ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SequenceComponent))]
 public readonly struct Sequence : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {
     private readonly EntityHandle _handle;

@@ -10,7 +10,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
  * Singleton stamp that owns the server ref id counter (BYOV-33).
  */
-[ArchetypeMixin(Broadcast), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ServerRefIdsComponent)), Extends(typeof(World))]
+[ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ServerRefIdsComponent)), Extends(typeof(World))]
 public readonly struct ServerRefIdMark : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {
     private readonly EntityHandle _handle;

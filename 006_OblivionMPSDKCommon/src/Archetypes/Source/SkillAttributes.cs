@@ -13,7 +13,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
  * TES4IplstObject::_customAttrs bounded attribute key-value sidecar. (BYOV-107)
  */
-[ArchetypeMixin(Client), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SkillAttributesComponent)), ExplicitCollection(nameof(Attribute))]
+[ArchetypeMixin(ToGameOnly), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SkillAttributesComponent)), ExplicitCollection("Attribute")]
 public readonly struct SkillAttributes : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {
     private readonly EntityHandle _handle;

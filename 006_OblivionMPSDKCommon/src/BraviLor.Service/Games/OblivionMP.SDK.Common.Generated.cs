@@ -6,12 +6,13 @@ using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Attributes.Generated;
 using BraviLor.SDK.Entities;
 using System.ComponentModel;
+using Access = BraviLor.SDK.Archetypes.Access;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins
 {
     /// <summary>AI intent producer state - pending behavior queue.</summary>
     [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-    [ArchetypeMixin(Replication.Bidirectional)]
+    [ArchetypeMixin(Replication.Both)]
     [ExplicitComponent(typeof(AiIntentComponent))]
     [ExplicitCollection(nameof(AiIntentComponent.Fields.Queue))]
     public readonly struct AiIntent : IArchetypeMixin, IArchetypeQueryable, IEntityShape
@@ -75,7 +76,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins
         }
     }
     /// <summary>AI state reporter - mirrors current runtime state.</summary>
-    [ArchetypeMixin(Replication.Authoritative)]
+    [ArchetypeMixin(Replication.ServerAuthoritative)]
     [ExplicitComponent(typeof(AiStateComponent))]
     public readonly struct AiState : IArchetypeMixin, IArchetypeQueryable, IEntityShape
     {

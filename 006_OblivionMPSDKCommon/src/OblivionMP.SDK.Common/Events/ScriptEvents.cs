@@ -11,16 +11,12 @@ using System.ComponentModel;
 
 namespace OblivionMP.SDK.Common.Events;
 
-[EventScope(EventScope.Area)]
-[EventPolicy(Policy.RelayAndTrust)]
-public readonly record struct ScriptHitEvent(MainCharacter Attacker, AreaId Area, uint RefId, FormId Script);
-
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptHitEventContract : INetworkedEventContract<ScriptHitEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(ushort)(29 + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
-    public Policy Policy => Policy.RelayAndTrust;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptHitEvent networkEvent) => EntityHandle.Of(networkEvent.Attacker);
 
@@ -70,16 +66,12 @@ public sealed class ScriptHitEventContract : INetworkedEventContract<ScriptHitEv
     }
 }
 
-[EventScope(EventScope.Area)]
-[EventPolicy(Policy.RelayAndTrust)]
-public readonly record struct ScriptHitWithEvent(MainCharacter Attacker, AreaId Area, uint RefId, FormId Script, FormId Weapon);
-
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptHitWithEventContract : INetworkedEventContract<ScriptHitWithEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(ushort)(30 + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
-    public Policy Policy => Policy.RelayAndTrust;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptHitWithEvent networkEvent) => EntityHandle.Of(networkEvent.Attacker);
 
@@ -131,16 +123,12 @@ public sealed class ScriptHitWithEventContract : INetworkedEventContract<ScriptH
     }
 }
 
-[EventScope(EventScope.Area)]
-[EventPolicy(Policy.RelayAndTrust)]
-public readonly record struct ScriptTriggerEnteredEvent(MainCharacter Actor, AreaId Area, uint RefId, FormId Script);
-
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptTriggerEnteredEventContract : INetworkedEventContract<ScriptTriggerEnteredEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(ushort)(31 + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
-    public Policy Policy => Policy.RelayAndTrust;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptTriggerEnteredEvent networkEvent) => EntityHandle.Of(networkEvent.Actor);
 
@@ -190,16 +178,12 @@ public sealed class ScriptTriggerEnteredEventContract : INetworkedEventContract<
     }
 }
 
-[EventScope(EventScope.Area)]
-[EventPolicy(Policy.RelayAndTrust)]
-public readonly record struct ScriptTriggerLeftEvent(MainCharacter Actor, AreaId Area, uint RefId, FormId Script);
-
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptTriggerLeftEventContract : INetworkedEventContract<ScriptTriggerLeftEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(ushort)(32 + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
-    public Policy Policy => Policy.RelayAndTrust;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptTriggerLeftEvent networkEvent) => EntityHandle.Of(networkEvent.Actor);
 
@@ -249,16 +233,12 @@ public sealed class ScriptTriggerLeftEventContract : INetworkedEventContract<Scr
     }
 }
 
-[EventScope(EventScope.Global)]
-[EventPolicy(Policy.None)]
-public readonly record struct ScriptVariablesChangeEvent(uint RefId, FormId Script, ScriptVariablesData Variables);
-
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptVariablesChangeEventContract : INetworkedEventContract<ScriptVariablesChangeEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(ushort)(33 + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Global;
-    public Policy Policy => Policy.None;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptVariablesChangeEvent networkEvent) => null;
 
@@ -304,16 +284,12 @@ public sealed class ScriptVariablesChangeEventContract : INetworkedEventContract
     }
 }
 
-[EventScope(EventScope.Area)]
-[EventPolicy(Policy.RelayAndTrust)]
-public readonly record struct ScriptButtonChosenEvent(MainCharacter Player, AreaId Area, uint RefId, FormId Script, sbyte Button);
-
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptButtonChosenEventContract : INetworkedEventContract<ScriptButtonChosenEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(ushort)(27 + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
-    public Policy Policy => Policy.RelayAndTrust;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptButtonChosenEvent networkEvent) => EntityHandle.Of(networkEvent.Player);
 
@@ -365,16 +341,12 @@ public sealed class ScriptButtonChosenEventContract : INetworkedEventContract<Sc
     }
 }
 
-[EventScope(EventScope.Area)]
-[EventPolicy(Policy.RelayAndTrust)]
-public readonly record struct ScriptDialogueResultEvent(Character Talker, AreaId Area, uint RefId, FormId TopicInfo, ulong Seed);
-
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptDialogueResultEventContract : INetworkedEventContract<ScriptDialogueResultEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(ushort)(28 + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
-    public Policy Policy => Policy.RelayAndTrust;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptDialogueResultEvent networkEvent) => EntityHandle.Of(networkEvent.Talker);
 

@@ -20,6 +20,6 @@ internal static class GameplayRpcContracts
     [ClientToClients]
     public static void ProjectileAimUpdate(NetworkId caster, Vector3 aimDirection, Vector3 spawnPosition, uint castIndex) { }
 
-    [ClientToClients(RelayMode.Preload)]
+    [ClientToClients(RelayMode.GlobalOthers)]
     public static void GroupTimeSkip(float gameHour, float gameDaysPassed, float timeScale) { }
 }

@@ -1,5 +1,3 @@
-using BraviLor.Api.Items.Records;
-using BraviLor.Api.Model;
 
 namespace BraviLor.Relay.Common.Oblivion.Items;
 public static partial class Items 

@@ -32,18 +32,18 @@ public partial struct AppearanceComponent : IOwnershipBased
     public static partial class Fields
     {
         public static readonly Field<AppearanceComponent, NativeDictionary<NativeString256, NativeString256, NativeStringHash256>> FaceMatOverride = new(
-            0,
-            c => c.FaceMatOverride,
+            20,
+            c => c._faceMatOverride,
             (ref AppearanceComponent c, NativeDictionary<NativeString256, NativeString256, NativeStringHash256> v) => c.SetFaceMatOverride(in v),
             (ref AppearanceComponent c, NativeDictionary<NativeString256, NativeString256, NativeStringHash256> v, int e) => c.FaceMatOverride_SetFromApi(v, e),
-            c => (c._apiMask & (1 << 0)) != 0
+            c => (c._apiMask & (1 << 20)) != 0
         );
         public static readonly Field<AppearanceComponent, NativeDictionary<byte, Vector4, ByteHash>> HairColor = new(
-            1,
-            c => c.HairColor,
+            21,
+            c => c._hairColor,
             (ref AppearanceComponent c, NativeDictionary<byte, Vector4, ByteHash> v) => c.SetHairColor(in v),
             (ref AppearanceComponent c, NativeDictionary<byte, Vector4, ByteHash> v, int e) => c.HairColor_SetFromApi(v, e),
-            c => (c._apiMask & (1 << 1)) != 0
+            c => (c._apiMask & (1 << 21)) != 0
         );
     }
     #pragma warning restore CS8618

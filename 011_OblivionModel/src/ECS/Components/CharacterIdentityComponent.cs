@@ -2,7 +2,6 @@ using System;
 using LiteNetLib;
 using LiteNetLib.Utils;
 using BraviLor.Api.Attributes;
-using BraviLor.Api.Mapping.ECS.Components;
 using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ECS.Components;

@@ -14,7 +14,6 @@ using BraviLor.Native.Container;
 using BraviLor.Native.Logging;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using INetworkedComponent = BraviLor.Api.Multiplayer.ECS.Components.INetworkedComponent;
-using IComponent = Friflo.Engine.ECS.IComponent;
 using LiteNetLib.Utils;
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 [EditorBrowsable(EditorBrowsableState.Never)]

@@ -41,6 +41,13 @@ public sealed class Field<TComponent, TValue> where TComponent : struct
     public Field(int id, Func<TComponent, TValue> get, Setter set, Setter setFromApi, Func<TComponent, bool> wasSetFromApi)
         : this(id, get, set, (ref TComponent component, TValue value, int _) => setFromApi(ref component, value), wasSetFromApi) { }
 
+    // A generator version whose setters take the value by reference
+    public delegate void InSetter(ref TComponent component, in TValue value);
+
+    public Field(int id, Func<TComponent, TValue> get, InSetter set, InSetter setApi, Func<TComponent, bool> has)
+        : this(id, get, (ref TComponent component, TValue value) => set(ref component, in value),
+            (ref TComponent component, TValue value, int _) => setApi(ref component, in value), has) { }
+
     public int Id { get; }
 
     public TValue Get(in TComponent component) => _get(component);

@@ -15,6 +15,11 @@ public sealed class DeriveINetworkedComponentAttribute : Attribute
 
     public DeriveINetworkedComponentAttribute(NetworkVisibility visibility) { }
 
+    public DeriveINetworkedComponentAttribute(SerializableMode FullState, bool ReliableInitialFullState)
+    {
+        Mode = FullState;
+    }
+
     public SerializableMode Mode { get; set; }
     public SerializableMode Writers { get; set; }
     public bool ExposeWrapper { get; set; }

@@ -7,5 +7,10 @@ public readonly struct ServerEventHeader
 {
     public ServerEventHeader(PlayerId sender) { Sender = sender; }
 
+    public ServerEventHeader(PlayerId sender, ushort eventCode) : this(sender) { EventCode = eventCode; }
+
     public PlayerId Sender { get; }
+
+    /// <summary>The message's code (offset included).</summary>
+    public ushort EventCode { get; }
 }

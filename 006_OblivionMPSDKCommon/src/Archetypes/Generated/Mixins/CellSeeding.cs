@@ -7,7 +7,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.SyncToAll)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.CellSeedingComponent))]
 [BraviLor.SDK.Attributes.Extends(typeof(Cell), "")]
 public readonly struct CellSeeding : IArchetypeMixin

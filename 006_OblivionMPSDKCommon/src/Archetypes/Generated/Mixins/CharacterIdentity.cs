@@ -6,7 +6,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.SyncToAll)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.CharacterIdentityComponent))]
 public readonly struct CharacterIdentity : IArchetypeMixin
 {

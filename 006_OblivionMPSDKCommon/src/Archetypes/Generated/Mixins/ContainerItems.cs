@@ -7,10 +7,10 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.SyncToClients)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ContainerItemsComponent))]
 [ExplicitCollection("Items")]
-public readonly struct ContainerItems : IInventory
+public readonly struct ContainerItems : IArchetypeMixin, IInventory
 {
 
     public static class Field

@@ -3,6 +3,7 @@ using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Access;
+using Access = BraviLor.SDK.Archetypes.Access;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Attributes.Generated;
 using BraviLor.SDK.Entities;
@@ -10,7 +11,7 @@ using BraviLor.Native.Container;
 
 namespace OblivionMP.SDK.Common.Archetypes;
 
-[Archetype(Replication = Replication.Common)]
+[Archetype(Replication = Replication.Both)]
 [ExplicitComponent(typeof(AlchemyFormComponent))]
 [ExplicitCollection("Effects")]
 public readonly struct AlchemyForm : IArchetype, IArchetypeQueryable, IEntityShape

@@ -1,7 +1,6 @@
 using LiteNetLib.Utils;
 using BraviLor.Api.Multiplayer.ECS.Values;
 using BraviLor.Api.Multiplayer.Protocol.Enums;
-using BraviLor.Api.Multiplayer.Rpc;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using BraviLor.Relay.Common.Oblivion.Rpc;
 using BraviLor.SDK.Entities;
@@ -10,7 +9,7 @@ using BraviLor.SDK.Generated;
 using OblivionMP.SDK.Common.Archetypes;
 using OblivionMP.SDK.Common.Events;
 namespace OblivionMP.SDK.Common.Events{
-[BraviLor.SDK.Attributes.NetworkedEvent(BraviLor.SDK.Attributes.EventScope.Cell, BraviLor.SDK.Attributes.Policy.AuthorityOwned)]
+[BraviLor.SDK.Attributes.NetworkedEvent(BraviLor.SDK.Attributes.EventScope.Cell, BraviLor.SDK.Attributes.Policy.SubjectOwner)]
 public struct HorseDismountedEvent: INetworkedEvent{
 [BraviLor.SDK.Attributes.Subject]
 public Character Rider{get;set;}

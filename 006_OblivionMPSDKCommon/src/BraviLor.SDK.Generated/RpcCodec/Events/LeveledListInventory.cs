@@ -1,7 +1,6 @@
 using LiteNetLib.Utils;
 using BraviLor.Api.Multiplayer.ECS.Values;
 using BraviLor.Api.Multiplayer.Protocol.Enums;
-using BraviLor.Api.Multiplayer.Rpc;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using BraviLor.Relay.Common.Oblivion.Rpc;
 using BraviLor.SDK.Entities;
@@ -11,7 +10,7 @@ using OblivionMP.SDK.Common.Archetypes;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
 using OblivionMP.SDK.Common.Events;
 namespace OblivionMP.SDK.Common.Events{
-[BraviLor.SDK.Attributes.NetworkedEvent(BraviLor.SDK.Attributes.EventScope.Cell, BraviLor.SDK.Attributes.Policy.Open, Reject=typeof(LinkedPathPointsChangeReject))]
+[BraviLor.SDK.Attributes.NetworkedEvent(BraviLor.SDK.Attributes.EventScope.Cell, BraviLor.SDK.Attributes.Policy.Anyone, Reject=typeof(LinkedPathPointsChangeReject))]
 public struct LinkedPathPointsChangeEvent: INetworkedEvent{
 public uint RefId{get;set;}
 public LinkedPathPoints State{get;set;}

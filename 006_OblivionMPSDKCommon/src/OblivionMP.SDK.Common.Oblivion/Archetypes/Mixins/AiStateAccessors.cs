@@ -19,7 +19,7 @@ public static class AiStateAccessors
     public static bool TryGetReportedSeq(in EntityHandle handle, out ushort value)
     {
         AiStateComponent comp = default;
-        if (handle.TryGetComponent<AiStateComponent>(ref comp))
+        if (handle.TryGetComponent<AiStateComponent>(out comp))
         {
             value = comp.ReportedSeq;
             return true;
@@ -38,7 +38,7 @@ public static class AiStateAccessors
     public static bool TryGetPackageFormId(in EntityHandle handle, out uint value)
     {
         AiStateComponent comp = default;
-        if (handle.TryGetComponent<AiStateComponent>(ref comp))
+        if (handle.TryGetComponent<AiStateComponent>(out comp))
         {
             value = comp.PackageFormId;
             return true;
@@ -53,7 +53,7 @@ public static class AiStateAccessors
     public static bool TryGetPackageType(in EntityHandle handle, out AiPackageType value)
     {
         AiStateComponent comp = default;
-        if (handle.TryGetComponent<AiStateComponent>(ref comp))
+        if (handle.TryGetComponent<AiStateComponent>(out comp))
         {
             value = comp.PackageType;
             return true;
@@ -68,7 +68,7 @@ public static class AiStateAccessors
     public static bool TryGetProcedure(in EntityHandle handle, out AiProcedure value)
     {
         AiStateComponent comp = default;
-        if (handle.TryGetComponent<AiStateComponent>(ref comp))
+        if (handle.TryGetComponent<AiStateComponent>(out comp))
         {
             value = comp.Procedure;
             return true;
@@ -83,7 +83,7 @@ public static class AiStateAccessors
     public static bool TryGetProcedureIndex(in EntityHandle handle, out int value)
     {
         AiStateComponent comp = default;
-        if (handle.TryGetComponent<AiStateComponent>(ref comp))
+        if (handle.TryGetComponent<AiStateComponent>(out comp))
         {
             value = comp.ProcedureIndex;
             return true;
@@ -98,7 +98,7 @@ public static class AiStateAccessors
     public static bool TryGetOverridden(in EntityHandle handle, out bool value)
     {
         AiStateComponent comp = default;
-        if (handle.TryGetComponent<AiStateComponent>(ref comp))
+        if (handle.TryGetComponent<AiStateComponent>(out comp))
         {
             value = comp.Overridden;
             return true;

@@ -10,7 +10,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.OwnerWriteOnly)]
+[ArchetypeMixin(Replication.OwnershipBased)]
 [ExplicitComponent(typeof(RefIdComponent))]
 public readonly partial struct RefIdMixin : IArchetypeMixin
 {
@@ -21,7 +21,7 @@ public readonly partial struct RefIdMixin : IArchetypeMixin
     }
 }
 
-[ArchetypeMixin(Replication.ServerWriteOnly)]
+[ArchetypeMixin(Replication.ServerAuthoritative)]
 [ExplicitComponent(typeof(ScriptPolicyComponent))]
 public readonly partial struct ScriptPolicy : IArchetypeMixin
 {
@@ -33,7 +33,7 @@ public readonly partial struct ScriptPolicy : IArchetypeMixin
     }
 }
 
-[ArchetypeMixin(Replication.OwnerWriteOnly)]
+[ArchetypeMixin(Replication.OwnershipBased)]
 [ExplicitComponent(typeof(ParentCellComponent))]
 public readonly partial struct ParentCell : IArchetypeMixin
 {
@@ -47,7 +47,7 @@ public readonly partial struct ParentCell : IArchetypeMixin
 }
 
 [EditorBrowsable(EditorBrowsableState.Never)]
-[ArchetypeMixin(Replication.ServerWriteOnly)]
+[ArchetypeMixin(Replication.ServerAuthoritative)]
 [ExplicitComponent(typeof(RiddenByComponent))]
 public readonly partial struct RiddenBy : IArchetypeMixin
 {
@@ -59,7 +59,7 @@ public readonly partial struct RiddenBy : IArchetypeMixin
     }
 }
 
-[ArchetypeMixin(Replication.OwnerWriteOnly)]
+[ArchetypeMixin(Replication.OwnershipBased)]
 [ExplicitComponent(typeof(QuiverComponent))]
 public readonly partial struct Quiver : IArchetypeMixin
 {

@@ -5,7 +5,7 @@ using BraviLor.Relay.Common.Oblivion.ECS.Components;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.ServerWriteOnly)]
+[ArchetypeMixin(Replication.ServerAuthoritative)]
 [ExplicitComponent(typeof(PresenceComponent))]
 public readonly partial struct Presence : IArchetypeMixin
 {
@@ -17,7 +17,7 @@ public readonly partial struct Presence : IArchetypeMixin
     }
 }
 
-[ArchetypeMixin(Replication.OwnerWriteOnly)]
+[ArchetypeMixin(Replication.OwnershipBased)]
 [ExplicitComponent(typeof(PlayerActivityComponent))]
 public readonly partial struct PlayerActivity : IArchetypeMixin
 {

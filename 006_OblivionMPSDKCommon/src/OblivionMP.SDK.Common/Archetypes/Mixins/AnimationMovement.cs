@@ -5,13 +5,11 @@ using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Access;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Entities;
-using InjectedAttribute = global::BraviLor.SDK.Archetypes.InjectedAttribute;
-using ProvidedAttribute = global::BraviLor.SDK.Archetypes.ProvidedAttribute;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
 [EditorBrowsable(EditorBrowsableState.Never)]
-[ArchetypeMixin(Replication.Bidirectional)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(AnimationMovementComponent))]
 public readonly struct AnimationMovement : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {

@@ -3,10 +3,7 @@ using System.Numerics;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using BraviLor.API.Multiplayer.Types;
-using BraviLor.API.Types;
 using BraviLor.Native.Container;
-using BraviLor.Native.Types;
 using BraviLor.Relay.Common.Oblivion.ECS;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
@@ -31,7 +28,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins
     [ExplicitCollection("EquipUnequipTags")]
     [ExplicitCollection("CastingRequestSamples")]
     [ExplicitCollection("MeleeMontageSamples")]
-    [ArchetypeMixin(Replication.Update)]
+    [ArchetypeMixin(Replication.Both)]
     public readonly struct AnimationState : IArchetypeMixin, IArchetypeQueryable, IEntityShape
     {
         private readonly EntityHandle _handle;

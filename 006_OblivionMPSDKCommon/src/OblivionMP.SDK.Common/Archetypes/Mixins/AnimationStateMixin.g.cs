@@ -3,11 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Numerics;
 using System.Runtime.CompilerServices;
 using BraviLor.Native.Container;
-using BraviLor.Native.Interop;
-using BraviLor.SDK.Commands;
 using BraviLor.SDK.Entities;
 using BraviLor.SDK.Events;
-using BraviLor.Hosting.Multiplayer.Relay.Interop;
 
 using BraviLor.Relay.Common.Oblivion;
 using BraviLor.Relay.Common.Oblivion.ECS;

@@ -8,11 +8,14 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public static class CellDiscoveryOnCell
 {
-    public static bool get_IsDiscovered(in Cell shape)
-        => CellDiscoveryAccessors.GetIsDiscovered(EntityHandle.Of(in shape));
-
-    public static void set_IsDiscovered(in Cell shape, bool value)
-        => CellDiscoveryAccessors.SetIsDiscovered(EntityHandle.Of(in shape), value);
+    extension(in Cell shape)
+    {
+        public bool IsDiscovered
+        {
+            get => CellDiscoveryAccessors.GetIsDiscovered(EntityHandle.Of(in shape));
+            set => CellDiscoveryAccessors.SetIsDiscovered(EntityHandle.Of(in shape), value);
+        }
+    }
 
     public static void SetIsDiscovered(this in Cell shape, bool value)
         => CellDiscoveryAccessors.SetIsDiscovered(EntityHandle.Of(in shape), value);

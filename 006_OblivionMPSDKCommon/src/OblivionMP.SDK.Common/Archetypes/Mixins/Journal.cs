@@ -11,7 +11,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Server | Replication.Client)]
+[ArchetypeMixin(Replication.Both)]
 [Extends(typeof(Player), "")]
 [ExplicitComponent(typeof(JournalComponent))]
 [ExplicitCollection(nameof(JournalComponent.Fields.Quests))]

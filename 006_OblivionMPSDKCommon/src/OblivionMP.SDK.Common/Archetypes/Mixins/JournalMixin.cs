@@ -6,7 +6,6 @@ using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Core;
 using BraviLor.SDK.Entities;
 using BraviLor.Native.Container;
-using BraviLor.Native.Text;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 

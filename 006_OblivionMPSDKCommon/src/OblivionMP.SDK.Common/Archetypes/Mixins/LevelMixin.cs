@@ -7,7 +7,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Server | Replication.Client | Replication.Container)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(LevelComponent))]
 public readonly struct LevelMixin : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {

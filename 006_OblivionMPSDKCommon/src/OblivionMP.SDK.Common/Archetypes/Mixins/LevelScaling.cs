@@ -9,7 +9,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Server | Replication.Client)]
+[ArchetypeMixin(Replication.Both)]
 [Extends(typeof(World), "")]
 [ExplicitComponent(typeof(ScalingComponent))]
 public readonly struct LevelScaling : IArchetypeMixin, IArchetypeQueryable, IEntityShape

@@ -11,7 +11,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Server | Replication.Client)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(LeveledListTemplateComponent))]
 [ExplicitCollection(nameof(LeveledListTemplateComponent.Fields.Entries))]
 public readonly struct LeveledListTemplateMixin : IArchetypeMixin, IArchetypeQueryable, IEntityShape

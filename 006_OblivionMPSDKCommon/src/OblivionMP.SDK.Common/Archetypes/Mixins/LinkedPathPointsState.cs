@@ -8,7 +8,7 @@ using BraviLor.SDK.Entities;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin(Replication.Server | Replication.Client)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(LinkedPathPointsComponent))]
 public readonly struct LinkedPathPointsState : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {

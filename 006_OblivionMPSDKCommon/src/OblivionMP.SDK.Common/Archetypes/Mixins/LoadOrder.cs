@@ -9,10 +9,10 @@ using BraviLor.SDK.Attributes.Generated;
 using BraviLor.SDK.Entities;
 using BraviLor.SDK.Archetypes.Core;
 
-[ArchetypeMixin(Replication.Full)]
+[ArchetypeMixin(Replication.Both)]
 [Extends(typeof(World))]
 [ExplicitComponent(typeof(LoadOrderComponent))]
-[ExplicitCollection(nameof(LoadOrder.Plugins))]
+[ExplicitCollection("Plugins")]
 public readonly partial struct LoadOrder(EntityHandle handle) : IArchetypeMixin
 {
     public static class Field

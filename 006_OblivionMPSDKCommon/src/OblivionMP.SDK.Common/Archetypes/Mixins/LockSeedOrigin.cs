@@ -9,7 +9,7 @@ using BraviLor.SDK.Attributes.Generated;
 using BraviLor.SDK.Entities;
 using BraviLor.SDK.Archetypes.Core;
 
-[ArchetypeMixin(Replication.Full)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(LockSeedOriginComponent))]
 public readonly partial struct LockSeedOrigin(EntityHandle handle) : IArchetypeMixin
 {

@@ -11,9 +11,9 @@ using BraviLor.SDK.Attributes.Generated;
 using BraviLor.SDK.Entities;
 using BraviLor.SDK.Archetypes.Core;
 
-[ArchetypeMixin(Replication.Full)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(NpcTemplateComponent))]
-[ExplicitCollection(nameof(NpcTemplateMixin.Items))]
+[ExplicitCollection("Items")]
 public readonly partial struct NpcTemplateMixin(EntityHandle handle) : IArchetypeMixin
 {
     public FormId Id

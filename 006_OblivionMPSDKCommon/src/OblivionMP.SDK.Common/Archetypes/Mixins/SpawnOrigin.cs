@@ -7,7 +7,7 @@ using OblivionMP.SDK.Common.Archetypes;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
-[BraviLor.SDK.Attributes.ArchetypeMixin(BraviLor.SDK.Attributes.Replication.ClientReadOnly)]
+[BraviLor.SDK.Attributes.ArchetypeMixin(BraviLor.SDK.Attributes.Replication.ToGameOnly)]
 [BraviLor.SDK.Attributes.ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SpawnOriginComponent))]
 public readonly struct SpawnOrigin : BraviLor.SDK.Archetypes.IArchetypeMixin, BraviLor.SDK.Archetypes.IArchetypeQueryable, BraviLor.SDK.Archetypes.IEntityShape
 {

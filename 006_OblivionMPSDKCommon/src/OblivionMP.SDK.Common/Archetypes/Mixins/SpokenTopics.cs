@@ -9,7 +9,7 @@ using OblivionMP.SDK.Common.Archetypes;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
-[BraviLor.SDK.Attributes.ArchetypeMixin(BraviLor.SDK.Attributes.Replication.Client)]
+[BraviLor.SDK.Attributes.ArchetypeMixin(BraviLor.SDK.Attributes.Replication.ToGameOnly)]
 [BraviLor.SDK.Attributes.Extends(typeof(BraviLor.SDK.Archetypes.Core.Player), "Spoken")]
 [BraviLor.SDK.Attributes.ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SpokenTopicsComponent))]
 [BraviLor.SDK.Attributes.ExplicitCollection("Topics")]

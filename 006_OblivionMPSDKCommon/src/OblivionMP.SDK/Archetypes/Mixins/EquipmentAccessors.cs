@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using OblivionMP.SDK.Common.Mixins.Server;
 using BraviLor.Native.Container;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;

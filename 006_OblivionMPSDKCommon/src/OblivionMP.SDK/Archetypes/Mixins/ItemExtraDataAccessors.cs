@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using OblivionMP.SDK.Common.Mixins.Server;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;

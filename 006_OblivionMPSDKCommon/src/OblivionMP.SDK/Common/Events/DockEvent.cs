@@ -17,8 +17,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class DockEventContract : INetworkedEventContract<DockEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(13 + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Spatial;
-    public Policy Policy => Policy.Rule;
+    public EventScope Scope => EventScope.Area;
+    public Policy Policy => Policy.SubjectOwner;
     public EntityHandle? Subject(in DockEvent networkEvent) => EntityHandle.Of(networkEvent.Character);
 
     public PlayerId Target(in DockEvent networkEvent) => PlayerId.Invalid;

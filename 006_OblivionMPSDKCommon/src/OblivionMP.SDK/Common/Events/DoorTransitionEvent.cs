@@ -17,8 +17,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class DoorTransitionEventContract : INetworkedEventContract<DoorTransitionEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(14 + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Instance;
-    public Policy Policy => Policy.Rule;
+    public EventScope Scope => EventScope.Cell;
+    public Policy Policy => Policy.SubjectOwner;
     public EntityHandle? Subject(in DoorTransitionEvent networkEvent) => networkEvent.Actor is { } Actor_ ? EntityHandle.Of(Actor_) : null;
 
     public PlayerId Target(in DoorTransitionEvent networkEvent) => PlayerId.Invalid;

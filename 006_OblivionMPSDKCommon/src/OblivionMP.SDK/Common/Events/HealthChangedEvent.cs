@@ -17,8 +17,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class HealthChangedEventContract : INetworkedEventContract<HealthChangedEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(15 + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Instance;
-    public Policy Policy => Policy.Unrestricted;
+    public EventScope Scope => EventScope.Cell;
+    public Policy Policy => Policy.Anyone;
     public EntityHandle? Subject(in HealthChangedEvent networkEvent) => null;
 
     public PlayerId Target(in HealthChangedEvent networkEvent) => PlayerId.Invalid;

@@ -16,8 +16,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class HorseDismountedEventContract : INetworkedEventContract<HorseDismountedEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(16 + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Instance;
-    public Policy Policy => Policy.Rule;
+    public EventScope Scope => EventScope.Cell;
+    public Policy Policy => Policy.SubjectOwner;
     public EntityHandle? Subject(in HorseDismountedEvent networkEvent) => EntityHandle.Of(networkEvent.Rider);
 
     public PlayerId Target(in HorseDismountedEvent networkEvent) => PlayerId.Invalid;

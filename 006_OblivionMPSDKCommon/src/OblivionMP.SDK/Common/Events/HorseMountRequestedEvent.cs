@@ -16,8 +16,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class HorseMountRequestedEventContract : INetworkedEventContract<HorseMountRequestedEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(17 + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Instance;
-    public Policy Policy => Policy.Rule;
+    public EventScope Scope => EventScope.Cell;
+    public Policy Policy => Policy.SubjectOwner;
     public EntityHandle? Subject(in HorseMountRequestedEvent networkEvent) => EntityHandle.Of(networkEvent.Rider);
 
     public PlayerId Target(in HorseMountRequestedEvent networkEvent) => PlayerId.Invalid;

@@ -16,8 +16,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class ItemTransferEventContract : INetworkedEventContract<ItemTransferEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(18 + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Instance;
-    public Policy Policy => Policy.Unrestricted;
+    public EventScope Scope => EventScope.Cell;
+    public Policy Policy => Policy.Anyone;
     public EntityHandle? Subject(in ItemTransferEvent networkEvent) => null;
 
     public PlayerId Target(in ItemTransferEvent networkEvent) => PlayerId.Invalid;

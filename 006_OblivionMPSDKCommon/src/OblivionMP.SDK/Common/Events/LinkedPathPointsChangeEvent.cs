@@ -16,8 +16,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class LinkedPathPointsChangeEventContract : INetworkedEventContract<LinkedPathPointsChangeEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(19 + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Instance;
-    public Policy Policy => Policy.Unrestricted;
+    public EventScope Scope => EventScope.Cell;
+    public Policy Policy => Policy.Anyone;
     public EntityHandle? Subject(in LinkedPathPointsChangeEvent networkEvent) => null;
 
     public PlayerId Target(in LinkedPathPointsChangeEvent networkEvent) => PlayerId.Invalid;

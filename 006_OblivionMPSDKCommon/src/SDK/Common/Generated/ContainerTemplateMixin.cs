@@ -4,26 +4,12 @@ using BraviLor.Api.Idents;
 using BraviLor.SDK;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Access;
-using BraviLor.SDK.Archetypes.Mixins;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Attributes.Generated;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Entities.Generated;
-using BraviLor.SDK.Events.Generated;
-using BraviLor.SDK.Math;
-using BraviLor.SDK.Network.Generated;
-using BraviLor.SDK.Observation;
-using BraviLor.SDK.Persistence;
-using BraviLor.SDK.Serialization;
-using BraviLor.SDK.Serialization.Blittable;
-using BraviLor.SDK.Serialization.Generated;
-using BraviLor.SDK.Serialization.Observation;
-using BraviLor.SDK.Worlds;
-using BraviLor.SDK.Worlds.Generated;
 using global::BraviLor.Native.Container;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Components;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Values;
-using global::BraviLor.Relay.Common.Oblivion.ECS.Values.Events;
 using global::OblivionMP.SDK.Common.Archetypes.Mixins;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
@@ -31,7 +17,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /// <summary>
 /// Mixin for handling specific <see cref="Archetypes.Core.ContainerTemplate"/> capabilities.
 /// </summary>
-[ArchetypeMixin(Replication.Server)]
+[ArchetypeMixin(Replication.ToEcsOnly)]
 [ExplicitCollection("Items")]
 [ExplicitComponent(typeof(ContainerTemplateComponent))]
 public readonly struct ContainerTemplateMixin : IArchetypeMixin, IArchetypeQueryable, IEntityShape

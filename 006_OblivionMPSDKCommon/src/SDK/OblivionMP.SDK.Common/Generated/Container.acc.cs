@@ -8,10 +8,8 @@ using System.Runtime.CompilerServices;
 using BraviLor.Native.Container;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Numerics;
 using BraviLor.Api.Multiplayer.ECS.Tags;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
-using BraviLor.Relay.Common.Oblivion.ECS.Events;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 
 namespace OblivionMP.SDK.Common.Archetypes;
@@ -20,7 +18,7 @@ namespace OblivionMP.SDK.Common.Archetypes;
 [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 public static class ContainerAccessors
 {
-    public static ComponentSet Components { get; } = ComponentSet.Archetype(includeHeader: true,
+    public static ComponentSet Components { get; } = ComponentSet.Archetype(true,
             OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.Components,
             OblivionMP.SDK.Common.Archetypes.Mixins.BaseIdMixinAccessors.Components,
             OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.Components,

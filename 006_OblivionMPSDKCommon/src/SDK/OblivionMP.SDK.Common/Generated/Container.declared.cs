@@ -10,10 +10,8 @@ using System.Runtime.CompilerServices;
 using BraviLor.Native.Container;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Numerics;
 using BraviLor.Api.Multiplayer.ECS.Tags;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
-using BraviLor.Relay.Common.Oblivion.ECS.Events;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 
 namespace OblivionMP.SDK.Common.Archetypes;

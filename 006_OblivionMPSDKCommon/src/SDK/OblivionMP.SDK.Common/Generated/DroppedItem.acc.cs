@@ -9,10 +9,8 @@ using System.Runtime.CompilerServices;
 using BraviLor.Native.Container;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Numerics;
 using BraviLor.Api.Multiplayer.ECS.Tags;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
-using BraviLor.Relay.Common.Oblivion.ECS.Events;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 
 namespace OblivionMP.SDK.Common.Archetypes;
@@ -25,14 +23,14 @@ public static class DroppedItemAccessors
     public static int GetStackSize(in EntityHandle handle)
         => handle.GetComponent<StackCountComponent>().Count;
     public static void SetStackSize(in EntityHandle handle, int value)
-        => handle.Write<StackCountComponent, int>(StackCountComponent.Fields.Count, value, BraviLor.SDK.Entities.WriteKind.Snapshot);
+        => handle.Write<StackCountComponent, int>(StackCountComponent.Fields.Count, value, BraviLor.SDK.Entities.WriteKind.Mirror);
     public static bool TryGetStackSize(in EntityHandle handle, out int value)
     {
         if (handle.TryGetComponent<StackCountComponent>(out var c)) { value = c.Count; return true; }
         value = default; return false;
     }
     /// <summary>The archetype's constituent components.</summary>
-    public static ComponentSet Components { get; } = ComponentSet.Archetype(includeHeader: true,
+    public static ComponentSet Components { get; } = ComponentSet.Archetype(true,
             ComponentSet.Of<StackCountComponent>(),
             OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.Components,
             OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.Components,

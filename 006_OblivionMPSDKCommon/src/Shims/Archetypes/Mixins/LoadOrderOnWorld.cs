@@ -69,9 +69,16 @@ public static class LoadOrderOnWorld
         LoadOrderAccessors.ClearPlugins(in handle);
     }
 
-    public static int get_PluginsCount(in World shape)
+    extension(in World shape)
     {
-        var handle = EntityHandle.Of(in shape);
-        return LoadOrderAccessors.PluginsCount(in handle);
+        public int PluginsCount
+        {
+            get
+            {
+                var handle = EntityHandle.Of(in shape);
+                return LoadOrderAccessors.PluginsCount(in handle);
+            }
+        }
     }
+
 }

@@ -8,16 +8,21 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public static class NicknameMixinOnPlayer
 {
-    public static NativeString256 get_Nickname(in Player shape)
+    extension(in Player shape)
     {
-        var handle = EntityHandle.Of(in shape);
-        return NicknameMixinAccessors.GetNickname(in handle);
-    }
-
-    public static void set_Nickname(in Player shape, NativeString256 value)
-    {
-        var handle = EntityHandle.Of(in shape);
-        NicknameMixinAccessors.SetNickname(in handle, value);
+        public NativeString256 Nickname
+        {
+            get
+            {
+                var handle = EntityHandle.Of(in shape);
+                return NicknameMixinAccessors.GetNickname(in handle);
+            }
+            set
+            {
+                var handle = EntityHandle.Of(in shape);
+                NicknameMixinAccessors.SetNickname(in handle, value);
+            }
+        }
     }
 
     public static void SetNickname(this in Player shape, NativeString256 value)

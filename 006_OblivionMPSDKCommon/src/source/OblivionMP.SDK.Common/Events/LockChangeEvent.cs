@@ -13,9 +13,9 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class LockChangeEventContract : INetworkedEventContract<LockChangeEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockChangeEvent + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockChangeEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
-    public Policy Policy => Policy.CellCompatible;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in LockChangeEvent networkEvent) => networkEvent.Actor is MainCharacter ch ? EntityHandle.Of(ch) : null;
     public PlayerId Target(in LockChangeEvent networkEvent) => PlayerId.Invalid;

@@ -12,9 +12,9 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class LockpickClaimEventContract : INetworkedEventContract<LockpickClaimEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockpickClaimEvent + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.PlayerDirected;
-    public Policy Policy => Policy.CellCompatible;
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockpickClaimEventCode + NetworkedEventManifest.Offset);
+    public EventScope Scope => EventScope.Single;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in LockpickClaimEvent networkEvent) => EntityHandle.Of(networkEvent.Picker);
     public PlayerId Target(in LockpickClaimEvent networkEvent) => PlayerId.Invalid;

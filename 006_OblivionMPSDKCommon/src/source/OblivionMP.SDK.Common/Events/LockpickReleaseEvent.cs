@@ -12,9 +12,9 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class LockpickReleaseEventContract : INetworkedEventContract<LockpickReleaseEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockpickReleaseEvent + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.PlayerDirected;
-    public Policy Policy => Policy.CellCompatible;
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockpickReleaseEventCode + NetworkedEventManifest.Offset);
+    public EventScope Scope => EventScope.Single;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in LockpickReleaseEvent networkEvent) => EntityHandle.Of(networkEvent.Picker);
     public PlayerId Target(in LockpickReleaseEvent networkEvent) => PlayerId.Invalid;

@@ -1,5 +1,6 @@
 using LiteNetLib.Utils;
 using BraviLor.Api.Idents;
+using BraviLor.Api.Extensions;
 using BraviLor.Api.Multiplayer.Extensions;
 using BraviLor.Api.Multiplayer.Protocol.Enums;
 using BraviLor.SDK.Attributes;
@@ -13,9 +14,9 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class PlacementChangeEventContract : INetworkedEventContract<PlacementChangeEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PlacementChangeEvent + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PlacementChangeEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
-    public Policy Policy => Policy.Authoritative;
+    public Policy Policy => Policy.ServerAuthoritative;
 
     public EntityHandle? Subject(in PlacementChangeEvent networkEvent) => null;
     public PlayerId Target(in PlacementChangeEvent networkEvent) => PlayerId.Invalid;

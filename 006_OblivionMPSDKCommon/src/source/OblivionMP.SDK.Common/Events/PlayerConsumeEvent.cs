@@ -13,9 +13,9 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class PlayerConsumeEventContract : INetworkedEventContract<PlayerConsumeEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PlayerConsumeEvent + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.PlayerDirected;
-    public Policy Policy => Policy.CellCompatible;
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PlayerConsumeEventCode + NetworkedEventManifest.Offset);
+    public EventScope Scope => EventScope.Single;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in PlayerConsumeEvent networkEvent) => EntityHandle.Of(networkEvent.Character);
     public PlayerId Target(in PlayerConsumeEvent networkEvent) => PlayerId.Invalid;

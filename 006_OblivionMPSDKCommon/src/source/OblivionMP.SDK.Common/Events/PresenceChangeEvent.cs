@@ -12,9 +12,9 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class PresenceChangeEventContract : INetworkedEventContract<PresenceChangeEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PresenceChangeEvent + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PresenceChangeEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
-    public Policy Policy => Policy.Authoritative;
+    public Policy Policy => Policy.ServerAuthoritative;
 
     public EntityHandle? Subject(in PresenceChangeEvent networkEvent) => null;
     public PlayerId Target(in PresenceChangeEvent networkEvent) => PlayerId.Invalid;

@@ -13,9 +13,9 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptActivationEventContract : INetworkedEventContract<ScriptActivationEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptActivationEvent + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.PlayerDirected;
-    public Policy Policy => Policy.CellCompatible;
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptActivationEventCode + NetworkedEventManifest.Offset);
+    public EventScope Scope => EventScope.Single;
+    public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptActivationEvent networkEvent) => networkEvent.Instigator is Character c ? EntityHandle.Of(c) : null;
     public PlayerId Target(in ScriptActivationEvent networkEvent) => PlayerId.Invalid;

@@ -6,7 +6,6 @@ using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Serialization;
 using Friflo.Engine.ECS;
-using BraviLor.Api.Mapping.Tags.Order;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components {
     public partial struct AnimationMovementComponent {

@@ -1,16 +1,13 @@
 using LiteNetLib.Utils;
 using BraviLor.Api.Attributes;
-using BraviLor.Api.Assets;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ECS;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Multiplayer.Interning;
-using BraviLor.Api.Signals;
 using BraviLor.Api.Serialization;
 using BraviLor.Native.Container;
-using BraviLor.Native.Components;
 using BraviLor.Native.LowLevel;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using Friflo.Engine.ECS;

@@ -419,10 +419,10 @@ INativeInit
 
     public void SetFaceMorph(in NativeDictionary<NativeString256, float, NativeStringHash256> value)
     {
-        if (!_faceMorph.IsCreated || !_faceMorph.Equals(ref value))
+        if (!_faceMorph.IsCreated || !_faceMorph.Equals(in value))
         {
             _faceMorph.TryCreate(AllocatorKind.Heap, NativeLogLevel.None);
-            _faceMorph.Assign(ref value);
+            _faceMorph.Assign(in value);
             _dirtyMask |= (1u << 16);
 
             if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -434,7 +434,7 @@ INativeInit
 
     public void SetFaceMorph(in NativeString256 key, in float value)
     {
-        if (_faceMorph.TrySet(ref key, value))
+        if (_faceMorph.TrySet(in key, value))
         {
             _dirtyMask |= (1u << 16);
 
@@ -444,20 +444,20 @@ INativeInit
     }
     public bool ContainsFaceMorphKey(in NativeString256 key)
     {
-        return _faceMorph.ContainsKey(ref key);
+        return _faceMorph.ContainsKey(in key);
     }
     public bool ContainsFaceMorph(in NativeString256 key, in float value)
     {
-        return _faceMorph.Contains(ref key, value);
+        return _faceMorph.Contains(in key, value);
     }
     public bool TryGetFaceMorphValue(in NativeString256 key, out float value)
     {
-        return _faceMorph.TryGetValue(ref key, out value);
+        return _faceMorph.TryGetValue(in key, out value);
     }
 
     public bool AddFaceMorph(in NativeString256 key, in float value)
     {
-        var result = _faceMorph.Add(ref key, value);
+        var result = _faceMorph.Add(in key, value);
         _dirtyMask |= (1u << 16);
 
         if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -477,7 +477,7 @@ INativeInit
 
     public bool RemoveFaceMorph(in NativeString256 key)
     {
-        var result = _faceMorph.Remove(ref key);
+        var result = _faceMorph.Remove(in key);
         _dirtyMask |= (1u << 16);
 
         if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -537,10 +537,10 @@ INativeInit
 
     public void SetSkinParam(in NativeDictionary<NativeString256, float, NativeStringHash256> value)
     {
-        if (!_skinParam.IsCreated || !_skinParam.Equals(ref value))
+        if (!_skinParam.IsCreated || !_skinParam.Equals(in value))
         {
             _skinParam.TryCreate(AllocatorKind.Heap, NativeLogLevel.None);
-            _skinParam.Assign(ref value);
+            _skinParam.Assign(in value);
             _dirtyMask |= (1u << 17);
 
             if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -552,7 +552,7 @@ INativeInit
 
     public void SetSkinParam(in NativeString256 key, in float value)
     {
-        if (_skinParam.TrySet(ref key, value))
+        if (_skinParam.TrySet(in key, value))
         {
             _dirtyMask |= (1u << 17);
 
@@ -562,20 +562,20 @@ INativeInit
     }
     public bool ContainsSkinParamKey(in NativeString256 key)
     {
-        return _skinParam.ContainsKey(ref key);
+        return _skinParam.ContainsKey(in key);
     }
     public bool ContainsSkinParam(in NativeString256 key, in float value)
     {
-        return _skinParam.Contains(ref key, value);
+        return _skinParam.Contains(in key, value);
     }
     public bool TryGetSkinParamValue(in NativeString256 key, out float value)
     {
-        return _skinParam.TryGetValue(ref key, out value);
+        return _skinParam.TryGetValue(in key, out value);
     }
 
     public bool AddSkinParam(in NativeString256 key, in float value)
     {
-        var result = _skinParam.Add(ref key, value);
+        var result = _skinParam.Add(in key, value);
         _dirtyMask |= (1u << 17);
 
         if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -595,7 +595,7 @@ INativeInit
 
     public bool RemoveSkinParam(in NativeString256 key)
     {
-        var result = _skinParam.Remove(ref key);
+        var result = _skinParam.Remove(in key);
         _dirtyMask |= (1u << 17);
 
         if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -655,10 +655,10 @@ INativeInit
 
     public void SetSkinColor(in NativeDictionary<NativeString256, Vector4, NativeStringHash256> value)
     {
-        if (!_skinColor.IsCreated || !_skinColor.Equals(ref value))
+        if (!_skinColor.IsCreated || !_skinColor.Equals(in value))
         {
             _skinColor.TryCreate(AllocatorKind.Heap, NativeLogLevel.None);
-            _skinColor.Assign(ref value);
+            _skinColor.Assign(in value);
             _dirtyMask |= (1u << 18);
 
             if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -670,7 +670,7 @@ INativeInit
 
     public void SetSkinColor(in NativeString256 key, in Vector4 value)
     {
-        if (_skinColor.TrySet(ref key, value))
+        if (_skinColor.TrySet(in key, value))
         {
             _dirtyMask |= (1u << 18);
 
@@ -680,20 +680,20 @@ INativeInit
     }
     public bool ContainsSkinColorKey(in NativeString256 key)
     {
-        return _skinColor.ContainsKey(ref key);
+        return _skinColor.ContainsKey(in key);
     }
     public bool ContainsSkinColor(in NativeString256 key, in Vector4 value)
     {
-        return _skinColor.Contains(ref key, value);
+        return _skinColor.Contains(in key, value);
     }
     public bool TryGetSkinColorValue(in NativeString256 key, out Vector4 value)
     {
-        return _skinColor.TryGetValue(ref key, out value);
+        return _skinColor.TryGetValue(in key, out value);
     }
 
     public bool AddSkinColor(in NativeString256 key, in Vector4 value)
     {
-        var result = _skinColor.Add(ref key, value);
+        var result = _skinColor.Add(in key, value);
         _dirtyMask |= (1u << 18);
 
         if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -713,7 +713,7 @@ INativeInit
 
     public bool RemoveSkinColor(in NativeString256 key)
     {
-        var result = _skinColor.Remove(ref key);
+        var result = _skinColor.Remove(in key);
         _dirtyMask |= (1u << 18);
 
         if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -773,10 +773,10 @@ INativeInit
 
     public void SetBoneScaling(in NativeDictionary<NativeString256, float, NativeStringHash256> value)
     {
-        if (!_boneScaling.IsCreated || !_boneScaling.Equals(ref value))
+        if (!_boneScaling.IsCreated || !_boneScaling.Equals(in value))
         {
             _boneScaling.TryCreate(AllocatorKind.Heap, NativeLogLevel.None);
-            _boneScaling.Assign(ref value);
+            _boneScaling.Assign(in value);
             _dirtyMask |= (1u << 19);
 
             if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
@@ -788,7 +788,7 @@ INativeInit
 
     public void SetBoneScaling(in NativeString256 key, in float value)
     {
-        if (_boneScaling.TrySet(ref key, value))
+        if (_boneScaling.TrySet(in key, value))
         {
             _dirtyMask |= (1u << 19);
 
@@ -798,20 +798,20 @@ INativeInit
     }
     public bool ContainsBoneScalingKey(in NativeString256 key)
     {
-        return _boneScaling.ContainsKey(ref key);
+        return _boneScaling.ContainsKey(in key);
     }
     public bool ContainsBoneScaling(in NativeString256 key, in float value)
     {
-        return _boneScaling.Contains(ref key, value);
+        return _boneScaling.Contains(in key, value);
     }
     public bool TryGetBoneScalingValue(in NativeString256 key, out float value)
     {
-        return _boneScaling.TryGetValue(ref key, out value);
+        return _boneScaling.TryGetValue(in key, out value);
     }
 
     public bool AddBoneScaling(in NativeString256 key, in float value)
     {
-        var result = _boneScaling.Add(ref key, value);
+        var result = _boneScaling.Add(in key, value);
         _dirtyMask |= (1u << 19);
 
         if (ComponentWriteContext.Current.AutoMarkApiOnWrite)

@@ -24,7 +24,7 @@ namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 [EditorBrowsable(EditorBrowsableState.Never)]
 [DeriveINetworkedComponent(SerializableMode.Simple, raiseEvents: false)]
 [DeriveSavableComponent]
-public struct ItemValuesComponent : IServerAuthoritative, IMappingContext<Entity>, INativeInit, INetworkedComponent, IReadyComponent, IComponent, INetSerializable, IDisposable, ISavableComponent, ISaveSerializable
+public partial struct ItemValuesComponent : IServerAuthoritative, IMappingContext<Entity>, INativeInit, INetworkedComponent, IReadyComponent, IComponent, INetSerializable, IDisposable, ISavableComponent, ISaveSerializable
 {
     private NativeDictionary<uint, ItemValue, UIntHash> _values;
 

@@ -12,7 +12,6 @@ using BraviLor.Api.Multiplayer.ConflictResolution;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Serialization;
-using BraviLor.Native.Blittable;
 using BraviLor.Native.Container;
 using BraviLor.Native.LowLevel;
 using BraviLor.Native.Serialization;

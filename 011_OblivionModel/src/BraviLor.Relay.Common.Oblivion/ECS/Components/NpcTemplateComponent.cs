@@ -2,7 +2,6 @@ using LiteNetLib.Utils;
 using BraviLor.Api.Attributes;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Generators;
-using BraviLor.Api.Generators.Native;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Saves;

@@ -6,7 +6,6 @@ using BraviLor.Api.Attributes;
 using BraviLor.Api.ECS;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Generators;
-using BraviLor.Api.LowLevel;
 using BraviLor.Api.Mapping.Data;
 using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer;
@@ -27,7 +26,7 @@ namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 [DeriveINetworkedComponent(SerializableMode.Both, false)]
 [NativeComponent(false, false)]
 [DeriveSavableComponent]
-public struct SkillAttributesComponent : IOwnershipBased, IMappingContext<Entity>, ISaveTaggedComponent<SkillAttributesComponent>, INativeInit, INetworkedComponent, IReadyComponent, IComponent, INetSerializable, IDisposable, ISavableComponent, ISaveSerializable
+public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContext<Entity>, ISaveTaggedComponent<SkillAttributesComponent>, INativeInit, INetworkedComponent, IReadyComponent, IComponent, INetSerializable, IDisposable, ISavableComponent, ISaveSerializable
 {
   private byte _dirtyMask;
   private byte _apiMask;

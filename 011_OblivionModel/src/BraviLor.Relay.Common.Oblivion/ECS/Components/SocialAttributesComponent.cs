@@ -8,22 +8,13 @@ using LiteNetLib.Utils;
 using BraviLor.Api;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Generators;
-using BraviLor.Api.Mapping.Converters;
 using BraviLor.Api.Mapping.Data;
 using BraviLor.Api.Mapping.Tags;
-using BraviLor.Api.Mapping.Converters.Common;
-using BraviLor.Api.Mapping.Converters.Common.Buffer;
-using BraviLor.Api.Mapping.Converters.Native;
-using BraviLor.Api.Mapping.Converters.Native.Types;
-using BraviLor.Api.Mapping.Converters.Native.Container;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Saves;
 using BraviLor.Api.Serialization;
-using BraviLor.Api.ECS.Multiplayer;
 using BraviLor.Api.Multiplayer.ECS.Components;
-using BraviLor.Api.Multiplayer.ECS.Systems;
 using BraviLor.Api.Multiplayer.Generators;
-using BraviLor.Api.Saves.Generators;
 using BraviLor.Native.Container;
 using BraviLor.Native.LowLevel;
 
@@ -33,7 +24,7 @@ namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 [DeriveINetworkedComponent(mode: SerializableMode.Minimal)]
 [NativeComponent]
 [DeriveSavableComponent]
-public struct SocialAttributesComponent : IOwnershipBased, IMappingContext<Entity>, ISaveTaggedComponent<SocialAttributesComponent>, INativeInit, INetworkedComponent, IReadyComponent, Friflo.Engine.ECS.IComponent, INetSerializable, IDisposable, ISavableComponent, ISaveSerializable
+public partial struct SocialAttributesComponent : IOwnershipBased, IMappingContext<Entity>, ISaveTaggedComponent<SocialAttributesComponent>, INativeInit, INetworkedComponent, IReadyComponent, Friflo.Engine.ECS.IComponent, INetSerializable, IDisposable, ISavableComponent, ISaveSerializable
 {
     #region Dirty Mask (Status)
 

@@ -10,9 +10,6 @@ using BraviLor.Api.Generators;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Serialization;
 using BraviLor.Api.Multiplayer.ConflictResolution;
-using BraviLor.Api.Multiplayer.ECS.Events;
-using BraviLor.Relay.Common.ECS.Events;
-using BraviLor.Api.World;
 using BraviLor.Api.Saves;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components;

@@ -10,16 +10,12 @@ using System.Runtime.InteropServices;
 using BraviLor.Api.Saves;
 
 using System.Numerics;
-using BraviLor.Api.Redux;
 using BraviLor.Api.Idents;
 using BraviLor.Api.Attributes;
-using BraviLor.Api.Interop.ECS.Primitives;
 using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Serialization;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Multiplayer.ECS.Components;
-using BraviLor.Api.Multiplayer.Interop.Ext.NetDataReader;
-using BraviLor.Api.Multiplayer.Interop.Ext.NetDataWriter;
 using BraviLor.Relay.Common.Oblivion;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components;

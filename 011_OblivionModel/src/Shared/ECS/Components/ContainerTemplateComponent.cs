@@ -12,7 +12,6 @@ using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using BraviLor.Api.Mapping.Tags;
-using BraviLor.Api.Mapping.Tags.Contexts;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 

@@ -22,7 +22,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins {
     }
     public static bool TryGetLastSeq(in EntityHandle handle, out ushort value) {
       AiIntentComponent component = default;
-      if (handle.TryGetComponent<AiIntentComponent>(ref component)) {
+      if (handle.TryGetComponent<AiIntentComponent>(out component)) {
         value = component.LastSeq;
         return true;
       }
@@ -38,7 +38,7 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins {
       if (!handle.Mirrors<AiIntentComponent, NativeList<AiIntentEntry>>(AiIntentComponent.Fields.Queue)) {
         return;
       }
-      handle.GetComponent<AiIntentComponent>().SetQueue(ref value);
+      handle.GetComponent<AiIntentComponent>().SetQueue(in value);
     }
     public static AiIntentEntry GetQueue(scoped in EntityHandle handle, int index) {
       return handle.GetComponent<AiIntentComponent>().GetQueue(index);
@@ -47,22 +47,22 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins {
       if (!handle.Mirrors<AiIntentComponent, NativeList<AiIntentEntry>>(AiIntentComponent.Fields.Queue)) {
         return;
       }
-      handle.GetComponent<AiIntentComponent>().SetQueue(index, ref value);
+      handle.GetComponent<AiIntentComponent>().SetQueue(index, in value);
     }
     public static bool ContainsQueue(scoped in EntityHandle handle, in AiIntentEntry value) {
-      return handle.GetComponent<AiIntentComponent>().ContainsQueue(ref value);
+      return handle.GetComponent<AiIntentComponent>().ContainsQueue(in value);
     }
     public static void AddQueue(scoped in EntityHandle handle, in AiIntentEntry value) {
       if (!handle.Mirrors<AiIntentComponent, NativeList<AiIntentEntry>>(AiIntentComponent.Fields.Queue)) {
         return;
       }
-      handle.GetComponent<AiIntentComponent>().AddQueue(ref value);
+      handle.GetComponent<AiIntentComponent>().AddQueue(in value);
     }
     public static void InsertQueue(scoped in EntityHandle handle, int index, in AiIntentEntry value) {
       if (!handle.Mirrors<AiIntentComponent, NativeList<AiIntentEntry>>(AiIntentComponent.Fields.Queue)) {
         return;
       }
-      handle.GetComponent<AiIntentComponent>().InsertQueue(index, ref value);
+      handle.GetComponent<AiIntentComponent>().InsertQueue(index, in value);
     }
     public static AiIntentEntry RemoveAtQueue(scoped in EntityHandle handle, int index) {
       if (!handle.Mirrors<AiIntentComponent, NativeList<AiIntentEntry>>(AiIntentComponent.Fields.Queue)) {

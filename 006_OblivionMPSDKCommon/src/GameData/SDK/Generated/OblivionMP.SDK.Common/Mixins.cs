@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using global::OblivionMP.SDK.Common.Values;
 using BraviLor.Api.Idents;
 using BraviLor.Native.Container;
 using BraviLor.Relay.Common.Oblivion;

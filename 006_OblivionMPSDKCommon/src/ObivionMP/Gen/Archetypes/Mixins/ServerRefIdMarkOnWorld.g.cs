@@ -13,134 +13,36 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins
     using global::System.Runtime.InteropServices;
     using global::System.Threading;
     using global::System.Threading.Tasks;
-    using global::Api;
-    using global::Api.Collections;
-    using global::Api.Extensions;
-    using global::Api.Runtime;
-    using global::BraviLor.Api.Runtime;
-    using global::BraviLor.Api.Types;
-    using global::BraviLor.Api.Types.Primitives;
-    using global::BraviLor.Api.Types.Int;
     using global::BraviLor.Api.Extensions;
-    using global::BraviLor.Natives;
-    using global::Netcode;
-    using global::BraviLor.Api.Netcode;
-    using global::BraviLor.Api.Netcode.Serializer;
-    using global::BraviLor.Api.Netcode.Serializer.SemanticTypes;
-    using global::BraviLor.Api.Netcode.Serializer.Contracts;
-    using global::BraviLor.Api.Netcode.Abstractions;
-    using global::BraviLor.Api.Netcode.Extensions;
-    using global::BraviLor.Api.Constants;
-    using global::BraviLor.Api.Constants.Events.Lifecycle;
-    using global::BraviLor.Api.Constants.Events.Network;
-    using global::BraviLor.Api.Constants.Events.Player;
-    using global::BraviLor.Api.Constants.Events.World;
-    using global::BraviLor.SDK.Api;
-    using global::BraviLor.SDK.Api.Extern;
-    using global::BraviLor.SDK.Api.Extern.Gen;
-    using global::BraviLor.SDK.Components;
     using global::BraviLor.SDK.Entities;
-    using global::BraviLor.SDK.Extensions;
-    using global::BraviLor.SDK.Logging;
-    using global::BraviLor.SDK.Reflection;
-    using global::BraviLor.SDK.Relay;
-    using global::BraviLor.SDK.Relay.Events;
-    using global::BraviLor.SDK.Relay.Handlers;
-    using global::BraviLor.SDK.Relay.Messaging;
-    using global::BraviLor.SDK.Relay.Manifest;
-    using global::BraviLor.SDK.Relay.Properties;
-    using global::BraviLor.SDK.Relay.Registries;
-    using global::BraviLor.SDK.Time;
-    using global::BraviLor.SDK.Threading;
-    using global::BraviLor.SDK.Utils.Compression;
-    using global::BraviLor.SDK.Properties;
-    using global::Oblivion.Constants;
-    using global::Oblivion.Events;
-    using global::OblivionMP.Crypto;
-    using global::OblivionMP.Datas;
-    using global::OblivionMP.ECS;
-    using global::OblivionMP.ECS.Components;
-    using global::OblivionMP.ECS.CustomDatas;
-    using global::OblivionMP.ECS.Mixins;
-    using global::OblivionMP.ECS.Values;
-    using global::OblivionMP.Extern;
-    using global::OblivionMP.Extern.API.Form;
-    using global::OblivionMP.Extern.API.Game;
-    using global::OblivionMP.Extern.API.Http;
-    using global::OblivionMP.Extern.API.Internal;
-    using global::OblivionMP.Extern.API.Mod;
-    using global::OblivionMP.Extern.API.NetMessage;
-    using global::OblivionMP.Extern.API.Network;
-    using global::OblivionMP.Extern.API.Ref;
-    using global::OblivionMP.Handlers;
-    using global::OblivionMP.NetMessages.C2S;
-    using global::OblivionMP.NetMessages.S2C;
-    using global::OblivionMP.NetServices;
-    using global::OblivionMP.NetServices.Common;
-    using global::OblivionMP.NetServices.Server;
-    using global::OblivionMP.Server;
-    using global::OblivionMP.ServerHandlers;
-    using global::OblivionMP.Services;
-    using global::OblivionMP.UI;
-    using global::OblivionMP.UI.Controls;
-    using global::OblivionMP.UI.Controls.Styles;
-    using global::OblivionMP.UI.Events;
-    using global::OblivionMP.UI.Layout;
-    using global::OblivionMP.UI.Views;
     using global::OblivionMP.SDK;
     using global::OblivionMP.SDK.Common;
-    using global::OblivionMP.SDK.Common.Archetypes.Core;
-    using global::OblivionMP.SDK.Common.ECS.Components;
-    using global::OblivionMP.SDK.Common.ECS.Components.PersistentMixins;
-    using global::OblivionMP.SDK.Common.ECS.Values;
-    using global::OblivionMP.SDK.Common.Monizations.Build.Monized.ECS.ComponentsMonized;
-    using global::OblivionMP.SDK.Common.Targets;
-    using global::BraviLor.Api.Types.Packed;
-    using global::BraviLor.SDK.Api.Extern.Events;
-    using global::BraviLor.SDK.Api.Extern.Gen.Events;
-    using global::BraviLor.SDK.Api.Extern.Native;
-    using global::BraviLor.SDK.Components.Exceptions;
-    using global::BraviLor.SDK.Components.Extensions;
-    using global::BraviLor.SDK.Components.Reflection;
-    using global::BraviLor.SDK.Components.Types;
-    using global::BraviLor.SDK.Components.Types.Encoding;
-    using global::BraviLor.SDK.Components.Types.Random;
     using global::BraviLor.SDK.Events;
-    using global::BraviLor.SDK.Extensions.Extreme;
-    using global::BraviLor.SDK.Files;
-    using global::BraviLor.SDK.Md5;
-    using global::BraviLor.SDK.Memory;
-    using global::BraviLor.SDK.Native;
-    using global::BraviLor.SDK.Await;
-    using global::BraviLor.Serializer.Attributes;
-    using global::BraviLor.Serializer.Attributes.Serializer;
     using global::System.ComponentModel;
     using global::BraviLor.SDK.Archetypes;
-    using global::OblivionMP.Extern.Gen.Entities;
-    using global::OblivionMP.ECS.Actors;
-    using global::OblivionMP.ECS.Components.Monizations.Mixins;
     using global::BraviLor.SDK.Archetypes.Core;
-    using global::Oblivion.Enums.Game;
-    using global::OblivionMP.ECS.Actors.Shared;
-    using global::Oblivion.Enums.Window;
     /// <summary>
     /// Accessors for the next server ref id kept on the <c>World</c>.
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public static class ServerRefIdMarkOnWorld
     {
-        /// <summary>Gets the computed value.</summary>
-        public static uint get_NextServerRefId(in global::BraviLor.SDK.Archetypes.Core.World shape)
+        extension(in global::BraviLor.SDK.Archetypes.Core.World shape)
         {
-            global::BraviLor.SDK.Entities.EntityHandle handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-            return global::OblivionMP.SDK.Common.Archetypes.Mixins.ServerRefIdMarkAccessors.GetNextServerRefId(in handle);
-        }
-
-        /// <summary>Sets a new value.</summary>
-        public static void set_NextServerRefId(in global::BraviLor.SDK.Archetypes.Core.World shape, uint value)
-        {
-            global::BraviLor.SDK.Entities.EntityHandle handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-            global::OblivionMP.SDK.Common.Archetypes.Mixins.ServerRefIdMarkAccessors.SetNextServerRefId(in handle, value);
+            /// <summary>Gets the computed value.</summary>
+            public uint NextServerRefId
+            {
+                get
+                {
+                    global::BraviLor.SDK.Entities.EntityHandle handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                    return global::OblivionMP.SDK.Common.Archetypes.Mixins.ServerRefIdMarkAccessors.GetNextServerRefId(in handle);
+                }
+                set
+                {
+                    global::BraviLor.SDK.Entities.EntityHandle handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                    global::OblivionMP.SDK.Common.Archetypes.Mixins.ServerRefIdMarkAccessors.SetNextServerRefId(in handle, value);
+                }
+            }
         }
 
         /// <summary>Sets a new value.</summary>

@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Scene;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 

@@ -1,6 +1,7 @@
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Entities;
 using BraviLor.SDK.Events;
+using BraviLor.Api.Extensions;
 using BraviLor.Api.Multiplayer.Extensions;
 using BraviLor.Api.Multiplayer.Protocol.Enums;
 using LiteNetLib.Utils;
@@ -10,7 +11,7 @@ using OblivionMP.SDK.Common.Archetypes;
 
 namespace OblivionMP.SDK.Common.Events;
 
-[NetworkedEvent(EventScope.Replicate, Policy.CallerFreeze, Reject = typeof(LockChangeReject))]
+[NetworkedEvent(EventScope.Global, Policy.SubjectOwner, Reject = typeof(LockChangeReject))]
 public struct LockChangeEvent : INetworkedEvent {
 	[Subject]
 	public MainCharacter? Actor { get; set; }
@@ -31,7 +32,7 @@ public struct LockChangeEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(LockpickReject))]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner, Reject = typeof(LockpickReject))]
 public struct LockpickClaimEvent : INetworkedEvent {
 	[Subject]
 	public MainCharacter Picker { get; set; }
@@ -45,7 +46,7 @@ public struct LockpickClaimEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner)]
 public struct LockpickReleaseEvent : INetworkedEvent {
 	[Subject]
 	public MainCharacter Picker { get; set; }
@@ -59,7 +60,7 @@ public struct LockpickReleaseEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.Replicate, Policy.ServerAuthority, Reject = typeof(PlacementChangeReject))]
+[NetworkedEvent(EventScope.Global, Policy.ServerAuthoritative, Reject = typeof(PlacementChangeReject))]
 public struct PlacementChangeEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public BraviLor.Api.Idents.FullCellId Cell { get; set; }
@@ -75,7 +76,7 @@ public struct PlacementChangeEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner)]
 public struct PlayerConsumeEvent : INetworkedEvent {
 	[Subject]
 	public Character Character { get; set; }
@@ -91,7 +92,7 @@ public struct PlayerConsumeEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.Replicate, Policy.ServerAuthority, Reject = typeof(PresenceChangeReject))]
+[NetworkedEvent(EventScope.Global, Policy.ServerAuthoritative, Reject = typeof(PresenceChangeReject))]
 public struct PresenceChangeEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public PresenceFlag Flag { get; set; }
@@ -105,7 +106,7 @@ public struct PresenceChangeEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner, Reject = typeof(ScriptEventReject))]
 public struct ScriptActivationEvent : INetworkedEvent {
 	[Subject]
 	public Character? Instigator { get; set; }
@@ -126,7 +127,7 @@ public struct ScriptActivationEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner, Reject = typeof(ScriptEventReject))]
 public struct ScriptButtonChosenEvent : INetworkedEvent {
 	[Subject]
 	public MainCharacter Player { get; set; }
@@ -147,7 +148,7 @@ public struct ScriptButtonChosenEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner, Reject = typeof(ScriptEventReject))]
 public struct ScriptDialogueResultEvent : INetworkedEvent {
 	[Subject]
 	public Character Talker { get; set; }
@@ -168,7 +169,7 @@ public struct ScriptDialogueResultEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner, Reject = typeof(ScriptEventReject))]
 public struct ScriptHitEvent : INetworkedEvent {
 	[Subject]
 	public Character Attacker { get; set; }
@@ -187,7 +188,7 @@ public struct ScriptHitEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner, Reject = typeof(ScriptEventReject))]
 public struct ScriptHitWithEvent : INetworkedEvent {
 	[Subject]
 	public Character Attacker { get; set; }
@@ -208,7 +209,7 @@ public struct ScriptHitWithEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner, Reject = typeof(ScriptEventReject))]
 public struct ScriptTriggerEnteredEvent : INetworkedEvent {
 	[Subject]
 	public Character Actor { get; set; }
@@ -227,7 +228,7 @@ public struct ScriptTriggerEnteredEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze, Reject = typeof(ScriptEventReject))]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner, Reject = typeof(ScriptEventReject))]
 public struct ScriptTriggerLeftEvent : INetworkedEvent {
 	[Subject]
 	public Character Actor { get; set; }
@@ -246,7 +247,7 @@ public struct ScriptTriggerLeftEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.Replicate, Policy.ServerAuthority, Reject = typeof(ScriptVariablesChangeReject))]
+[NetworkedEvent(EventScope.Global, Policy.ServerAuthoritative, Reject = typeof(ScriptVariablesChangeReject))]
 public struct ScriptVariablesChangeEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
@@ -260,7 +261,7 @@ public struct ScriptVariablesChangeEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.Replicate, Policy.ServerAuthority, Reject = typeof(SequenceChangeReject))]
+[NetworkedEvent(EventScope.Global, Policy.ServerAuthoritative, Reject = typeof(SequenceChangeReject))]
 public struct SequenceChangeEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public string Sequence { get; set; }
@@ -272,7 +273,7 @@ public struct SequenceChangeEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner)]
 public struct ShieldBashEvent : INetworkedEvent {
 	[Subject]
 	public Character Attacker { get; set; }
@@ -289,7 +290,7 @@ public struct ShieldBashEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner)]
 public struct SpellCastEvent : INetworkedEvent {
 	[Subject]
 	public Character Caster { get; set; }
@@ -303,7 +304,7 @@ public struct SpellCastEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner)]
 public struct SpellReleaseCastEvent : INetworkedEvent {
 	[Subject]
 	public Character Caster { get; set; }
@@ -321,7 +322,7 @@ public struct SpellReleaseCastEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.Replicate, Policy.Total)]
+[NetworkedEvent(EventScope.Global, Policy.ServerAuthoritative)]
 public struct TimeChangeEvent : INetworkedEvent {
 	[Area]
 	public BraviLor.SDK.Archetypes.Core.Area Area { get; set; }
@@ -339,7 +340,7 @@ public struct TimeChangeEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.LocalArea, Policy.CallerFreeze)]
+[NetworkedEvent(EventScope.Area, Policy.SubjectOwner)]
 public struct UndockEvent : INetworkedEvent {
 	[Subject]
 	public Character Character { get; set; }
@@ -351,7 +352,7 @@ public struct UndockEvent : INetworkedEvent {
 	}
 }
 
-[NetworkedEvent(EventScope.Replicate, Policy.Total)]
+[NetworkedEvent(EventScope.Global, Policy.ServerAuthoritative)]
 public struct WeatherChangeEvent : INetworkedEvent {
 	[Area]
 	public BraviLor.SDK.Archetypes.Core.Area Area { get; set; }

@@ -130,15 +130,25 @@ public static class DialogueOnPlayer
 		DialogueAccessors.ClearResponses(in _e);
 	}
 
-	public static int get_DialogueTopicsCount(in Player shape)
+	extension(in Player shape)
 	{
-		var _e = EntityHandle.Of(in shape);
-		return DialogueAccessors.TopicsCount(in _e);
+		public int DialogueTopicsCount
+		{
+			get
+			{
+				var _e = EntityHandle.Of(in shape);
+				return DialogueAccessors.TopicsCount(in _e);
+			}
+		}
+
+		public int DialogueResponsesCount
+		{
+			get
+			{
+				var _e = EntityHandle.Of(in shape);
+				return DialogueAccessors.ResponsesCount(in _e);
+			}
+		}
 	}
 
-	public static int get_DialogueResponsesCount(in Player shape)
-	{
-		var _e = EntityHandle.Of(in shape);
-		return DialogueAccessors.ResponsesCount(in _e);
-	}
 }

@@ -8,34 +8,41 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public static class DifficultyOnWorld
 {
-	public static DifficultyTier get_DamageDealt(in World shape)
+	extension(in World shape)
 	{
-		var _e = EntityHandle.Of(in shape);
-		return DifficultyAccessors.GetDamageDealt(in _e);
-	}
+		public DifficultyTier DamageDealt
+		{
+			get
+			{
+				var _e = EntityHandle.Of(in shape);
+				return DifficultyAccessors.GetDamageDealt(in _e);
+			}
+			set
+			{
+				var _e = EntityHandle.Of(in shape);
+				DifficultyAccessors.SetDamageDealt(in _e, value);
+			}
+		}
 
-	public static void set_DamageDealt(in World shape, DifficultyTier value)
-	{
-		var _e = EntityHandle.Of(in shape);
-		DifficultyAccessors.SetDamageDealt(in _e, value);
+		public DifficultyTier DamageTaken
+		{
+			get
+			{
+				var _e = EntityHandle.Of(in shape);
+				return DifficultyAccessors.GetDamageTaken(in _e);
+			}
+			set
+			{
+				var _e = EntityHandle.Of(in shape);
+				DifficultyAccessors.SetDamageTaken(in _e, value);
+			}
+		}
 	}
 
 	public static void SetDamageDealt(this in World shape, DifficultyTier value)
 	{
 		var _e = EntityHandle.Of(in shape);
 		DifficultyAccessors.SetDamageDealt(in _e, value);
-	}
-
-	public static DifficultyTier get_DamageTaken(in World shape)
-	{
-		var _e = EntityHandle.Of(in shape);
-		return DifficultyAccessors.GetDamageTaken(in _e);
-	}
-
-	public static void set_DamageTaken(in World shape, DifficultyTier value)
-	{
-		var _e = EntityHandle.Of(in shape);
-		DifficultyAccessors.SetDamageTaken(in _e, value);
 	}
 
 	public static void SetDamageTaken(this in World shape, DifficultyTier value)

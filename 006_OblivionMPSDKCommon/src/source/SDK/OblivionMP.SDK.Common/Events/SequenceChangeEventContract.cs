@@ -13,8 +13,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class SequenceChangeEventContract : INetworkedEventContract<SequenceChangeEvent>
 {
   public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 34);
-  public EventScope Scope => EventScope.Entity;
-  public Policy Policy => Policy.Broadcast;
+  public EventScope Scope => EventScope.Global;
+  public Policy Policy => Policy.ServerAuthoritative;
 
   public EntityHandle? Subject(in SequenceChangeEvent networkEvent) => null;
 

@@ -13,8 +13,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class ShieldBashEventContract : INetworkedEventContract<ShieldBashEvent>
 {
   public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 35);
-  public EventScope Scope => EventScope.Proximity;
-  public Policy Policy => Policy.Authoritative;
+  public EventScope Scope => EventScope.Cell;
+  public Policy Policy => Policy.SubjectOwner;
 
   public EntityHandle? Subject(in ShieldBashEvent networkEvent) => EntityHandle.Of(networkEvent.Attacker);
 

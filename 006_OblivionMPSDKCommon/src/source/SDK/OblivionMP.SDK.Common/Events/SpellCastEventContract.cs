@@ -13,8 +13,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class SpellCastEventContract : INetworkedEventContract<SpellCastEvent>
 {
   public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 36);
-  public EventScope Scope => EventScope.Proximity;
-  public Policy Policy => Policy.Authoritative;
+  public EventScope Scope => EventScope.Cell;
+  public Policy Policy => Policy.SubjectOwner;
 
   public EntityHandle? Subject(in SpellCastEvent networkEvent) => EntityHandle.Of(networkEvent.Caster);
 

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Numerics;
 using LiteNetLib.Utils;
 using BraviLor.Api.Idents;
+using BraviLor.Api.Extensions;
 using BraviLor.Api.Multiplayer.Extensions;
 using BraviLor.Api.Multiplayer.Protocol.Enums;
 using BraviLor.SDK.Attributes;
@@ -14,8 +15,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class SpellReleaseCastEventContract : INetworkedEventContract<SpellReleaseCastEvent>
 {
   public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 37);
-  public EventScope Scope => EventScope.Proximity;
-  public Policy Policy => Policy.Authoritative;
+  public EventScope Scope => EventScope.Cell;
+  public Policy Policy => Policy.SubjectOwner;
 
   public EntityHandle? Subject(in SpellReleaseCastEvent networkEvent) => EntityHandle.Of(networkEvent.Caster);
 

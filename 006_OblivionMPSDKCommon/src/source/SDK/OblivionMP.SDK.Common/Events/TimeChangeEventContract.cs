@@ -13,8 +13,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class TimeChangeEventContract : INetworkedEventContract<TimeChangeEvent>
 {
   public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 38);
-  public EventScope Scope => EventScope.Entity;
-  public Policy Policy => Policy.Ephemeral;
+  public EventScope Scope => EventScope.Area;
+  public Policy Policy => Policy.ServerAuthoritative;
 
   public EntityHandle? Subject(in TimeChangeEvent networkEvent) => null;
 

@@ -13,8 +13,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class UndockEventContract : INetworkedEventContract<UndockEvent>
 {
   public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 39);
-  public EventScope Scope => EventScope.Proximity;
-  public Policy Policy => Policy.Authoritative;
+  public EventScope Scope => EventScope.Cell;
+  public Policy Policy => Policy.SubjectOwner;
 
   public EntityHandle? Subject(in UndockEvent networkEvent) => EntityHandle.Of(networkEvent.Character);
 

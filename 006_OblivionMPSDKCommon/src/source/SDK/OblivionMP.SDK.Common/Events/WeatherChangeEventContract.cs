@@ -14,8 +14,8 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class WeatherChangeEventContract : INetworkedEventContract<WeatherChangeEvent>
 {
   public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 40);
-  public EventScope Scope => EventScope.Entity;
-  public Policy Policy => Policy.Ephemeral;
+  public EventScope Scope => EventScope.Area;
+  public Policy Policy => Policy.ServerAuthoritative;
 
   public EntityHandle? Subject(in WeatherChangeEvent networkEvent) => null;
 

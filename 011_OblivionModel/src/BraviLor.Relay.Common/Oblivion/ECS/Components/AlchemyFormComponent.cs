@@ -1,10 +1,8 @@
 using System;
 using LiteNetLib.Utils;
 using BraviLor.Api.Attributes;
-using BraviLor.Api.Mapping.Attributes;
 using BraviLor.Api.Mapping.Data;
 using BraviLor.Api.Mapping.Tags;
-using BraviLor.Api.Mapping.Values;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;

@@ -10,7 +10,6 @@ using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ConflictResolution;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;
-using BraviLor.Api.Native.Enums.Game;
 using BraviLor.Api.Saves;
 using BraviLor.Api.Serialization;
 using Friflo.Engine.ECS;

@@ -8,10 +8,6 @@ using BraviLor.Api.Attributes;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;
-using BraviLor.Api.Multiplayer.Messages;
-using BraviLor.Api.Multiplayer.Messages.Internal;
-using BraviLor.Api.Multiplayer.Relay.Messages;
-using BraviLor.Api.Multiplayer.Replication;
 using BraviLor.Api.Multiplayer.Serialization;
 using BraviLor.Api.Serialization;
 

@@ -11,8 +11,6 @@ using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ConflictResolution;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;
-using BraviLor.Api.Reflection;
-using BraviLor.Api.Replicated;
 using BraviLor.Api.Saves;
 using BraviLor.Api.Serialization;
 using BraviLor.Native;

@@ -8,7 +8,6 @@ using BraviLor.Api.Attributes;
 using BraviLor.Api.Mapping;
 using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer;
-using BraviLor.Api.Multiplayer.Consts;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Serialization;
 using BraviLor.Native.Container;

@@ -11,7 +11,6 @@ using BraviLor.Api.Multiplayer.ConflictResolution;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Saves;
 using BraviLor.Api.Serialization;
-using File = BraviLor.Api.Mapping.Data.File;
 using System;
 using System.Collections.Generic;
 using BraviLor.Api;

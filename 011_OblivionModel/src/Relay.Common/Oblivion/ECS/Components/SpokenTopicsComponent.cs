@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using Friflo.Engine.ECS;
 using LiteNetLib.Utils;
 using BraviLor.Api.Attributes;
-using BraviLor.Api.Data.Numerics;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Mapping.Data;
 using BraviLor.Api.Multiplayer.ConflictResolution;

@@ -11,7 +11,6 @@ using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Serialization;
-using BraviLor.Api.Records.Extensions;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components {
 

@@ -19,6 +19,7 @@ using global::System.ComponentModel;
 using global::System.Runtime.CompilerServices;
 using global::Friflo.Engine.ECS;
 using global::LiteNetLib.Utils;
+using IComponent = global::Friflo.Engine.ECS.IComponent;
 
 [NativeComponent(isSingleton: false, disableSpawning: false)]
 [DeriveINetworkedComponent(SerializableMode.Tracking, false)]

@@ -12,11 +12,9 @@ using BraviLor.Api.Mapping.Data;
 using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ECS.Components;
-using BraviLor.Api.Multiplayer.ECS.Components.Conflicts;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Saves;
 using BraviLor.Api.Serialization;
-using static BraviLor.Api.Multiplayer.Sessions.ISession;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 

@@ -18,13 +18,6 @@ namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 
 public partial struct AnimationStateComponent: IOwnershipBased, INetworkedComponent
 {
-          private static int ReadElementCount(NetDataReader reader)
-          {
-              int count = reader.GetInt();
-              if (count > reader.AvailableBytes)
-                  throw new System.IO.InvalidDataException("Element count exceeds remaining data.");
-              return count;
-          }
           public void Serialize(NetDataWriter writer)
           {
               writer.Put(_inCombatStance);

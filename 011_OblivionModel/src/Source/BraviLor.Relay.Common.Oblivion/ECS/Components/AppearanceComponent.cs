@@ -8,10 +8,8 @@ using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.Extensions;
 using BraviLor.Api.Multiplayer.Generators;
-using BraviLor.Api.Multiplayer.Messages;
 using BraviLor.Api.Serialization;
 using BraviLor.Native.Container;
-using BraviLor.Native.Extensions;
 using BraviLor.Native.LowLevel;
 using BraviLor.Native.Serialization;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
@@ -20,7 +18,6 @@ using System.Numerics;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 
-[EditorBrowsable(EditorBrowsableState.Never)]
 [DeriveINetworkedComponent]
 [NativeComponent(hasDefaultCtor: false, managedInitCascade: false)]
 [DeriveSavableComponent]

@@ -62,7 +62,7 @@ return _items.AsReadOnly();
 
 public void SetItems(in NativeList<InventoryEntry> value)
 {
-if (!_items.IsCreated || !_items.Equals(ref value))
+if (!_items.IsCreated || !_items.Equals(in value))
 {
     _items.TryCreate(AllocatorKind.Persistent);
     _items.Assign(value);

@@ -1,6 +1,4 @@
 using BraviLor.Api;
-using BraviLor.Api.Components.Forms;
-using BraviLor.Native.Api.FormTypes;
 
 namespace BraviLor.Relay.Common.Oblivion.Items;
 

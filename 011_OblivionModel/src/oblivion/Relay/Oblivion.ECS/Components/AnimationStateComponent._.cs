@@ -11,7 +11,6 @@ using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Serialization;
 using BraviLor.Api.Attributes;
 using BraviLor.Native.Container;
-using BraviLor.Relay.Common.Oblivion.ECS.Gameplay.Values;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components

@@ -17,6 +17,7 @@ using Api.Generators;
 using Api.Multiplayer.Generators;
 using Api.Saves;
 using Api.Serialization;
+using IComponent = global::Friflo.Engine.ECS.IComponent;
 
 [EditorBrowsable(EditorBrowsableState.Never)]
 [DeriveINetworkedComponent(SerializableMode.Map, false)]

@@ -5,17 +5,11 @@ using System.Text.Json;
 using LiteNetLib.Utils;
 using Microsoft.Extensions.DependencyInjection;
 using BraviLor.Api.Idents;
-using BraviLor.Api.Multiplayer.Common;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.ECS.Tags;
 using BraviLor.Native.Container;
-using BraviLor.Relay.Common.Enums;
-using BraviLor.Relay.Common.Math;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Multiplayer.API;
-using BraviLor.SDK.Multiplayer.API.Messages;
-using BraviLor.SDK.Multiplayer.API.RPC;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
@@ -37,7 +31,7 @@ public static class MainCharacterAccessors
 	/// <summary>Applies <paramref name="value"/> and broadcasts it.</summary>
 	public static void SetPlayerId(in BraviLor.SDK.Entities.EntityHandle handle, BraviLor.Api.Idents.PlayerId value)
 	{
-		var c = handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.MainCharacterComponent>(); if (!handle.Write(ref c, global::BraviLor.Relay.Common.Oblivion.ECS.Components.MainCharacterComponent.Fields.PlayerId, value, global::BraviLor.SDK.Entities.WriteKind.Upsert)) return; handle.ReplaceIndexed<global::BraviLor.Relay.Common.Oblivion.ECS.Components.MainCharacterComponent, BraviLor.Api.Idents.PlayerId>(ref c);
+		var c = handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.MainCharacterComponent>(); if (!handle.Write(ref c, global::BraviLor.Relay.Common.Oblivion.ECS.Components.MainCharacterComponent.Fields.PlayerId, value, global::BraviLor.SDK.Entities.WriteKind.Mirror)) return; handle.ReplaceIndexed<global::BraviLor.Relay.Common.Oblivion.ECS.Components.MainCharacterComponent, BraviLor.Api.Idents.PlayerId>(ref c);
 	}
 	/// <summary>Zero-copy try-read of the component value; returns false when the component is absent.</summary>
 	public static bool TryGetPlayerId(in BraviLor.SDK.Entities.EntityHandle handle, out BraviLor.Api.Idents.PlayerId value)

@@ -5,19 +5,12 @@ using System.Text.Json;
 using LiteNetLib.Utils;
 using Microsoft.Extensions.DependencyInjection;
 using BraviLor.Api.Idents;
-using BraviLor.Api.Multiplayer.Common;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.ECS.Tags;
 using BraviLor.Native.Container;
-using BraviLor.Relay.Common.Enums;
-using BraviLor.Relay.Common.Math;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Multiplayer.API;
-using BraviLor.SDK.Multiplayer.API.Messages;
-using BraviLor.SDK.Multiplayer.API.RPC;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
-using BraviLor.Relay.Common.Oblivion.Enums;
 
 namespace OblivionMP.SDK.Common.Archetypes;
 

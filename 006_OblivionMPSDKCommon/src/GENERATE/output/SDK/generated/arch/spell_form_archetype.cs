@@ -6,19 +6,12 @@ using System.Text.Json;
 using LiteNetLib.Utils;
 using Microsoft.Extensions.DependencyInjection;
 using BraviLor.Api.Idents;
-using BraviLor.Api.Multiplayer.Common;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.ECS.Tags;
 using BraviLor.Native.Container;
-using BraviLor.Relay.Common.Enums;
-using BraviLor.Relay.Common.Math;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Multiplayer.API;
-using BraviLor.SDK.Multiplayer.API.Messages;
-using BraviLor.SDK.Multiplayer.API.RPC;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
-using BraviLor.Relay.Common.Oblivion.Enums;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 
@@ -34,7 +27,7 @@ public static class SpellFormAccessors
     /// <summary>Zero-copy read; returns a default value when the component is absent.</summary>
     public static uint GetMagickaCost(in BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent>().MagickaCost;
     /// <summary>Applies <paramref name="value"/> and broadcasts it.</summary>
-    public static void SetMagickaCost(in BraviLor.SDK.Entities.EntityHandle handle, uint value) => handle.Write<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent, uint>(BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent.Fields.MagickaCost, value, BraviLor.SDK.Entities.WriteKind.Upsert);
+    public static void SetMagickaCost(in BraviLor.SDK.Entities.EntityHandle handle, uint value) => handle.Write<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent, uint>(BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent.Fields.MagickaCost, value, BraviLor.SDK.Entities.WriteKind.Mirror);
     /// <summary>Zero-copy try-read of the component value; returns false when the component is absent.</summary>
     public static bool TryGetMagickaCost(in BraviLor.SDK.Entities.EntityHandle handle, out uint value)
     {
@@ -44,7 +37,7 @@ public static class SpellFormAccessors
     /// <summary>Zero-copy read; returns a default value when the component is absent.</summary>
     public static BraviLor.Relay.Common.Oblivion.ECS.Values.SpellType GetSpellType(in BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent>().SpellType;
     /// <summary>Applies <paramref name="value"/> and broadcasts it.</summary>
-    public static void SetSpellType(in BraviLor.SDK.Entities.EntityHandle handle, BraviLor.Relay.Common.Oblivion.ECS.Values.SpellType value) => handle.Write<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent, BraviLor.Relay.Common.Oblivion.ECS.Values.SpellType>(BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent.Fields.SpellType, value, BraviLor.SDK.Entities.WriteKind.Upsert);
+    public static void SetSpellType(in BraviLor.SDK.Entities.EntityHandle handle, BraviLor.Relay.Common.Oblivion.ECS.Values.SpellType value) => handle.Write<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent, BraviLor.Relay.Common.Oblivion.ECS.Values.SpellType>(BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent.Fields.SpellType, value, BraviLor.SDK.Entities.WriteKind.Mirror);
     /// <summary>Zero-copy try-read of the component value; returns false when the component is absent.</summary>
     public static bool TryGetSpellType(in BraviLor.SDK.Entities.EntityHandle handle, out BraviLor.Relay.Common.Oblivion.ECS.Values.SpellType value)
     {
@@ -54,7 +47,7 @@ public static class SpellFormAccessors
     /// <summary>Zero-copy read; returns a default value when the component is absent.</summary>
     public static byte GetFlags(in BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent>().Flags;
     /// <summary>Applies <paramref name="value"/> and broadcasts it.</summary>
-    public static void SetFlags(in BraviLor.SDK.Entities.EntityHandle handle, byte value) => handle.Write<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent, byte>(BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent.Fields.Flags, value, BraviLor.SDK.Entities.WriteKind.Upsert);
+    public static void SetFlags(in BraviLor.SDK.Entities.EntityHandle handle, byte value) => handle.Write<BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent, byte>(BraviLor.Relay.Common.Oblivion.ECS.Components.SpellFormComponent.Fields.Flags, value, BraviLor.SDK.Entities.WriteKind.Mirror);
     /// <summary>Zero-copy try-read of the component value; returns false when the component is absent.</summary>
     public static bool TryGetFlags(in BraviLor.SDK.Entities.EntityHandle handle, out byte value)
     {

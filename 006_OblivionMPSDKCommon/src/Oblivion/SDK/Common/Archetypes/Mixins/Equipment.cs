@@ -3,7 +3,6 @@
 using System.ComponentModel;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Access;
-using BraviLor.SDK.Archetypes.Access.Common;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Attributes.Generated;
 using BraviLor.SDK.Entities;
@@ -12,7 +11,7 @@ using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
-[ArchetypeMixin(Replication.World)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(EquipmentComponent))]
 [ExplicitCollection("Items")]
 public readonly struct Equipment : IInventory, IArchetypeMixin, IArchetypeQueryable, IEntityShape

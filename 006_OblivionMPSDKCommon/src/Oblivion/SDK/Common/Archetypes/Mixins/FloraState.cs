@@ -1,14 +1,13 @@
 using System.ComponentModel;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Access;
-using BraviLor.SDK.Archetypes.Access.Common;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Entities;
 using BraviLor.Api.Idents;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
-[ArchetypeMixin(Replication.OwnerAndPlayers)]
+[ArchetypeMixin(Replication.OwnershipBased)]
 [ExplicitComponent(typeof(FloraComponent))]
 public readonly struct FloraState : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {

@@ -1,13 +1,12 @@
 using System.ComponentModel;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Access;
-using BraviLor.SDK.Archetypes.Access.Common;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Entities;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
-[ArchetypeMixin(Replication.World)]
+[ArchetypeMixin(Replication.Both)]
 [ExplicitComponent(typeof(DroppedItemExtraDataComponent))]
 public readonly struct ItemExtraData : IArchetypeMixin, IArchetypeQueryable, IEntityShape
 {

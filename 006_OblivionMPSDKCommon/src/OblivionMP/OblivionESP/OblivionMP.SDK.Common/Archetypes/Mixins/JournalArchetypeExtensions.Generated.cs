@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using global::BraviLor.SDK.Archetypes.Core;
-using global::BraviLor.SDK.Archetypes.Mixins;
 using global::BraviLor.SDK.Archetypes;
 using global::BraviLor.SDK.Entities;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Values;
@@ -152,17 +151,27 @@ public static class JournalOnPlayer
         JournalAccessors.ClearCompassTargets(in handle);
     }
 
-    /// <summary>Number of items in <c>Quests</c>. Shape accessor (swappable over any entity).</summary>
-    public static int get_QuestsCount(in global::BraviLor.SDK.Archetypes.Core.Player shape)
+    extension(in global::BraviLor.SDK.Archetypes.Core.Player shape)
     {
-        var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-        return JournalAccessors.QuestsCount(in handle);
+        /// <summary>Number of items in <c>Quests</c>. Shape accessor (swappable over any entity).</summary>
+        public int QuestsCount
+        {
+            get
+            {
+                var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                return JournalAccessors.QuestsCount(in handle);
+            }
+        }
+
+        /// <summary>Number of items in <c>CompassTargets</c>. Shape accessor (swappable over any entity).</summary>
+        public int CompassTargetsCount
+        {
+            get
+            {
+                var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                return JournalAccessors.CompassTargetsCount(in handle);
+            }
+        }
     }
 
-    /// <summary>Number of items in <c>CompassTargets</c>. Shape accessor (swappable over any entity).</summary>
-    public static int get_CompassTargetsCount(in global::BraviLor.SDK.Archetypes.Core.Player shape)
-    {
-        var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-        return JournalAccessors.CompassTargetsCount(in handle);
-    }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using global::BraviLor.SDK.Archetypes.Core;
-using global::BraviLor.SDK.Archetypes.Mixins;
 using global::BraviLor.SDK.Archetypes;
 using global::BraviLor.SDK.Entities;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Values;
@@ -24,7 +23,7 @@ public static class LevelMixinAccessors
     public static ushort GetLevel(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LevelComponent>().Level;
 
     /// <summary>Writes the field value, marking the entity for sync. Applies to any entity carrying the archetype.</summary>
-    public static void SetLevel(in global::BraviLor.SDK.Entities.EntityHandle handle, ushort value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LevelComponent, ushort>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LevelComponent.Fields.Level, value, global::BraviLor.SDK.Entities.WriteKind.Replace);
+    public static void SetLevel(in global::BraviLor.SDK.Entities.EntityHandle handle, ushort value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LevelComponent, ushort>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LevelComponent.Fields.Level, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
 
     /// <summary>Reads the field value only if the backing component is present. Applies to any entity carrying the archetype.</summary>
     public static bool TryGetLevel(in global::BraviLor.SDK.Entities.EntityHandle handle, out ushort value)

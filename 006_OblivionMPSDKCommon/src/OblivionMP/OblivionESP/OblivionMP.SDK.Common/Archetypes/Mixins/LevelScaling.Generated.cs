@@ -23,13 +23,13 @@ public static class LevelScalingAccessors
     public static global::BraviLor.Relay.Common.Oblivion.ECS.Values.ScalingPolicy GetPolicy(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent>().Policy;
 
     /// <summary>Writes the field value, marking the entity for sync. Applies to any entity carrying the archetype.</summary>
-    public static void SetPolicy(in global::BraviLor.SDK.Entities.EntityHandle handle, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ScalingPolicy value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ScalingPolicy>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent.Fields.Policy, value, global::BraviLor.SDK.Entities.WriteKind.Replace);
+    public static void SetPolicy(in global::BraviLor.SDK.Entities.EntityHandle handle, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ScalingPolicy value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ScalingPolicy>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent.Fields.Policy, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
 
     /// <summary>Reads the field value. Applies to any entity carrying the archetype.</summary>
     public static float GetLevelBlend(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent>().LevelBlend;
 
     /// <summary>Writes the field value, marking the entity for sync. Applies to any entity carrying the archetype.</summary>
-    public static void SetLevelBlend(in global::BraviLor.SDK.Entities.EntityHandle handle, float value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent, float>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent.Fields.LevelBlend, value, global::BraviLor.SDK.Entities.WriteKind.Replace);
+    public static void SetLevelBlend(in global::BraviLor.SDK.Entities.EntityHandle handle, float value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent, float>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.ScalingComponent.Fields.LevelBlend, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
 
     /// <summary>Reads the field value only if the backing component is present. Applies to any entity carrying the archetype.</summary>
     public static bool TryGetLevelBlend(in global::BraviLor.SDK.Entities.EntityHandle handle, out float value)
@@ -62,18 +62,37 @@ internal static class LevelScalingExtends
 [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 public static class LevelScalingOnWorld
 {
-    /// <summary>Shape accessor on <see cref="global::BraviLor.SDK.Archetypes.Core.World"/> (swappable over any entity). Reads the <c>Policy</c> field value.</summary>
-    public static global::BraviLor.Relay.Common.Oblivion.ECS.Values.ScalingPolicy get_Policy(in global::BraviLor.SDK.Archetypes.Core.World shape)
+    extension(in global::BraviLor.SDK.Archetypes.Core.World shape)
     {
-        var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-        return global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.GetPolicy(in handle);
-    }
+        /// <summary>Shape accessor on <see cref="global::BraviLor.SDK.Archetypes.Core.World"/> (swappable over any entity). Reads the <c>Policy</c> field value.</summary>
+        public global::BraviLor.Relay.Common.Oblivion.ECS.Values.ScalingPolicy Policy
+        {
+            get
+            {
+                var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                return global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.GetPolicy(in handle);
+            }
+            set
+            {
+                var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.SetPolicy(in handle, value);
+            }
+        }
 
-    /// <summary>Shape accessor on <see cref="global::BraviLor.SDK.Archetypes.Core.World"/> (swappable over any entity). Writes the <c>Policy</c> field value, marking the entity for sync.</summary>
-    public static void set_Policy(in global::BraviLor.SDK.Archetypes.Core.World shape, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ScalingPolicy value)
-    {
-        var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-        global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.SetPolicy(in handle, value);
+        /// <summary>Shape accessor on <see cref="global::BraviLor.SDK.Archetypes.Core.World"/> (swappable over any entity). Reads the <c>LevelBlend</c> field value.</summary>
+        public float LevelBlend
+        {
+            get
+            {
+                var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                return global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.GetLevelBlend(in handle);
+            }
+            set
+            {
+                var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.SetLevelBlend(in handle, value);
+            }
+        }
     }
 
     /// <summary>Convenience setter over the named property <c>Policy</c> on <see cref="global::BraviLor.SDK.Archetypes.Core.World"/>.</summary>
@@ -81,20 +100,6 @@ public static class LevelScalingOnWorld
     {
         var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
         global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.SetPolicy(in handle, value);
-    }
-
-    /// <summary>Shape accessor on <see cref="global::BraviLor.SDK.Archetypes.Core.World"/> (swappable over any entity). Reads the <c>LevelBlend</c> field value.</summary>
-    public static float get_LevelBlend(in global::BraviLor.SDK.Archetypes.Core.World shape)
-    {
-        var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-        return global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.GetLevelBlend(in handle);
-    }
-
-    /// <summary>Shape accessor on <see cref="global::BraviLor.SDK.Archetypes.Core.World"/> (swappable over any entity). Writes the <c>LevelBlend</c> field value, marking the entity for sync.</summary>
-    public static void set_LevelBlend(in global::BraviLor.SDK.Archetypes.Core.World shape, float value)
-    {
-        var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-        global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelScalingAccessors.SetLevelBlend(in handle, value);
     }
 
     /// <summary>Convenience setter over the named property <c>LevelBlend</c> on <see cref="global::BraviLor.SDK.Archetypes.Core.World"/>.</summary>

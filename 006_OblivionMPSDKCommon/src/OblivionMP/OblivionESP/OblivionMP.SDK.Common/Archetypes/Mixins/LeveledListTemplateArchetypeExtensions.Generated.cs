@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using global::BraviLor.SDK.Archetypes.Core;
-using global::BraviLor.SDK.Archetypes.Mixins;
 using global::BraviLor.SDK.Archetypes;
 using global::BraviLor.SDK.Entities;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Values;
@@ -24,7 +23,7 @@ public static class LeveledListTemplateMixinAccessors
     public static global::BraviLor.Relay.Common.Oblivion.FormId GetId(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent>().Id;
 
     /// <summary>Writes the field value, marking the entity for sync. Applies to any entity carrying the archetype.</summary>
-    public static void SetId(in global::BraviLor.SDK.Entities.EntityHandle handle, global::BraviLor.Relay.Common.Oblivion.FormId value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, global::BraviLor.Relay.Common.Oblivion.FormId>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.Id, value, global::BraviLor.SDK.Entities.WriteKind.Replace);
+    public static void SetId(in global::BraviLor.SDK.Entities.EntityHandle handle, global::BraviLor.Relay.Common.Oblivion.FormId value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, global::BraviLor.Relay.Common.Oblivion.FormId>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.Id, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
 
     /// <summary>Reads the field value only if the backing component is present. Applies to any entity carrying the archetype.</summary>
     public static bool TryGetId(in global::BraviLor.SDK.Entities.EntityHandle handle, out global::BraviLor.Relay.Common.Oblivion.FormId value)
@@ -43,7 +42,7 @@ public static class LeveledListTemplateMixinAccessors
     public static byte GetChanceNone(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent>().ChanceNone;
 
     /// <summary>Writes the field value, marking the entity for sync. Applies to any entity carrying the archetype.</summary>
-    public static void SetChanceNone(in global::BraviLor.SDK.Entities.EntityHandle handle, byte value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, byte>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.ChanceNone, value, global::BraviLor.SDK.Entities.WriteKind.Replace);
+    public static void SetChanceNone(in global::BraviLor.SDK.Entities.EntityHandle handle, byte value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, byte>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.ChanceNone, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
 
     /// <summary>Reads the field value only if the backing component is present. Applies to any entity carrying the archetype.</summary>
     public static bool TryGetChanceNone(in global::BraviLor.SDK.Entities.EntityHandle handle, out byte value)
@@ -62,7 +61,7 @@ public static class LeveledListTemplateMixinAccessors
     public static bool GetCalcAllLevels(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent>().CalcAllLevels;
 
     /// <summary>Writes the field value, marking the entity for sync. Applies to any entity carrying the archetype.</summary>
-    public static void SetCalcAllLevels(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.CalcAllLevels, value, global::BraviLor.SDK.Entities.WriteKind.Replace);
+    public static void SetCalcAllLevels(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.CalcAllLevels, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
 
     /// <summary>Reads the field value only if the backing component is present. Applies to any entity carrying the archetype.</summary>
     public static bool TryGetCalcAllLevels(in global::BraviLor.SDK.Entities.EntityHandle handle, out bool value)
@@ -81,7 +80,7 @@ public static class LeveledListTemplateMixinAccessors
     public static bool GetCalcEachCount(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent>().CalcEachCount;
 
     /// <summary>Writes the field value, marking the entity for sync. Applies to any entity carrying the archetype.</summary>
-    public static void SetCalcEachCount(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.CalcEachCount, value, global::BraviLor.SDK.Entities.WriteKind.Replace);
+    public static void SetCalcEachCount(in global::BraviLor.SDK.Entities.EntityHandle handle, bool value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, bool>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.CalcEachCount, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
 
     /// <summary>Reads the field value only if the backing component is present. Applies to any entity carrying the archetype.</summary>
     public static bool TryGetCalcEachCount(in global::BraviLor.SDK.Entities.EntityHandle handle, out bool value)
@@ -100,7 +99,7 @@ public static class LeveledListTemplateMixinAccessors
     public static global::BraviLor.Relay.Common.Oblivion.FormId GetCreatureTemplate(in global::BraviLor.SDK.Entities.EntityHandle handle) => handle.GetComponent<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent>().CreatureTemplate;
 
     /// <summary>Writes the field value, marking the entity for sync. Applies to any entity carrying the archetype.</summary>
-    public static void SetCreatureTemplate(in global::BraviLor.SDK.Entities.EntityHandle handle, global::BraviLor.Relay.Common.Oblivion.FormId value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, global::BraviLor.Relay.Common.Oblivion.FormId>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.CreatureTemplate, value, global::BraviLor.SDK.Entities.WriteKind.Replace);
+    public static void SetCreatureTemplate(in global::BraviLor.SDK.Entities.EntityHandle handle, global::BraviLor.Relay.Common.Oblivion.FormId value) => handle.Write<global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent, global::BraviLor.Relay.Common.Oblivion.FormId>(global::BraviLor.Relay.Common.Oblivion.ECS.Components.LeveledListTemplateComponent.Fields.CreatureTemplate, value, global::BraviLor.SDK.Entities.WriteKind.Mirror);
 
     /// <summary>Reads the field value only if the backing component is present. Applies to any entity carrying the archetype.</summary>
     public static bool TryGetCreatureTemplate(in global::BraviLor.SDK.Entities.EntityHandle handle, out global::BraviLor.Relay.Common.Oblivion.FormId value)

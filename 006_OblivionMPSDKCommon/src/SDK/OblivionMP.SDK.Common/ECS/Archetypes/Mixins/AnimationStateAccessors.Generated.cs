@@ -22,7 +22,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().InCombatStance;
 
     public static void SetInCombatStance(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.InCombatStance, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.InCombatStance, value, WriteKind.Mirror);
 
     public static bool TryGetInCombatStance(in EntityHandle handle, out bool value)
     {
@@ -41,7 +41,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CurrentAnimAction;
 
     public static void SetCurrentAnimAction(in EntityHandle handle, byte value)
-        => handle.Write<AnimationStateComponent, byte>(AnimationStateComponent.Fields.CurrentAnimAction, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, byte>(AnimationStateComponent.Fields.CurrentAnimAction, value, WriteKind.Mirror);
 
     public static bool TryGetCurrentAnimAction(in EntityHandle handle, out byte value)
     {
@@ -60,7 +60,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().ComboHitIndex;
 
     public static void SetComboHitIndex(in EntityHandle handle, int value)
-        => handle.Write<AnimationStateComponent, int>(AnimationStateComponent.Fields.ComboHitIndex, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, int>(AnimationStateComponent.Fields.ComboHitIndex, value, WriteKind.Mirror);
 
     public static bool TryGetComboHitIndex(in EntityHandle handle, out int value)
     {
@@ -79,7 +79,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().WeaponDrawn;
 
     public static void SetWeaponDrawn(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.WeaponDrawn, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.WeaponDrawn, value, WriteKind.Mirror);
 
     public static bool TryGetWeaponDrawn(in EntityHandle handle, out bool value)
     {
@@ -98,7 +98,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CompWeaponDrawn;
 
     public static void SetCompWeaponDrawn(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CompWeaponDrawn, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CompWeaponDrawn, value, WriteKind.Mirror);
 
     public static bool TryGetCompWeaponDrawn(in EntityHandle handle, out bool value)
     {
@@ -117,7 +117,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CharacterStateFlags;
 
     public static void SetCharacterStateFlags(in EntityHandle handle, CharacterStateFlags value)
-        => handle.Write<AnimationStateComponent, CharacterStateFlags>(AnimationStateComponent.Fields.CharacterStateFlags, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, CharacterStateFlags>(AnimationStateComponent.Fields.CharacterStateFlags, value, WriteKind.Mirror);
 
     // ---- WantsToRun (bool, Absolute) ----
 
@@ -125,7 +125,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().WantsToRun;
 
     public static void SetWantsToRun(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.WantsToRun, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.WantsToRun, value, WriteKind.Mirror);
 
     public static bool TryGetWantsToRun(in EntityHandle handle, out bool value)
     {
@@ -144,7 +144,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().UseControllerRotationYaw;
 
     public static void SetUseControllerRotationYaw(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.UseControllerRotationYaw, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.UseControllerRotationYaw, value, WriteKind.Mirror);
 
     public static bool TryGetUseControllerRotationYaw(in EntityHandle handle, out bool value)
     {
@@ -163,7 +163,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().UseRotationSpeedCurve;
 
     public static void SetUseRotationSpeedCurve(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.UseRotationSpeedCurve, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.UseRotationSpeedCurve, value, WriteKind.Mirror);
 
     public static bool TryGetUseRotationSpeedCurve(in EntityHandle handle, out bool value)
     {
@@ -182,7 +182,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().OrientRotationToMovement;
 
     public static void SetOrientRotationToMovement(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.OrientRotationToMovement, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.OrientRotationToMovement, value, WriteKind.Mirror);
 
     public static bool TryGetOrientRotationToMovement(in EntityHandle handle, out bool value)
     {
@@ -201,7 +201,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().UseControllerDesiredRotation;
 
     public static void SetUseControllerDesiredRotation(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.UseControllerDesiredRotation, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.UseControllerDesiredRotation, value, WriteKind.Mirror);
 
     public static bool TryGetUseControllerDesiredRotation(in EntityHandle handle, out bool value)
     {
@@ -220,7 +220,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CurrentGait;
 
     public static void SetCurrentGait(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.CurrentGait, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.CurrentGait, value, WriteKind.Mirror);
 
     public static bool TryGetCurrentGait(in EntityHandle handle, out NativeString256 value)
     {
@@ -239,7 +239,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().IsMoving;
 
     public static void SetIsMoving(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.IsMoving, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.IsMoving, value, WriteKind.Mirror);
 
     public static bool TryGetIsMoving(in EntityHandle handle, out bool value)
     {
@@ -258,7 +258,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CanUseOrientationWarping;
 
     public static void SetCanUseOrientationWarping(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CanUseOrientationWarping, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CanUseOrientationWarping, value, WriteKind.Mirror);
 
     public static bool TryGetCanUseOrientationWarping(in EntityHandle handle, out bool value)
     {
@@ -277,7 +277,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().IsStartCompleted;
 
     public static void SetIsStartCompleted(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.IsStartCompleted, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.IsStartCompleted, value, WriteKind.Mirror);
 
     public static bool TryGetIsStartCompleted(in EntityHandle handle, out bool value)
     {
@@ -296,7 +296,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CanFootLock;
 
     public static void SetCanFootLock(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CanFootLock, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CanFootLock, value, WriteKind.Mirror);
 
     public static bool TryGetCanFootLock(in EntityHandle handle, out bool value)
     {
@@ -315,7 +315,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().AttackingRequest;
 
     public static void SetAttackingRequest(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.AttackingRequest, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.AttackingRequest, value, WriteKind.Mirror);
 
     public static bool TryGetAttackingRequest(in EntityHandle handle, out bool value)
     {
@@ -334,7 +334,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CastingRequest;
 
     public static void SetCastingRequest(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CastingRequest, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CastingRequest, value, WriteKind.Mirror);
 
     public static bool TryGetCastingRequest(in EntityHandle handle, out bool value)
     {
@@ -353,7 +353,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().RecoilingRequest;
 
     public static void SetRecoilingRequest(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.RecoilingRequest, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.RecoilingRequest, value, WriteKind.Mirror);
 
     public static bool TryGetRecoilingRequest(in EntityHandle handle, out bool value)
     {
@@ -372,7 +372,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().DodgingRequest;
 
     public static void SetDodgingRequest(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.DodgingRequest, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.DodgingRequest, value, WriteKind.Mirror);
 
     public static bool TryGetDodgingRequest(in EntityHandle handle, out bool value)
     {
@@ -391,7 +391,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().AnimIsStaggered;
 
     public static void SetAnimIsStaggered(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.AnimIsStaggered, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.AnimIsStaggered, value, WriteKind.Mirror);
 
     public static bool TryGetAnimIsStaggered(in EntityHandle handle, out bool value)
     {
@@ -410,7 +410,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CanExitBlock;
 
     public static void SetCanExitBlock(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CanExitBlock, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CanExitBlock, value, WriteKind.Mirror);
 
     public static bool TryGetCanExitBlock(in EntityHandle handle, out bool value)
     {
@@ -429,7 +429,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().CanExitAttack;
 
     public static void SetCanExitAttack(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CanExitAttack, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.CanExitAttack, value, WriteKind.Mirror);
 
     public static bool TryGetCanExitAttack(in EntityHandle handle, out bool value)
     {
@@ -448,7 +448,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().IsUsingFullBody;
 
     public static void SetIsUsingFullBody(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.IsUsingFullBody, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.IsUsingFullBody, value, WriteKind.Mirror);
 
     public static bool TryGetIsUsingFullBody(in EntityHandle handle, out bool value)
     {
@@ -467,7 +467,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().ForceExitEquip;
 
     public static void SetForceExitEquip(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.ForceExitEquip, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.ForceExitEquip, value, WriteKind.Mirror);
 
     public static bool TryGetForceExitEquip(in EntityHandle handle, out bool value)
     {
@@ -486,7 +486,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().SpellCastAnimLayerClassName;
 
     public static void SetSpellCastAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.SpellCastAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.SpellCastAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetSpellCastAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -505,7 +505,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().BlockAnimLayerClassName;
 
     public static void SetBlockAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.BlockAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.BlockAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetBlockAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -524,7 +524,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().RecoilAnimLayerClassName;
 
     public static void SetRecoilAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.RecoilAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.RecoilAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetRecoilAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -543,7 +543,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().StaggerAnimLayerClassName;
 
     public static void SetStaggerAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.StaggerAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.StaggerAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetStaggerAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -562,7 +562,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().DodgeAnimLayerClassName;
 
     public static void SetDodgeAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.DodgeAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.DodgeAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetDodgeAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -581,7 +581,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().GetUpAnimLayerClassName;
 
     public static void SetGetUpAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.GetUpAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.GetUpAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetGetUpAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -600,7 +600,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().InAirAnimLayerClassName;
 
     public static void SetInAirAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.InAirAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.InAirAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetInAirAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -619,7 +619,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().TorchAnimLayerClassName;
 
     public static void SetTorchAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.TorchAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.TorchAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetTorchAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -638,7 +638,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().ShieldHandPoseAnimLayerClassName;
 
     public static void SetShieldHandPoseAnimLayerClassName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.ShieldHandPoseAnimLayerClassName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.ShieldHandPoseAnimLayerClassName, value, WriteKind.Mirror);
 
     public static bool TryGetShieldHandPoseAnimLayerClassName(in EntityHandle handle, out NativeString256 value)
     {
@@ -657,7 +657,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().HasMeleeWeapon;
 
     public static void SetHasMeleeWeapon(in EntityHandle handle, bool value)
-        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.HasMeleeWeapon, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, bool>(AnimationStateComponent.Fields.HasMeleeWeapon, value, WriteKind.Mirror);
 
     public static bool TryGetHasMeleeWeapon(in EntityHandle handle, out bool value)
     {
@@ -676,7 +676,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().MeleeSequenceName;
 
     public static void SetMeleeSequenceName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.MeleeSequenceName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.MeleeSequenceName, value, WriteKind.Mirror);
 
     public static bool TryGetMeleeSequenceName(in EntityHandle handle, out NativeString256 value)
     {
@@ -695,7 +695,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().MeleePlayRate;
 
     public static void SetMeleePlayRate(in EntityHandle handle, float value)
-        => handle.Write<AnimationStateComponent, float>(AnimationStateComponent.Fields.MeleePlayRate, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, float>(AnimationStateComponent.Fields.MeleePlayRate, value, WriteKind.Mirror);
 
     public static bool TryGetMeleePlayRate(in EntityHandle handle, out float value)
     {
@@ -714,7 +714,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().MontageName;
 
     public static void SetMontageName(in EntityHandle handle, NativeString256 value)
-        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.MontageName, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, NativeString256>(AnimationStateComponent.Fields.MontageName, value, WriteKind.Mirror);
 
     public static bool TryGetMontageName(in EntityHandle handle, out NativeString256 value)
     {
@@ -733,7 +733,7 @@ public static class AnimationStateAccessors
         => handle.GetComponent<AnimationStateComponent>().MontagePosition;
 
     public static void SetMontagePosition(in EntityHandle handle, float value)
-        => handle.Write<AnimationStateComponent, float>(AnimationStateComponent.Fields.MontagePosition, value, WriteKind.Absolute);
+        => handle.Write<AnimationStateComponent, float>(AnimationStateComponent.Fields.MontagePosition, value, WriteKind.Mirror);
 
     public static bool TryGetMontagePosition(in EntityHandle handle, out float value)
     {

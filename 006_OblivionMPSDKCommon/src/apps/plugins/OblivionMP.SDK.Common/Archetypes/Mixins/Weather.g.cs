@@ -76,34 +76,41 @@ namespace OblivionMP.SDK.Common.Archetypes.Mixins
     [EditorBrowsable(EditorBrowsableState.Never)]
     public static class WeatherOnArea
     {
-        public static RE.FormId get_WeatherFormId(in global::BraviLor.SDK.Archetypes.Core.Area shape)
+        extension(in global::BraviLor.SDK.Archetypes.Core.Area shape)
         {
-            var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-            return WeatherAccessors.GetWeatherFormId(in handle);
-        }
+            public RE.FormId WeatherFormId
+            {
+                get
+                {
+                    var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                    return WeatherAccessors.GetWeatherFormId(in handle);
+                }
+                set
+                {
+                    var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                    WeatherAccessors.SetWeatherFormId(in handle, value);
+                }
+            }
 
-        public static void set_WeatherFormId(in global::BraviLor.SDK.Archetypes.Core.Area shape, RE.FormId value)
-        {
-            var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-            WeatherAccessors.SetWeatherFormId(in handle, value);
+            public float TransitionRatio
+            {
+                get
+                {
+                    var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                    return WeatherAccessors.GetTransitionRatio(in handle);
+                }
+                set
+                {
+                    var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                    WeatherAccessors.SetTransitionRatio(in handle, value);
+                }
+            }
         }
 
         public static void SetWeatherFormId(this in global::BraviLor.SDK.Archetypes.Core.Area shape, RE.FormId value)
         {
             var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
             WeatherAccessors.SetWeatherFormId(in handle, value);
-        }
-
-        public static float get_TransitionRatio(in global::BraviLor.SDK.Archetypes.Core.Area shape)
-        {
-            var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-            return WeatherAccessors.GetTransitionRatio(in handle);
-        }
-
-        public static void set_TransitionRatio(in global::BraviLor.SDK.Archetypes.Core.Area shape, float value)
-        {
-            var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-            WeatherAccessors.SetTransitionRatio(in handle, value);
         }
 
         public static void SetTransitionRatio(this in global::BraviLor.SDK.Archetypes.Core.Area shape, float value)

@@ -291,11 +291,18 @@ public readonly ref struct WorldStateFlags
             WorldStateAccessors.ClearFlags(in handle);
         }
 
-        /// <inheritdoc cref="WorldStateAccessors.FlagsCount(in BraviLor.SDK.Entities.EntityHandle)" />
-        public static int get_FlagsCount(in global::BraviLor.SDK.Archetypes.Core.World shape)
+        extension(in global::BraviLor.SDK.Archetypes.Core.World shape)
         {
-            var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
-            return WorldStateAccessors.FlagsCount(in handle);
+            /// <inheritdoc cref="WorldStateAccessors.FlagsCount(in BraviLor.SDK.Entities.EntityHandle)" />
+            public int FlagsCount
+            {
+                get
+                {
+                    var handle = global::BraviLor.SDK.Entities.EntityHandle.Of(in shape);
+                    return WorldStateAccessors.FlagsCount(in handle);
+                }
+            }
         }
+
     }
 }

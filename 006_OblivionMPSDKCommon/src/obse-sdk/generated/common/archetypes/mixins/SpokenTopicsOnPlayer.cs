@@ -77,9 +77,16 @@ public static class SpokenTopicsOnPlayer
         SpokenTopicsAccessors.ClearTopics(in h);
     }
 
-    public static int get_SpokenTopicsCount(in Player shape)
+    extension(in Player shape)
     {
-        var h = EntityHandle.Of<Player>(in shape);
-        return SpokenTopicsAccessors.TopicsCount(in h);
+        public int SpokenTopicsCount
+        {
+            get
+            {
+                var h = EntityHandle.Of<Player>(in shape);
+                return SpokenTopicsAccessors.TopicsCount(in h);
+            }
+        }
     }
+
 }

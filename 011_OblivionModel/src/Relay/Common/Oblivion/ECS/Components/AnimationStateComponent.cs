@@ -6,7 +6,6 @@ using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Multiplayer.Interning;
-using BraviLor.Api.Multiplayer.Threading;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Serialization;
 using BraviLor.Native.Container;

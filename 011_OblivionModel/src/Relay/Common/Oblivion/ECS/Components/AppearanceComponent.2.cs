@@ -13,7 +13,6 @@ using BraviLor.Api.Serialization;
 using BraviLor.Native;
 using BraviLor.Native.Container;
 using Friflo.Engine.ECS;
-using Friflo.Engine.ECS.Serialize;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components;

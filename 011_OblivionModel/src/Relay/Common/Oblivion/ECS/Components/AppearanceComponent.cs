@@ -31,7 +31,6 @@ namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 /// <c>SkinColor</c>, <c>BoneScaling</c>, <c>FaceMatOverride</c>,
 /// <c>HairColor</c>) are backed by native dictionaries allocated in <see cref="Init"/>.
 /// </summary>
-[EditorBrowsable(EditorBrowsableState.Never)]
 [DeriveINetworkedComponent(
     SerializableMode.NativeProxy |
     SerializableMode.NativeDiffProxy, false)]

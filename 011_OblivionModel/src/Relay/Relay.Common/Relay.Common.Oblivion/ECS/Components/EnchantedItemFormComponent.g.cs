@@ -5,7 +5,6 @@ using BraviLor.Api.Attributes;
 using BraviLor.Api.Multiplayer.Generators;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Serialization;
-using BraviLor.Api.Serialization.Buffers;
 using BraviLor.Native.Container;
 using BraviLor.Native.LowLevel;
 using BraviLor.Native.Logging;

@@ -801,6 +801,6 @@ public static class EnchantedItemFormAccessors
     }
 
     public static ComponentSet Components { get; } = ComponentSet.Archetype(
-        includeDerived: true,
+        true,
         ComponentSet.Of<EnchantedItemFormComponent>());
 }

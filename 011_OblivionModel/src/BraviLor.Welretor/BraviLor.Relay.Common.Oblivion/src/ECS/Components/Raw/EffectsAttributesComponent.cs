@@ -7,7 +7,6 @@ using BraviLor.Api.Attributes;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Generators;
 using BraviLor.Api.Mapping.Data;
-using BraviLor.Api.Mapping.RuntimeMapper;
 using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ConflictResolution;

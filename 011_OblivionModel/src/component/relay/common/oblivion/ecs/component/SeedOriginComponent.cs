@@ -4,7 +4,6 @@ using System.Numerics;
 using System.Runtime.CompilerServices;
 using LiteNetLib.Utils;
 using BraviLor.Api.Attributes;
-using BraviLor.Api.Ecs.Types;
 using BraviLor.Api.Generators;
 using BraviLor.Api.Mapping.Data;
 using BraviLor.Api.Multiplayer.ConflictResolution;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Friflo.Engine.ECS;
 using LiteNetLib.Utils;
 using BraviLor.Api.Attributes;
-using BraviLor.Api.Attributes.Fields;
 using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.Generators;

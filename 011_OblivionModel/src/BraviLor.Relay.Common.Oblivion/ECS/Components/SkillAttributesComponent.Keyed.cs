@@ -1,0 +1,8 @@
+namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
+
+// The by-key getter of the Attribute dictionary (the generated accessor 006's SkillAttributesAccessors calls).
+public partial struct SkillAttributesComponent
+{
+    public float GetAttribute(in byte key) =>
+        _attribute.TryGetValue(in key, out float value) ? value : throw new KeyNotFoundException($"No attribute {key}.");
+}

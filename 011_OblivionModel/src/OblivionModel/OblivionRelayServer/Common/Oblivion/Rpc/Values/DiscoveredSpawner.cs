@@ -1,0 +1,37 @@
+using System.Numerics;
+using LiteNetLib.Utils;
+
+namespace BraviLor.Relay.Common.Oblivion.Rpc.Values;
+
+/// <summary>
+/// One spawner ref (a leveled creature or item marker) a client found in a cell (read as is from the game's
+/// discovery list).
+/// </summary>
+public struct DiscoveredSpawner : INetSerializable
+{
+    public uint RefId;
+    public uint BaseId;
+    public Vector3 Position;
+    public float Rotation;
+    public int LevelOffset;
+
+    public void Serialize(NetDataWriter writer)
+    {
+        writer.Put(RefId);
+        writer.Put(BaseId);
+        writer.Put(Position.X);
+        writer.Put(Position.Y);
+        writer.Put(Position.Z);
+        writer.Put(Rotation);
+        writer.Put(LevelOffset);
+    }
+
+    public void Deserialize(NetDataReader reader)
+    {
+        RefId = reader.GetUInt();
+        BaseId = reader.GetUInt();
+        Position = new Vector3(reader.GetFloat(), reader.GetFloat(), reader.GetFloat());
+        Rotation = reader.GetFloat();
+        LevelOffset = reader.GetInt();
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for BraviLor.Api.Serialization's VarUShort writer helper: a ushort in variable length, seven bits a byte,
+// low bits first, the high bit of a byte set when another byte follows.
+using LiteNetLib.Utils;
+
+namespace BraviLor.Api.Serialization;
+
+public static class VarUShortExtensions
+{
+    public static void PutVarUShort(this NetDataWriter writer, ushort value)
+    {
+        while (value >= 0x80)
+        {
+            writer.Put((byte)(value | 0x80));
+            value >>= 7;
+        }
+        writer.Put((byte)value);
+    }
+}
