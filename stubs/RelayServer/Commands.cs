@@ -9,6 +9,7 @@ using BraviLor.Relay.Server.PluginHost;
 using BraviLor.Relay.Server.Sdk.Interop;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Archetypes.Core;
+using BraviLor.SDK.Entities;
 using BraviLor.SDK.Server.Entities;
 using Friflo.Engine.ECS;
 using LiteNetLib.Utils;
@@ -32,6 +33,7 @@ internal sealed unsafe class Commands
         cell <area> <cell>                        create a cell in its area (runs the mods' cell seeders)
         entity <Archetype> [scope]                create an entity of an archetype, in a scope entity
         set <entity> <Component>.<Member> <value> set a component field (a struct value as parts joined by /)
+        add <entity> <Component>.<List> <value>   add an item to a component's list (value as for set)
         delete <entity>                           delete an entity
         tick [n]                                  run n ticks now (default 1)
         time <seconds>                            advance the network time, running the ticks of that many seconds
@@ -53,6 +55,24 @@ internal sealed unsafe class Commands
         _server = server;
         _stepMs = stepMs;
         _entities = ModHost.Services!.Resolve<ServerEntityApi>();
+        _server.RotateCellMastersOf = RotateCellMasters;
+    }
+
+    /// <summary>Each cell the player is master of goes to another connected player in it, if there is one.</summary>
+    private void RotateCellMasters(byte player)
+    {
+        foreach (var entity in _server.Entities())
+        {
+            var cell = Memory<CellScopeComponent>(entity);
+            if (cell == null || cell->MasterClient != new PlayerId(player))
+                continue;
+            var next = _server.Players.FirstOrDefault(p => p.Key != player &&
+                new FullCellId(p.Value.Area, p.Value.Cell) == cell->FullCellId).Key;
+            var scope = *cell;
+            scope.MasterClient = next == 0 ? PlayerId.Invalid : new PlayerId(next);
+            _entities.ReplaceIndexed<CellScopeComponent, FullCellId>(new RawEntity(entity), scope);
+            Console.WriteLine($"cell {scope.FullCellId.AreaId.Value}/{scope.FullCellId.CellId.Value} (entity {entity}): master {player} -> {(next == 0 ? "none" : next)}");
+        }
     }
 
     public void Tick(int count)
@@ -91,6 +111,7 @@ internal sealed unsafe class Commands
                 case "cell": CreateCell(int.Parse(words[1]), uint.Parse(words[2])); break;
                 case "entity": CreateEntity(words); break;
                 case "set": Set(int.Parse(words[1]), words[2], string.Join(' ', words.Skip(3))); break;
+                case "add": Add(int.Parse(words[1]), words[2], string.Join(' ', words.Skip(3))); break;
                 case "delete": Console.WriteLine(_entities.Delete(new RawEntity(int.Parse(words[1]))) ? "deleted" : "no such entity"); break;
                 case "tick": Tick(words.Length > 1 ? int.Parse(words[1]) : 1); Console.WriteLine($"time {_server.TimeMs} ms"); break;
                 case "time":
@@ -120,7 +141,13 @@ internal sealed unsafe class Commands
         var area = words.Length > 1 ? int.Parse(words[1]) : 0;
         var cell = words.Length > 2 ? uint.Parse(words[2]) : 0u;
         _server.Players[id] = (new AreaId(area), new CellId(cell));
-        Console.WriteLine($"player {id} connected in area {area} cell {cell}");
+        // The player's entity, made as an archetype (with the mixins mods add to players), then the host is told.
+        var player = ((ServerEntities)ModHost.Services!.Resolve<IEntities>()).Create<Player>();
+        player.PlayerId = new PlayerId(id);
+        var entity = EntityHandle.Of(player).Id;
+        _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerConnected, Player = id, Account = Guid.NewGuid(), Area = area, Entity = entity });
+        _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerJoinedArea, Player = id, Area = area, Entity = entity });
+        Console.WriteLine($"player {id} connected in area {area} cell {cell}; its player entity is {entity}");
     }
 
     private void Send(string[] words)
@@ -171,9 +198,17 @@ internal sealed unsafe class Commands
         }
     }
 
+    /// <summary>An archetype's entity carries the components the loaded mods add to the archetype (their mixins on the
+    /// world, areas and cells), as the native server's archetypes do once the mods registered them.</summary>
+    private static ComponentSet ComponentsOf(Type archetype) =>
+        typeof(IArchetype).IsAssignableFrom(archetype)
+            ? (ComponentSet)typeof(ArchetypeRegistry).GetMethod("ComponentsOf", BindingFlags.NonPublic | BindingFlags.Static)!
+                .MakeGenericMethod(archetype).Invoke(null, null)!
+            : ComponentSet.Of(archetype);
+
     private int Create(Type archetype, int scope)
     {
-        var entity = _entities.Create(ComponentSet.Of(archetype), scope == 0 ? null : new RawEntity(scope)).Id;
+        var entity = _entities.Create(ComponentsOf(archetype), scope == 0 ? null : new RawEntity(scope)).Id;
         _server.PostCreate(entity);
         return entity;
     }
@@ -187,6 +222,7 @@ internal sealed unsafe class Commands
         }
 
         _world = Create(typeof(World), 0);
+        _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.WorldCreated, Entity = _world });
         Console.WriteLine($"world is entity {_world}; {_server.Seed(SeederScope.World, _world)} world seeder(s) ran");
     }
 
@@ -256,6 +292,21 @@ internal sealed unsafe class Commands
         Console.WriteLine($"{type.Name} of {entity}: {Describe(type, boxed)}");
     }
 
+    /// <summary>Adds an item to a list of a component, as the client's write of a networked list would.</summary>
+    private void Add(int entity, string path, string value)
+    {
+        var dot = path.LastIndexOf('.');
+        var (type, id) = ComponentOf(entity, path[..dot]);
+        var memory = _server.Component(entity, id);
+        var boxed = Read(type, memory);
+        var add = type.GetMethod("Add" + path[(dot + 1)..], BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase)
+                  ?? throw new ArgumentException($"{type.Name} has no list '{path[(dot + 1)..]}'");
+        var item = add.GetParameters()[0].ParameterType;
+        add.Invoke(boxed, [Parse(item.GetElementType() ?? item, value)]);
+        Write(type, memory, boxed);
+        Console.WriteLine($"{type.Name} of {entity}: {Describe(type, boxed)}");
+    }
+
     private void List()
     {
         var entities = _server.Entities();
@@ -318,9 +369,17 @@ internal sealed unsafe class Commands
                 ? Convert.ChangeType(ulong.Parse(value[2..], NumberStyles.HexNumber, inv), type, inv)
                 : Convert.ChangeType(value, type, inv);
         var parts = value.Split('/');
-        var constructor = type.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == parts.Length)
-                          ?? throw new FormatException($"{type.Name} takes no {parts.Length} part value");
-        return constructor.Invoke(constructor.GetParameters().Select((p, i) => Parse(p.ParameterType, parts[i])).ToArray());
+        var constructor = type.GetConstructors().FirstOrDefault(c => c.GetParameters().Length == parts.Length);
+        if (constructor != null)
+            return constructor.Invoke(constructor.GetParameters().Select((p, i) => Parse(p.ParameterType, parts[i])).ToArray());
+        // Without such a constructor, a struct's public fields in their order.
+        var fields = type.GetFields(BindingFlags.Public | BindingFlags.Instance).OrderBy(f => f.MetadataToken).ToArray();
+        if (!type.IsValueType || fields.Length != parts.Length)
+            throw new FormatException($"{type.Name} takes no {parts.Length} part value");
+        var boxed = Activator.CreateInstance(type)!;
+        for (var i = 0; i < fields.Length; i++)
+            fields[i].SetValue(boxed, Parse(fields[i].FieldType, parts[i]));
+        return boxed;
     }
 
     private static string Describe(Type type, object value)

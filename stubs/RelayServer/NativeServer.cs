@@ -1,8 +1,12 @@
 // Stand-in for the native relay server's side of the plugin host interface: it owns the entities (in the in-memory
 // store), the network clock, the connected players and what was sent to them, fills the init structs the host reads
 // and calls the callbacks the host returns.
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
+using BraviLor.Api.ECS.Components;
+using BraviLor.Native.LowLevel;
 using BraviLor.Api.Idents;
 using BraviLor.Native.Container;
 using BraviLor.Relay.Server.Sdk;
@@ -21,6 +25,9 @@ internal sealed unsafe class NativeServer : IDisposable
     private readonly GCHandle _self;
     private ModPointers _mod;
     private nint _receiver;
+    private nint _listener;
+    private delegate* unmanaged<nint, ServerEventRecord*, void> _observe;
+    private readonly Dictionary<int, Type?> _componentTypes = new();
 
     public NativeServer()
     {
@@ -61,6 +68,7 @@ internal sealed unsafe class NativeServer : IDisposable
         var context = GCHandle.ToIntPtr(_self);
         var ecs = _store.EcsApiPointers;
         ecs.GetComponentIdByName = &GetComponentIdByName;
+        ecs.AddComponent = &AddComponent;
         var archetypes = _store.ArchetypePointers;
         archetypes.Context = context;
         archetypes.CreateEntity = &CreateEntity;
@@ -74,8 +82,15 @@ internal sealed unsafe class NativeServer : IDisposable
             {
                 Context = context, SendToOne = &SendToOne, NameMessageCode = &NameMessageCode, SetReceiver = &SetReceiver
             },
-            PlayerApiPointers = new PlayerApiPointers { Context = context, PlayersInArea = &PlayersInArea, PlayersInCell = &PlayersInCell },
+            PlayerApiPointers = new PlayerApiPointers
+            {
+                Context = context, PlayersInArea = &PlayersInArea, PlayersInCell = &PlayersInCell, RotateCellMasters = &RotateCellMasters
+            },
             InternedStringsPointers = new InternedStringsPointers { Context = context },
+            ServerEventsPointers = new ServerEventsPointers
+            {
+                Context = context, Subscribe = (nint)(delegate* unmanaged<nint, nint, delegate* unmanaged<nint, ServerEventRecord*, void>, void>)&Subscribe
+            },
         };
     }
 
@@ -118,6 +133,16 @@ internal sealed unsafe class NativeServer : IDisposable
             return Marshal.GetDelegateForFunctionPointer<RpcReceiveDelegate>(_receiver)(player, code, data, payload.Length) != 0;
     }
 
+    /// <summary>Tells the host's observer what happened (the world created, ...).</summary>
+    public void Raise(ServerEventRecord record)
+    {
+        if (_observe != null)
+            _observe(_listener, &record);
+    }
+
+    /// <summary>What the server does when the host asks it to hand a player's cells to other players in them.</summary>
+    public Action<byte>? RotateCellMastersOf { get; set; }
+
     /// <summary>All entity ids, in id order.</summary>
     public List<int> Entities()
     {
@@ -153,6 +178,41 @@ internal sealed unsafe class NativeServer : IDisposable
         var id = server._store.EcsApiPointers.GetComponentIdByName(name, length);
         server.ComponentNames[id] = Encoding.UTF8.GetString(name, length);
         return id;
+    }
+
+    /// <summary>The store adds the component; one with native parts (lists) gets them made, as the native server makes
+    /// them for its components.</summary>
+    [UnmanagedCallersOnly]
+    private static void* AddComponent(nint context, int entity, int component, int size)
+    {
+        var server = _current!;
+        var memory = server._store.EcsApiPointers.AddComponent(server._store.EcsApiPointers.Context, entity, component, size);
+        if (!server._componentTypes.TryGetValue(component, out var type))
+        {
+            var name = server.ComponentNames.GetValueOrDefault(component);
+            server._componentTypes[component] = type = name == null
+                ? null
+                : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name, false)).FirstOrDefault(t => t != null);
+        }
+        if (memory != null && type != null && typeof(INativeInit).IsAssignableFrom(type))
+            typeof(NativeServer).GetMethod(nameof(InitAt), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(type).Invoke(null, [(nint)memory]);
+        return memory;
+    }
+
+    private static void InitAt<T>(nint memory) where T : struct, INativeInit => Unsafe.AsRef<T>((void*)memory).Init(AllocatorKind.Persistent);
+
+    [UnmanagedCallersOnly]
+    private static void Subscribe(nint context, nint listener, delegate* unmanaged<nint, ServerEventRecord*, void> observe)
+    {
+        var server = Of(context);
+        server._listener = listener;
+        server._observe = observe;
+    }
+
+    [UnmanagedCallersOnly]
+    private static void RotateCellMasters(nint context, byte player)
+    {
+        Of(context).RotateCellMastersOf?.Invoke(player);
     }
 
     [UnmanagedCallersOnly]

@@ -13,7 +13,6 @@ using OblivionMP.SDK.Common.Archetypes;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
 using OblivionMP.SDK.Serverside.Archetypes;
 using OblivionMP.SDK.Serverside.Items;
-using OblivionMP.SDK.Serverside.Players;
 using OblivionMP.SDK.Serverside.World;
 using BraviLor.Api.Idents;
 using BraviLor.Api.Multiplayer.Protocol;
@@ -27,7 +26,6 @@ using BraviLor.Relay.Server.Sdk.Players;
 using BraviLor.Relay.Server.Sdk.Rpc;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Extensions;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Server.Entities;
 
@@ -74,7 +72,7 @@ internal class RpcHandlers(IEntities entities, PlayerApi playerApi, ServerRefIds
 
         var created = 0;
 
-        var isActor = actors.FormType is FormType.Creature or FormType.NpcCharacter;
+        var isActor = actors.FormType is FormType.Creature or FormType.NPC;
 
         foreach (var actor in actors.Actors ?? [])
         {
@@ -106,7 +104,7 @@ internal class RpcHandlers(IEntities entities, PlayerApi playerApi, ServerRefIds
                     break;
                 }
 
-                case FormType.Creature or FormType.NpcCharacter:
+                case FormType.Creature or FormType.NPC:
                 {
                     var npc = entities.Create<Npc>(cell, context.Sender);
                     npc.RefId = actor.RefId;
@@ -310,7 +308,7 @@ internal class RpcHandlers(IEntities entities, PlayerApi playerApi, ServerRefIds
             return;
         }
 
-        follow.Result = DoorFollowResult.LeftWithPlayer;
+        follow.Result = DoorFollowResult.Left;
         follow.FollowedPlayer = context.Sender;
 
         // Default means the sender could not resolve the load door.
@@ -344,7 +342,7 @@ internal class RpcHandlers(IEntities entities, PlayerApi playerApi, ServerRefIds
             return;
         }
 
-        follow.Result = DoorFollowResult.StayedBehind;
+        follow.Result = DoorFollowResult.Stayed;
         follow.FollowedPlayer = default;
 
         logger.LogInformation("Npc {RefId:X} stayed behind when {Sender} took a load door", refId, context.Sender);

@@ -20,6 +20,12 @@ public abstract class DependencyContainerBase : IDependencyContainer
 
     public void RegisterSingleton<TService>() where TService : class => Container.Register<TService>();
 
+    public void RegisterSingleton<TService>(bool replace) where TService : class
+    {
+        if (replace || !Container.IsRegistered(typeof(TService)))
+            Container.Register<TService>();
+    }
+
     public void RegisterSingleton<TService, TImplementation>() where TImplementation : TService =>
         Container.Register<TService, TImplementation>();
 

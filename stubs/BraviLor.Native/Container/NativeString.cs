@@ -10,7 +10,7 @@ public struct NativeString64Bytes { private byte _element; }
 [InlineArray(254)]
 public struct NativeString256Bytes { private byte _element; }
 
-public unsafe struct NativeString64
+public unsafe struct NativeString64 : IEquatable<NativeString64>
 {
     private NativeString64Bytes _bytes;
     private byte _length;
@@ -29,6 +29,11 @@ public unsafe struct NativeString64
 
     public void CopyTo(byte* destination) => ((ReadOnlySpan<byte>)_bytes)[.._length].CopyTo(new Span<byte>(destination, _length));
 
+    // The characters of value, narrow (UTF-8)
+    public NativeString64(string value) : this(value, false)
+    {
+    }
+
     // The characters of value, narrow (UTF-8) or wide (UTF-16)
     public NativeString64(string value, bool isWide)
     {
@@ -42,9 +47,17 @@ public unsafe struct NativeString64
     public override string ToString() => IsWide
         ? System.Text.Encoding.Unicode.GetString(((ReadOnlySpan<byte>)_bytes)[.._length])
         : System.Text.Encoding.UTF8.GetString(((ReadOnlySpan<byte>)_bytes)[.._length]);
+
+    // Equal when they hold the same characters the same way (structs holding them compare field by field)
+    public bool Equals(NativeString64 other) =>
+        _wide == other._wide && ((ReadOnlySpan<byte>)_bytes)[.._length].SequenceEqual(((ReadOnlySpan<byte>)other._bytes)[..other._length]);
+
+    public override bool Equals(object? obj) => obj is NativeString64 other && Equals(other);
+
+    public override int GetHashCode() => ToString().GetHashCode();
 }
 
-public unsafe struct NativeString256
+public unsafe struct NativeString256 : IEquatable<NativeString256>
 {
     private NativeString256Bytes _bytes;
     private byte _length;
@@ -63,6 +76,11 @@ public unsafe struct NativeString256
 
     public void CopyTo(byte* destination) => ((ReadOnlySpan<byte>)_bytes)[.._length].CopyTo(new Span<byte>(destination, _length));
 
+    // The characters of value, narrow (UTF-8)
+    public NativeString256(string value) : this(value, false)
+    {
+    }
+
     // The characters of value, narrow (UTF-8) or wide (UTF-16)
     public NativeString256(string value, bool isWide)
     {
@@ -76,4 +94,12 @@ public unsafe struct NativeString256
     public override string ToString() => IsWide
         ? System.Text.Encoding.Unicode.GetString(((ReadOnlySpan<byte>)_bytes)[.._length])
         : System.Text.Encoding.UTF8.GetString(((ReadOnlySpan<byte>)_bytes)[.._length]);
+
+    // Equal when they hold the same characters the same way (structs holding them compare field by field)
+    public bool Equals(NativeString256 other) =>
+        _wide == other._wide && ((ReadOnlySpan<byte>)_bytes)[.._length].SequenceEqual(((ReadOnlySpan<byte>)other._bytes)[..other._length]);
+
+    public override bool Equals(object? obj) => obj is NativeString256 other && Equals(other);
+
+    public override int GetHashCode() => ToString().GetHashCode();
 }

@@ -1,7 +1,7 @@
 namespace BraviLor.SDK.Attributes;
 
 /// <summary>Where an updating service ticks among the others; lower ticks first.</summary>
-[AttributeUsage(AttributeTargets.Class)]
+[AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
 public sealed class UpdateOrderAttribute : Attribute
 {
     public UpdateOrderAttribute(int order)

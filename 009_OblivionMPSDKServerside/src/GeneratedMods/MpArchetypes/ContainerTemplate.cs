@@ -6,13 +6,13 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Numerics;
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 using Console = System.Console;
 using Math = System.Math;
 using Single = System.Single;
-using OblivionMp.Sdk.Common.Archetypes.Mixins;
+using OblivionMP.SDK.Common.Archetypes.Mixins;
 
-namespace OblivionMp.Sdk.Serverside.Archetypes;
+namespace OblivionMP.SDK.Serverside.Archetypes;
 
 /// <summary>
 /// The server's record of a container: its world reference, its merchant,
@@ -23,7 +23,7 @@ namespace OblivionMp.Sdk.Serverside.Archetypes;
 [global::BraviLor.SDK.Attributes.Include(typeof(ContainerTemplateMixin), "")]
 public readonly struct ContainerTemplate : IArchetype, IArchetypeQueryable, IEntityShape
 {
-	ComponentSet IArchetypeQueryable.Components => global::OblivionMp.Sdk.Serverside.Archetypes.ContainerTemplateAccessors.Components;
+	ComponentSet IArchetypeQueryable.Components => global::OblivionMP.SDK.Serverside.Archetypes.ContainerTemplateAccessors.Components;
 
 	/// <summary>
 	/// The entity handle representing this archetype instance.
@@ -58,112 +58,112 @@ public readonly struct ContainerTemplate : IArchetype, IArchetypeQueryable, IEnt
 	/// </summary>
 	public uint RefId
 	{
-		get => global::OblivionMp.Sdk.Common.Archetypes.Mixins.RefIdMixinAccessors.GetRefId(in _handle);
-		set => global::OblivionMp.Sdk.Common.Archetypes.Mixins.RefIdMixinAccessors.SetRefId(in _handle, value);	}
+		get => global::OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.GetRefId(in _handle);
+		set => global::OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.SetRefId(in _handle, value);	}
 
 	/// <summary>
 	/// Whether a merchant owns the container's content.
 	/// </summary>
 	public bool IsOwnedByMerchant
 	{
-		get => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetIsOwnedByMerchant(in _handle);
-		set => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetIsOwnedByMerchant(in _handle, value);	}
+		get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetIsOwnedByMerchant(in _handle);
+		set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetIsOwnedByMerchant(in _handle, value);	}
 
 	/// <summary>
 	/// Whether the container respawns.
 	/// </summary>
 	public bool Respawns
 	{
-		get => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetRespawns(in _handle);
-		set => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetRespawns(in _handle, value);	}
+		get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetRespawns(in _handle);
+		set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetRespawns(in _handle, value);	}
 
 	/// <summary>
 	/// Whether the container's content is yet to be rolled by the server.
 	/// </summary>
 	public bool IsRollPending
 	{
-		get => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetIsRollPending(in _handle);
-		set => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetIsRollPending(in _handle, value);	}
+		get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetIsRollPending(in _handle);
+		set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetIsRollPending(in _handle, value);	}
 
 	/// <summary>
 	/// The reference id of the merchant whose goods the container holds.
 	/// </summary>
 	public uint MerchantRefId
 	{
-		get => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetMerchantRefId(in _handle);
-		set => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetMerchantRefId(in _handle, value);	}
+		get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetMerchantRefId(in _handle);
+		set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetMerchantRefId(in _handle, value);	}
 
 	/// <summary>
 	/// The merchant's barter gold.
 	/// </summary>
 	public int BarterGold
 	{
-		get => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetBarterGold(in _handle);
-		set => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetBarterGold(in _handle, value);	}
+		get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetBarterGold(in _handle);
+		set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetBarterGold(in _handle, value);	}
 
 	/// <summary>
 	/// Gets a read-only view of 'Items'.
 	/// </summary>
-	public Ixdetro.Native.Container.NativeList<global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem>.ReadOnly GetItems() => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetItems(in _handle);
+	public BraviLor.Native.Container.NativeList<global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem>.ReadOnly GetItems() => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetItems(in _handle);
 
 	/// <summary>
 	/// Sets the 'Items' value.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ContainerTemplateMixin.Field.Items")]
-	public void SetItems(in Ixdetro.Native.Container.NativeList<global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem> value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetItems(in _handle, in value);
+	public void SetItems(in BraviLor.Native.Container.NativeList<global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem> value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetItems(in _handle, in value);
 
 	/// <summary>
 	/// Gets an item at the specified index from 'Items'.
 	/// </summary>
-	public global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem GetItems(int index) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetItems(in _handle, index);
+	public global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem GetItems(int index) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.GetItems(in _handle, index);
 
 	/// <summary>
 	/// Sets an item at the specified index in 'Items'.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ContainerTemplateMixin.Field.Items")]
-	public void SetItems(int index, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetItems(in _handle, index, in value);
+	public void SetItems(int index, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.SetItems(in _handle, index, in value);
 
 	/// <summary>
 	/// Checks if 'Items' contains a specific item.
 	/// </summary>
-	public bool ContainsItems(in global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.ContainsItems(in _handle, in value);
+	public bool ContainsItems(in global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.ContainsItems(in _handle, in value);
 
 	/// <summary>
 	/// Adds an item to 'Items'.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ContainerTemplateMixin.Field.Items")]
-	public void AddItems(in global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.AddItems(in _handle, in value);
+	public void AddItems(in global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.AddItems(in _handle, in value);
 
 	/// <summary>
 	/// Inserts an item at the specified index in 'Items'.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ContainerTemplateMixin.Field.Items")]
-	public void InsertItems(int index, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.InsertItems(in _handle, index, in value);
+	public void InsertItems(int index, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.InsertItems(in _handle, index, in value);
 
 	/// <summary>
 	/// Removes an item at the specified index from 'Items'.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ContainerTemplateMixin.Field.Items")]
-	public global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem RemoveAtItems(int index) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.RemoveAtItems(in _handle, index);
+	public global::BraviLor.Relay.Common.Oblivion.ECS.Values.BaseContainerItem RemoveAtItems(int index) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.RemoveAtItems(in _handle, index);
 
 	/// <summary>
 	/// Clears all items from 'Items'.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ContainerTemplateMixin.Field.Items")]
-	public void ClearItems() => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.ClearItems(in _handle);
+	public void ClearItems() => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.ClearItems(in _handle);
 
 	/// <summary>
 	/// Gets the count of 'Items'.
 	/// </summary>
-	public int ItemsCount => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.ItemsCount(in _handle);
+	public int ItemsCount => global::OblivionMP.SDK.Common.Archetypes.Mixins.ContainerTemplateMixinAccessors.ItemsCount(in _handle);
 
 
 	/// <summary>Registers a method to be called when a new entity with this archetype is created.</summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public static void ObserveCreated(EntityHandler handler) => CreateHandlerRegistry.Observe(global::OblivionMp.Sdk.Serverside.Archetypes.ContainerTemplateAccessors.Components, handler);
+	public static void ObserveCreated(EntityHandler handler) => CreateHandlerRegistry.Observe(global::OblivionMP.SDK.Serverside.Archetypes.ContainerTemplateAccessors.Components, handler);
 
 	/// <summary>Registers a method to be called when an entity with this archetype is destroyed.</summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public static void ObserveDeleted(EntityHandler handler) => DeleteHandlerRegistry.Observe(global::OblivionMp.Sdk.Serverside.Archetypes.ContainerTemplateAccessors.Components, handler);
+	public static void ObserveDeleted(EntityHandler handler) => DeleteHandlerRegistry.Observe(global::OblivionMP.SDK.Serverside.Archetypes.ContainerTemplateAccessors.Components, handler);
 
 }

@@ -6,13 +6,13 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Numerics;
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 using Console = System.Console;
 using Math = System.Math;
 using Single = System.Single;
-using OblivionMp.Sdk.Common.Archetypes.Mixins;
+using OblivionMP.SDK.Common.Archetypes.Mixins;
 
-namespace OblivionMp.Sdk.Serverside.Archetypes;
+namespace OblivionMP.SDK.Serverside.Archetypes;
 
 /// <summary>
 /// The server's values of items, by base form id.
@@ -21,7 +21,7 @@ namespace OblivionMp.Sdk.Serverside.Archetypes;
 [global::BraviLor.SDK.Attributes.Include(typeof(ItemValuesMixin), "")]
 public readonly struct ItemValues : IArchetype, IArchetypeQueryable, IEntityShape
 {
-	ComponentSet IArchetypeQueryable.Components => global::OblivionMp.Sdk.Serverside.Archetypes.ItemValuesAccessors.Components;
+	ComponentSet IArchetypeQueryable.Components => global::OblivionMP.SDK.Serverside.Archetypes.ItemValuesAccessors.Components;
 
 	/// <summary>
 	/// The entity handle representing this archetype instance.
@@ -54,70 +54,70 @@ public readonly struct ItemValues : IArchetype, IArchetypeQueryable, IEntityShap
 	/// <summary>
 	/// Gets a read-only view of 'Values'.
 	/// </summary>
-	public Ixdetro.Native.Container.NativeDictionary<uint, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue, Ixdetro.Native.Container.UIntHash>.ReadOnly GetValues() => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.GetValues(in _handle);
+	public BraviLor.Native.Container.NativeDictionary<uint, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue, BraviLor.Native.Container.UIntHash>.ReadOnly GetValues() => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.GetValues(in _handle);
 
 	/// <summary>
 	/// Sets the 'Values' value.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ItemValuesMixin.Field.Values")]
-	public void SetValues(in Ixdetro.Native.Container.NativeDictionary<uint, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue, Ixdetro.Native.Container.UIntHash> value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.SetValues(in _handle, in value);
+	public void SetValues(in BraviLor.Native.Container.NativeDictionary<uint, global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue, BraviLor.Native.Container.UIntHash> value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.SetValues(in _handle, in value);
 
 	/// <summary>
 	/// Gets a value from 'Values' by key.
 	/// </summary>
-	public global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue GetValues(in uint key) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.GetValues(in _handle, in key);
+	public global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue GetValues(in uint key) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.GetValues(in _handle, in key);
 
 	/// <summary>
 	/// Sets a value in 'Values' by key.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ItemValuesMixin.Field.Values")]
-	public void SetValues(in uint key, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.SetValues(in _handle, in key, in value);
+	public void SetValues(in uint key, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.SetValues(in _handle, in key, in value);
 
 	/// <summary>
 	/// Checks if 'Values' contains a specific key.
 	/// </summary>
-	public bool ContainsValuesKey(in uint key) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.ContainsValuesKey(in _handle, in key);
+	public bool ContainsValuesKey(in uint key) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.ContainsValuesKey(in _handle, in key);
 
 	/// <summary>
 	/// Checks if 'Values' contains a specific key-value pair.
 	/// </summary>
-	public bool ContainsValues(in uint key, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.ContainsValues(in _handle, in key, in value);
+	public bool ContainsValues(in uint key, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.ContainsValues(in _handle, in key, in value);
 
 	/// <summary>
 	/// Tries to get a value from 'Values' by key.
 	/// </summary>
-	public bool TryGetValuesValue(in uint key, out global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.TryGetValuesValue(in _handle, in key, out value);
+	public bool TryGetValuesValue(in uint key, out global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.TryGetValuesValue(in _handle, in key, out value);
 
 	/// <summary>
 	/// Adds a key-value pair to 'Values'.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ItemValuesMixin.Field.Values")]
-	public bool AddValues(in uint key, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue value) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.AddValues(in _handle, in key, in value);
+	public bool AddValues(in uint key, in global::BraviLor.Relay.Common.Oblivion.ECS.Values.ItemValue value) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.AddValues(in _handle, in key, in value);
 
 	/// <summary>
 	/// Clears all items from 'Values'.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ItemValuesMixin.Field.Values")]
-	public void ClearValues() => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.ClearValues(in _handle);
+	public void ClearValues() => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.ClearValues(in _handle);
 
 	/// <summary>
 	/// Removes a key-value pair from 'Values'.
 	/// </summary>
 	[BraviLor.SDK.Attributes.Generated.Changes("ItemValuesMixin.Field.Values")]
-	public bool RemoveValues(in uint key) => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.RemoveValues(in _handle, in key);
+	public bool RemoveValues(in uint key) => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.RemoveValues(in _handle, in key);
 
 	/// <summary>
 	/// Gets the count of 'Values'.
 	/// </summary>
-	public int ValuesCount => global::OblivionMp.Sdk.Common.Archetypes.Mixins.ItemValuesMixinAccessors.ValuesCount(in _handle);
+	public int ValuesCount => global::OblivionMP.SDK.Common.Archetypes.Mixins.ItemValuesMixinAccessors.ValuesCount(in _handle);
 
 
 	/// <summary>Registers a method to be called when a new entity with this archetype is created.</summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public static void ObserveCreated(EntityHandler handler) => CreateHandlerRegistry.Observe(global::OblivionMp.Sdk.Serverside.Archetypes.ItemValuesAccessors.Components, handler);
+	public static void ObserveCreated(EntityHandler handler) => CreateHandlerRegistry.Observe(global::OblivionMP.SDK.Serverside.Archetypes.ItemValuesAccessors.Components, handler);
 
 	/// <summary>Registers a method to be called when an entity with this archetype is destroyed.</summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public static void ObserveDeleted(EntityHandler handler) => DeleteHandlerRegistry.Observe(global::OblivionMp.Sdk.Serverside.Archetypes.ItemValuesAccessors.Components, handler);
+	public static void ObserveDeleted(EntityHandler handler) => DeleteHandlerRegistry.Observe(global::OblivionMP.SDK.Serverside.Archetypes.ItemValuesAccessors.Components, handler);
 
 }

@@ -23,49 +23,49 @@ internal sealed class ScriptEventsHandler : IService
         _switch = new ServiceSwitch();
     }
 
-    [EventHandler(Stage.PreUpdate)]
+    [EventHandler(Stage.Validate)]
     public void OnScriptActivationValidate(in ScriptActivationEvent ev, EventContext ctx)
     {
         if (policies.JudgeScriptEvent(ev.RefId) is { } result)
             ctx.Cancel(result);
     }
 
-    [EventHandler(Stage.PreUpdate)]
+    [EventHandler(Stage.Validate)]
     public void OnScriptTriggerEnteredValidate(in ScriptTriggerEnteredEvent ev, EventContext ctx)
     {
         if (policies.JudgeScriptEvent(ev.RefId) is { } result)
             ctx.Cancel(result);
     }
 
-    [EventHandler(Stage.PreUpdate)]
+    [EventHandler(Stage.Validate)]
     public void OnScriptTriggerLeftValidate(in ScriptTriggerLeftEvent ev, EventContext ctx)
     {
         if (policies.JudgeScriptEvent(ev.RefId) is { } result)
             ctx.Cancel(result);
     }
 
-    [EventHandler(Stage.PreUpdate)]
+    [EventHandler(Stage.Validate)]
     public void OnScriptHitValidate(in ScriptHitEvent ev, EventContext ctx)
     {
         if (policies.JudgeScriptEvent(ev.RefId) is { } result)
             ctx.Cancel(result);
     }
 
-    [EventHandler(Stage.PreUpdate)]
+    [EventHandler(Stage.Validate)]
     public void OnScriptHitWithValidate(in ScriptHitWithEvent ev, EventContext ctx)
     {
         if (policies.JudgeScriptEvent(ev.RefId) is { } result)
             ctx.Cancel(result);
     }
 
-    [EventHandler(Stage.PreUpdate)]
+    [EventHandler(Stage.Validate)]
     public void OnScriptButtonChosenValidate(in ScriptButtonChosenEvent ev, EventContext ctx)
     {
         if (policies.JudgeScriptEvent(ev.RefId) is { } result)
             ctx.Cancel(result);
     }
 
-    [EventHandler(Stage.PreUpdate)]
+    [EventHandler(Stage.Validate)]
     public void OnScriptDialogueResultValidate(in ScriptDialogueResultEvent ev, EventContext ctx)
     {
         if (policies.JudgeDialogueResult(ev.RefId) is { } result)

@@ -25,7 +25,7 @@ internal sealed class PlacementChangeEventHandlers : global::BraviLor.SDK.Events
             case global::BraviLor.SDK.Attributes.Stage.Apply:
                 _refStateEventsHandler.OnPlacementChange(in networkEvent, context);
                 return;
-            case global::BraviLor.SDK.Attributes.Stage.After:
+            case global::BraviLor.SDK.Attributes.Stage.Rejected:
             {
                 if (context.CancellationReason is global::OblivionMP.SDK.Common.Events.PlacementChangeReject placementChangeRejectReason)
                 {

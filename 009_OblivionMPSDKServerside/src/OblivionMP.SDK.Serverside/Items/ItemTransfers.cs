@@ -27,13 +27,13 @@ internal sealed class ItemTransfers(
     {
         switch (transfer.Cause)
         {
-            case ItemTransferCause.PickUp:
+            case ItemTransferCause.Pickup:
                 PickUp(sender, character, area, transfer);
                 break;
             case ItemTransferCause.Drop:
                 Drop(sender, character, area, transfer);
                 break;
-            case ItemTransferCause.MoveWithContainer:
+            case ItemTransferCause.Container:
                 MoveWithContainer(sender, character, area, transfer);
                 break;
             case ItemTransferCause.Trade:
@@ -98,7 +98,7 @@ internal sealed class ItemTransfers(
     {
         var stack = transfer.Stack;
         var placement = transfer.Placement;
-        var fromItem = transfer.From.Kind == ItemHolderKind.Item;
+        var fromItem = transfer.From.Kind == ItemHolderKind.Actor;
 
         if (stack.Count <= 0 || (!fromItem && !IsSender(transfer.From, sender)) ||
             transfer.To.Kind != ItemHolderKind.World)
@@ -128,7 +128,7 @@ internal sealed class ItemTransfers(
             PlayerId itemSender = default;
 
             if (!itemHolders.TryFind(in from, out var fromHolder) ||
-                !EntityOwnership.TryGetOwner(fromHolder, ref itemSender) ||
+                !EntityOwnership.TryGetOwner(fromHolder, out itemSender) ||
                 itemSender != sender || !worldRefs.IsInArea(fromHolder, area))
             {
                 logger.LogWarning(
@@ -182,9 +182,9 @@ internal sealed class ItemTransfers(
 
         var container = fromMe ? transfer.From : transfer.To;
 
-        if ((container.Kind != ItemHolderKind.Container && container.Kind != ItemHolderKind.Item) ||
+        if ((container.Kind != ItemHolderKind.Container && container.Kind != ItemHolderKind.Actor) ||
             !itemHolders.TryFind(in container, out var entity) ||
-            (container.Kind == ItemHolderKind.Item && !itemHolders.IsCorpse(entity)))
+            (container.Kind == ItemHolderKind.Actor && !itemHolders.IsCorpse(entity)))
         {
             logger.LogWarning(
                 "Container transfer {RefId:X} from {Sender}: it is not a container or a corpse",
@@ -351,7 +351,7 @@ internal sealed class ItemTransfers(
         var from = transfer.From;
 
         if (stack.Count <= 0 || !IsSender(transfer.To, sender) ||
-            (from.Kind != ItemHolderKind.Player && from.Kind != ItemHolderKind.Item) ||
+            (from.Kind != ItemHolderKind.Player && from.Kind != ItemHolderKind.Actor) ||
             IsSender(from, sender))
         {
             logger.LogWarning(
@@ -384,7 +384,7 @@ internal sealed class ItemTransfers(
             return;
         }
 
-        if (from.Kind == ItemHolderKind.Item)
+        if (from.Kind == ItemHolderKind.Actor)
         {
             var equipment = entity.As<Equipment>();
             equipment.IsServerSeeded = true;

@@ -25,7 +25,7 @@ internal sealed class CellHandoffs
         if (!entity.TryAs<DoorFollow>(out var follow))
             return false;
 
-        return follow.Result == DoorFollowResult.FollowingThroughDoor && follow.FollowedPlayer == player;
+        return follow.Result == DoorFollowResult.Followed && follow.FollowedPlayer == player;
     }
 
     public bool IsLeftThroughDoorOn(EntityHandle entity, PlayerId player)
@@ -33,7 +33,7 @@ internal sealed class CellHandoffs
         if (!entity.TryAs<DoorFollow>(out var follow))
             return false;
 
-        return follow.Result == DoorFollowResult.LeftOnOne && follow.FollowedPlayer == player;
+        return follow.Result == DoorFollowResult.Left && follow.FollowedPlayer == player;
     }
 
     public bool IsInAnotherArea(EntityHandle entity, FullCellId cellId, PlayerId reporter, out Cell entityCell)
@@ -51,7 +51,7 @@ internal sealed class CellHandoffs
     public void ReturnThroughDoor(EntityHandle entity, FullCellId cellId)
     {
         var follow = entity.As<DoorFollow>();
-        follow.Result = DoorFollowResult.None;
+        follow.Result = DoorFollowResult.Unknown;
         follow.FollowedPlayer = default;
 
         Cell scope = default;
@@ -70,7 +70,7 @@ internal sealed class CellHandoffs
         if (!entity.TryAs<CellHandoffTarget>(out var handoff))
             return;
 
-        if (entity.As<ParentCell>().Kind != ParentCellKind.Owner)
+        if (entity.As<ParentCell>().Kind != ParentCellKind.Unknown)
         {
             _logger.LogInformation("Entity {EntityId} stays where it is instead of {CellId}, its owner still sees it", entity, cellId);
             return;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Microsoft.Extensions.Logging;
 using OblivionMP.SDK.Common.Archetypes;
+using Container = OblivionMP.SDK.Common.Archetypes.Container;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
 using OblivionMP.SDK.Serverside.Archetypes;
 using OblivionMP.SDK.Serverside.Items;
@@ -313,7 +314,7 @@ internal sealed class CellRespawnSystem : IUpdatingService
             while (spawners.MoveNext())
             {
                 Spawner spawner = spawners.Current;
-                if (spawner.State == BraviLor.Relay.Common.Oblivion.ECS.Values.SpawnState.Waiting)
+                if (spawner.State == BraviLor.Relay.Common.Oblivion.ECS.Values.SpawnState.Unspawned)
                     dormant.Add(spawner.Keep());
             }
 

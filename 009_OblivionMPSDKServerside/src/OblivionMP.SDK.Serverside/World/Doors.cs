@@ -58,15 +58,15 @@ internal sealed class Doors : IService
                 "Door transition on {RefId:X} from {Origin}: no door holds that ref",
                 transition.RefId,
                 origin);
-            return DoorTransitionReject.UnloadedDoor;
+            return DoorTransitionReject.NoDoor;
         }
 
         EntityHandle handle = EntityHandle.Of(ref door);
-        if (transition.Source != DoorTransitionSource.Scripted && area is { } actorArea)
+        if (transition.Source != DoorTransitionSource.Script && area is { } actorArea)
             if (!_worldRefs.IsInArea(handle, actorArea))
             {
                 _logger.LogWarning("Door transition on {RefId:X} from {Origin}: the actor is not in its area", transition.RefId, origin);
-                return DoorTransitionReject.OutsideArea;
+                return DoorTransitionReject.NotInArea;
             }
 
         DoorTransitionReject? reason = Judge(transition.Transition, handle.As<LockState>().IsLocked);
@@ -90,8 +90,8 @@ internal sealed class Doors : IService
 
         EntityHandle handle = EntityHandle.Of(ref door);
         Doorway doorway = handle.As<Doorway>();
-        doorway.IsOpen = transition.Transition == DoorTransition.Opened;
-        _logger.LogInformation("{RefId:X} {Change} by {Origin}", transition.RefId, transition.Transition == DoorTransition.Opened ? "opened" : "closed", origin);
+        doorway.IsOpen = transition.Transition == DoorTransition.Open;
+        _logger.LogInformation("{RefId:X} {Change} by {Origin}", transition.RefId, transition.Transition == DoorTransition.Open ? "opened" : "closed", origin);
     }
 
     /// <summary>
@@ -113,9 +113,9 @@ internal sealed class Doors : IService
     public static DoorTransitionReject? Judge(DoorTransition transition, bool isLocked)
         => transition switch
         {
-            DoorTransition.Opened when isLocked => DoorTransitionReject.LockedDoor,
-            DoorTransition.Opened => null,
-            DoorTransition.Closed => null,
+            DoorTransition.Open when isLocked => DoorTransitionReject.Locked,
+            DoorTransition.Open => null,
+            DoorTransition.Close => null,
             _ => throw new ArgumentOutOfRangeException(nameof(transition), transition, "Unknown door transition"),
         };
 

@@ -2,6 +2,7 @@ using Microsoft.Extensions.Logging;
 using OblivionMP.SDK.Common.Archetypes;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
 using BraviLor.Api.Idents;
+using BraviLor.SDK.Server.Entities;
 
 namespace OblivionMP.SDK.Serverside.World;
 
@@ -78,6 +79,6 @@ internal sealed class HorseRides
     private static uint RiderRefIdOf(Character rider)
     {
         Npc npc = default;
-        return rider.TryAs(ref npc) ? npc.RefId : 0;
+        return rider.TryAs(out npc) ? npc.RefId : 0;
     }
 }

@@ -27,7 +27,7 @@ namespace OblivionMP.SDK.Serverside.World;
 /// moved together with its own. The judge is pure and applies nothing.
 /// </remarks>
 [Service]
-internal sealed class Locks
+internal sealed partial class Locks
 {
     private readonly IEntities _entities;
     private readonly WorldRefs _worldRefs;
@@ -64,7 +64,7 @@ internal sealed class Locks
                 "Lockpick claim on {RefId:X} from {Picker}: no door or container holds that ref",
                 refId, picker);
 
-            return LockpickReject.UnknownLock;
+            return LockpickReject.NoLock;
         }
 
         var linked = _worldRefs.TryFindLinkedDoor(holder, out var partner);
@@ -93,7 +93,7 @@ internal sealed class Locks
                 "Lockpick claim on {RefId:X} from {Picker}: {Other} is picking it",
                 refId, picker, attempt.Picker);
 
-            return LockpickReject.AlreadyBeingPicked;
+            return LockpickReject.SomeoneElsePicking;
         }
 
         return null;
@@ -161,12 +161,12 @@ internal sealed class Locks
         {
             _logger.LogWarning("Lock change on {RefId:X} from {Origin}: no door or container holds that ref", change.RefId, origin);
 
-            return LockChangeReject.UnknownLock;
+            return LockChangeReject.NoLock;
         }
 
         var linked = _worldRefs.TryFindLinkedDoor(holder, out var partner);
 
-        if (change.Source != LockChangeSource.SCRIPT && area is { } where && !Reaches(holder, linked, partner, where))
+        if (change.Source != LockChangeSource.Script && area is { } where && !Reaches(holder, linked, partner, where))
         {
             _logger.LogWarning("Lock change on {RefId:X} from {Origin}: the actor is not in its area", change.RefId, origin);
 
@@ -247,7 +247,7 @@ internal sealed class Locks
     /// <param name="key">The key the lock is keyed to, with a zero FormId when it is not.</param>
     /// <param name="carriesKey">
     /// Whether the actor is carrying <paramref name="key"/>. Only consulted for a
-    /// <see cref="LockChangeSource.CLIENT_ASK"/> that unlocks.
+    /// <see cref="LockChangeSource.Key"/> that unlocks.
     /// </param>
     /// <param name="holdsClaim">Whether the sender holds the attempt at this lock.</param>
     /// <returns><c>null</c> when allowed, otherwise why not.</returns>
@@ -255,20 +255,20 @@ internal sealed class Locks
     {
         return change.Source switch
         {
-            LockChangeSource.CLIENT_ASK when change.IsLocked => LockChangeReject.ClientMayOnlyOpen,
-            LockChangeSource.CLIENT_ASK when !(key.Value != 0 && carriesKey) => LockChangeReject.NoKey,
+            LockChangeSource.Key when change.IsLocked => LockChangeReject.SourceCannotLock,
+            LockChangeSource.Key when !(key.Value != 0 && carriesKey) => LockChangeReject.KeyMissing,
 
-            LockChangeSource.PICKING when change.IsLocked => LockChangeReject.ClientMayOnlyOpen,
-            LockChangeSource.PICKING when !holdsClaim => LockChangeReject.NoLockpickClaim,
+            LockChangeSource.Lockpick when change.IsLocked => LockChangeReject.SourceCannotLock,
+            LockChangeSource.Lockpick when !holdsClaim => LockChangeReject.NoClaim,
 
-            LockChangeSource.CLIENT_ASK => null,
-            LockChangeSource.PICKING => null,
+            LockChangeSource.Key => null,
+            LockChangeSource.Lockpick => null,
 
-            LockChangeSource.LOCK_BROKEN when !change.IsLocked => null,
-            LockChangeSource.LOCK_BROKEN => LockChangeReject.ClientMayOnlyOpen,
+            LockChangeSource.Spell when !change.IsLocked => null,
+            LockChangeSource.Spell => LockChangeReject.SourceCannotLock,
 
-            LockChangeSource.SCRIPT => null,
-            LockChangeSource.SCRIPT_GRANTED => null,
+            LockChangeSource.Script => null,
+            LockChangeSource.Engine => null,
 
             _ => throw new ArgumentOutOfRangeException(nameof(change), change.Source, "Unknown lock change source"),
         };

@@ -13,7 +13,7 @@ namespace OblivionMP.SDK.Serverside.World;
 /// Linked path points of placed entities.
 /// </summary>
 [Service]
-internal sealed class PathPoints
+internal sealed partial class PathPoints
 {
     private readonly WorldRefs _worldRefs;
     private readonly ILogger _logger;
@@ -39,7 +39,7 @@ internal sealed class PathPoints
                 "Linked path points change on {RefId:X} from {Origin}: no entity with path points holds that ref",
                 refId, origin);
 
-            return LinkedPathPointsChangeReject.UnknownEntity;
+            return LinkedPathPointsChangeReject.NoEntity;
         }
 
         return null;

@@ -18,7 +18,7 @@ namespace OblivionMP.SDK.Serverside.World;
 /// The judge is pure and applies nothing.
 /// </remarks>
 [Service]
-internal sealed class Placements
+internal sealed partial class Placements
 {
     private readonly IEntities _entities;
     private readonly WorldRefs _worldRefs;
@@ -44,7 +44,7 @@ internal sealed class Placements
         {
             _logger.LogWarning("Placement change on {RefId:X} from {Origin}: no placed entity holds that ref", refId, origin);
 
-            return PlacementChangeReject.UnknownEntity;
+            return PlacementChangeReject.NoEntity;
         }
 
         Cell cell = default;
@@ -54,7 +54,7 @@ internal sealed class Placements
                 "Placement change on {RefId:X} from {Origin}: it moved to {Cell}, which is not the cell it is in",
                 refId, origin, cellId);
 
-            return PlacementChangeReject.NotInCell;
+            return PlacementChangeReject.OtherCell;
         }
 
         return null;

@@ -11,7 +11,7 @@ namespace OblivionMP.SDK.Serverside.World;
 /// Whether placed entities are enabled and whether they are destroyed.
 /// </summary>
 [Service]
-internal sealed class Presences
+internal sealed partial class Presences
 {
     private readonly WorldRefs _worldRefs;
     private readonly ILogger _logger;
@@ -34,7 +34,7 @@ internal sealed class Presences
         {
             _logger.LogWarning("Presence change on {RefId:X} from {Origin}: no entity with a presence holds that ref", refId, origin);
 
-            return PresenceChangeReject.UnknownEntity;
+            return PresenceChangeReject.NoEntity;
         }
 
         return null;
@@ -59,11 +59,11 @@ internal sealed class Presences
 
         switch (flag)
         {
-            case PresenceFlag.DISABLED:
+            case PresenceFlag.Disabled:
                 presence.IsDisabled = value;
 
                 break;
-            case PresenceFlag.DESTROYED:
+            case PresenceFlag.Destroyed:
                 presence.IsDestroyed = value;
 
                 break;

@@ -43,7 +43,7 @@ public sealed class ContainerRoll(LeveledListRoll lists, Inventories inventories
             // A direct entry is added as is, only list entries go through a roll.
             if (item.Kind != FormType.LeveledItem)
             {
-                inventories.Add(into, new(item.Form, count));
+                inventories.Add(into, new(item.Form, count, 0));
                 continue;
             }
 
@@ -63,7 +63,7 @@ public sealed class ContainerRoll(LeveledListRoll lists, Inventories inventories
 
             foreach (RolledItem rolledItem in rolled.Items)
             {
-                inventories.Add(into, new(rolledItem.Form, rolledItem.Count));
+                inventories.Add(into, new(rolledItem.Form, rolledItem.Count, 0));
             }
         }
     }
@@ -88,7 +88,7 @@ public sealed class ContainerRoll(LeveledListRoll lists, Inventories inventories
 
         if (containerTemplate.IsOwnedByMerchant)
         {
-            const byte merchantOwned = (byte)ActorValueIndex.Mercantile;
+            const byte merchantOwned = (byte)CharacterAttribute.Mercantile;
             if (visitorCharacter.ContainsSkillAttributeKey(merchantOwned))
             {
                 level += MercantileLevelOffset((int)visitorCharacter.GetSkillAttribute(merchantOwned));

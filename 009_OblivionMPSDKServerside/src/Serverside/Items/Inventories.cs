@@ -19,7 +19,7 @@ public sealed class Inventories
     {
         if (!TryTake(from, stack)) return false;
 
-        Add(to, new(stack.BaseId, stack.Count)
+        Add(to, new(stack.BaseId, stack.Count, 0)
         {
             Health = stack.Durability,
             Charge = stack.Charge,

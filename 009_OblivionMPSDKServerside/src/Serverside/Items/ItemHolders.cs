@@ -30,7 +30,7 @@ internal sealed class ItemHolders(IEntities entities, WorldRefs refs, WorldItems
                 entity = EntityHandle.Of(ref container);
                 return true;
 
-            case ItemHolderKind.WorldItem:
+            case ItemHolderKind.World:
                 if (!worldItems.TryFind(holder.RefId, out DroppedItem droppedItem)) break;
                 entity = EntityHandle.Of(ref droppedItem);
                 return true;

@@ -66,10 +66,10 @@ public sealed class LeveledListRoll(IEntities entities, Random random, int level
                         result.MissingLists.Add(entry.Form);
                     break;
                 case FormType.Creature:
-                case FormType.Character:
+                case FormType.NPC:
                     result.Creatures.Add(new(entry.Form, entry.Count));
                     break;
-                case FormType.MiscItem:
+                case FormType.Misc:
                 case FormType.Apparatus:
                 case FormType.Armor:
                 case FormType.Book:
@@ -78,9 +78,9 @@ public sealed class LeveledListRoll(IEntities entities, Random random, int level
                 case FormType.Light:
                 case FormType.Weapon:
                 case FormType.Ammo:
-                case FormType.Soulgem:
+                case FormType.SoulGem:
                 case FormType.Key:
-                case FormType.Food:
+                case FormType.AlchemyItem:
                 case FormType.SigilStone:
                     result.Items.Add(new(entry.Form, entry.Count));
                     break;

@@ -69,7 +69,7 @@ internal sealed class SpawnerRoll(IEntities entities, ServerRefIds serverRefIds,
         foreach (Spawner spawner in spawners)
         {
             Spawner current = spawner;
-            current.State = SpawnState.Unloaded;
+            current.State = SpawnState.Unspawned;
         }
     }
 

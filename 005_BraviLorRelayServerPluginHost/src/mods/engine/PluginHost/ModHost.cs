@@ -121,9 +121,9 @@ public static unsafe class ModHost
         Services.Resolve<ModComponentManager>().ChangeTracking = Services.Resolve<IChangeTrackingStore>();
         Services.Resolve<ModComponentManager>().InternedStringIndex = new RelayInternedStringIndex(initParams.InternedStringsPointers);
         Services.Resolve<ModLoader>().InitializeMods(Services);
-        Services.StartHostedServices();
         var startedCount = ServiceRegistry.StartAll(Services);
         logger.LogInformation("Started {Count} service(s)", startedCount);
+        Services.StartHostedServices();
         var seeders = Services.Resolve<ModSeeders>();
         seeders.Collect(Services);
         logger.LogInformation("Mod host initialized");
@@ -227,6 +227,12 @@ public static unsafe class ModHost
                 });
             })
             .ToList();
+        // The mods' updating services tick after the systems.
+        systemCallbacks.Add((deltaTime, time) =>
+        {
+            using var _ = ComponentWriteContext.EnterServerAuthoring(netTime.GetCurrentTime(), changeStore);
+            ServiceRegistry.UpdateAll(new UpdateTime(deltaTime));
+        });
 
         if (systemCallbacks.Count == 0) return nint.Zero;
 

@@ -11,7 +11,7 @@ internal sealed partial class AreaEventsHandler : IService
 {
     private readonly ServiceSwitch _switch = new();
 
-    [EventHandler(Stage.Processing)]
+    [EventHandler(Stage.Apply)]
     public void OnWeatherChange(in WeatherChangeEvent ev)
     {
         var area = ev.Area;
@@ -19,7 +19,7 @@ internal sealed partial class AreaEventsHandler : IService
         area.TransitionRatio = ev.TransitionRatio;
     }
 
-    [EventHandler(Stage.Processing)]
+    [EventHandler(Stage.Apply)]
     public void OnTimeChange(in TimeChangeEvent ev)
     {
         var area = ev.Area;

@@ -40,16 +40,16 @@ internal sealed partial class DoorEventsHandler : IService
         {
             _logger.LogWarning("Door transition on {RefId:X} from {Origin} names no actor",
                 ev.RefId, ctx.Origin);
-            ctx.Cancel(DoorTransitionReject.Denied);
+            ctx.Cancel(DoorTransitionReject.Refused);
             return;
         }
 
         // A ref a mod's script has claimed is not moved by a React transition.
-        if (ev.Source == DoorTransitionSource.React && _policies.IsClaimed(ev.RefId))
+        if (ev.Source == DoorTransitionSource.Activation && _policies.IsClaimed(ev.RefId))
         {
             _logger.LogInformation("Door transition on {RefId:X} from {Origin}: a mod owns the ref, no script changes it",
                 ev.RefId, ctx.Origin);
-            ctx.Cancel(DoorTransitionReject.ModClaimed);
+            ctx.Cancel(DoorTransitionReject.Claimed);
             return;
         }
 
@@ -60,14 +60,14 @@ internal sealed partial class DoorEventsHandler : IService
     }
 
     /// Applies a transition once validation passed.
-    [EventHandler(Stage.Processing)]
+    [EventHandler(Stage.Apply)]
     public void OnDoorTransition(in DoorTransitionEvent ev, EventContext ctx)
     {
         _doors.Apply(ctx.Origin, in ev);
     }
 
     /// Logs a refused transition and reports its ref back to the doors table.
-    [EventHandler(Stage.Cleanup)]
+    [EventHandler(Stage.Rejected)]
     public void OnDoorTransitionRejected(in DoorTransitionEvent ev, DoorTransitionReject reason, EventContext ctx)
     {
         _logger.LogWarning("Door transition on {RefId:X} by {Origin} ({Source}) refused by {CancelledBy}: {Reason}",
@@ -79,7 +79,7 @@ internal sealed partial class DoorEventsHandler : IService
     {
         BraviLor.SDK.Archetypes.Core.Area area = default;
         if (actor is { } character &&
-            _entities.TryGetScope<MainCharacter, BraviLor.SDK.Archetypes.Core.Area>(ref character, ref area))
+            _entities.TryGetScope<MainCharacter, BraviLor.SDK.Archetypes.Core.Area>(ref character, out area))
         {
             return area.AreaId;
         }

@@ -39,7 +39,7 @@ internal sealed partial class HealthChangedEventHandler : IService
         var reporter = ev.Attacker.HasValue ? source : victim;
 
         var owner = default(PlayerId);
-        if (!EntityOwnership.TryGetOwner(reporter, ref owner) || owner != ctx.Origin)
+        if (!EntityOwnership.TryGetOwner(reporter, out owner) || owner != ctx.Origin)
         {
             _logger.LogWarning(
                 "HealthChanged {Amount:+0.#} to entity {Victim} from {Sender} dropped: {Role} entity {Reporter} is run by {Owner}",
@@ -49,7 +49,7 @@ internal sealed partial class HealthChangedEventHandler : IService
         }
 
         // A dead actor takes no health from any other entity.
-        if (ev.Victim is { HpBase: > 0, Hp: <= 0 } dead && ev.Amount > 0 && source != victim)
+        if (ev.Victim is { HpBase: > 0, Hp: <= 0 } dead && ev.Amount > 0 && !source.Equals(victim))
         {
             _logger.LogDebug(
                 "Entity {Victim} is dead, ignoring health {Amount:+0.#} from entity {Source} by {Sender}",
@@ -66,7 +66,7 @@ internal sealed partial class HealthChangedEventHandler : IService
         }
     }
 
-    [EventHandler(Stage.Processing)]
+    [EventHandler(Stage.Apply)]
     public void HandleHealthChanged(in HealthChangedEvent ev, EventContext ctx)
     {
         var victim = ev.Victim;

@@ -25,19 +25,19 @@ internal sealed partial class HorseEventsHandler : IService
     {
         if (!_horseRides.CanMount(ev.Horse, ev.Rider, ctx.Origin))
         {
-            ctx.Cancel(HorseMountReject.Invalid);
+            ctx.Cancel(HorseMountReject.Occupied);
         }
     }
 
     /// Carries out a mount that passed validation.
-    [EventHandler(Stage.Processing)]
+    [EventHandler(Stage.Apply)]
     public void OnHorseMountRequested(in HorseMountRequestedEvent ev, EventContext ctx)
     {
         _horseRides.Mount(ev.Horse, ev.Rider, ctx.Origin);
     }
 
     /// Dismounts by the horse, not by the rider.
-    [EventHandler(Stage.Processing)]
+    [EventHandler(Stage.Apply)]
     public void OnHorseDismounted(in HorseDismountedEvent ev, EventContext ctx)
     {
         _horseRides.Dismount(ev.Horse, ctx.Origin);

@@ -49,7 +49,7 @@ internal sealed class Sequences : IService
             origin
         );
 
-        return SequenceChangeReject.MISSING;
+        return SequenceChangeReject.NoEntity;
     }
 
     /// <summary>

@@ -52,7 +52,7 @@ internal sealed class Variables : IService
             origin
         );
 
-        return ScriptVariablesChangeReject.MISSING;
+        return ScriptVariablesChangeReject.NoEntity;
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using OblivionMP.SDK.Serverside.Archetypes;
 using BraviLor.Api.Idents;
 using BraviLor.Relay.Common.Oblivion;
 using BraviLor.Relay.Common.Oblivion.Rpc;
+using BraviLor.Relay.Common.Oblivion.Rpc.Values;
 using BraviLor.SDK.Archetypes.Core;
 using BraviLor.SDK.Entities;
 using BraviLor.SDK.Server.Entities;

@@ -21,10 +21,10 @@ internal sealed class DoorTransitionEventHandlers(DoorEventsHandler doorEventsHa
             case Stage.Validate:
                 doorEventsHandler.OnDoorTransitionValidate(in networkEvent, context);
                 break;
-            case Stage.Intercept:
+            case Stage.Apply:
                 doorEventsHandler.OnDoorTransition(in networkEvent, context);
                 break;
-            case Stage.CancelledLast:
+            case Stage.Rejected:
                 if (context.CancellationReason is DoorTransitionReject reject) doorEventsHandler.OnDoorTransitionRejected(in networkEvent, reject, context);
                 break;
         }

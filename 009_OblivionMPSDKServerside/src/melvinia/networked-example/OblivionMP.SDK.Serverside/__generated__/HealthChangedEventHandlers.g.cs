@@ -21,7 +21,7 @@ internal sealed class HealthChangedEventHandlers(HealthChangedEventHandler healt
             case Stage.Validate:
                 healthChangedEventHandler.ValidateHealthChanged(in networkEvent, context);
                 break;
-            case Stage.Intercept:
+            case Stage.Apply:
                 healthChangedEventHandler.HandleHealthChanged(in networkEvent, context);
                 break;
         }

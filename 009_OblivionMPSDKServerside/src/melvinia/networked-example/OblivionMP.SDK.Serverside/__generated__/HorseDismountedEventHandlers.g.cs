@@ -18,7 +18,7 @@ internal sealed class HorseDismountedEventHandlers(HorseEventsHandler horseEvent
     {
         switch (stage)
         {
-            case Stage.Intercept:
+            case Stage.Apply:
                 horseEventsHandler.OnHorseDismounted(in networkEvent, context);
                 break;
         }

@@ -21,7 +21,7 @@ internal sealed class HorseMountRequestedEventHandlers(HorseEventsHandler horseE
             case Stage.Validate:
                 horseEventsHandler.OnHorseMountRequestedValidate(in networkEvent, context);
                 break;
-            case Stage.Intercept:
+            case Stage.Apply:
                 horseEventsHandler.OnHorseMountRequested(in networkEvent, context);
                 break;
         }

@@ -21,7 +21,7 @@ internal sealed class ItemTransferEventHandlers(ItemTransferEventHandler itemTra
             case Stage.Validate:
                 itemTransferEventHandler.OnItemTransferEventValidate(in networkEvent, context);
                 break;
-            case Stage.Intercept:
+            case Stage.Apply:
                 itemTransferEventHandler.OnItemTransferEvent(in networkEvent, context);
                 break;
         }

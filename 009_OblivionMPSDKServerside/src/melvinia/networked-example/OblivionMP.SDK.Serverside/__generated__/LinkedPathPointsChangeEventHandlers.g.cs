@@ -21,7 +21,7 @@ internal sealed class LinkedPathPointsChangeEventHandlers(RefStateEventsHandler 
             case Stage.Validate:
                 refStateEventsHandler.OnLinkedPathPointsChangeValidate(in networkEvent, context);
                 break;
-            case Stage.Intercept:
+            case Stage.Apply:
                 refStateEventsHandler.OnLinkedPathPointsChange(in networkEvent, context);
                 break;
         }

@@ -21,10 +21,10 @@ internal sealed class LockChangeEventHandlers(LockEventsHandler lockEventsHandle
             case Stage.Validate:
                 lockEventsHandler.OnLockChangeValidate(in networkEvent, context);
                 break;
-            case Stage.Intercept:
+            case Stage.Apply:
                 lockEventsHandler.OnLockChange(in networkEvent, context);
                 break;
-            case Stage.CancelledLast:
+            case Stage.Rejected:
                 if (context.CancellationReason is LockChangeReject reject) lockEventsHandler.OnLockChangeRejected(in networkEvent, reject, context);
                 break;
         }

@@ -21,10 +21,10 @@ internal sealed class LockpickClaimEventHandlers(LockEventsHandler lockEventsHan
             case Stage.Validate:
                 lockEventsHandler.OnLockpickClaimValidate(in networkEvent, context);
                 break;
-            case Stage.Intercept:
+            case Stage.Apply:
                 lockEventsHandler.OnLockpickClaim(in networkEvent, context);
                 break;
-            case Stage.CancelledLast:
+            case Stage.Rejected:
                 if (context.CancellationReason is LockpickReject reject) lockEventsHandler.OnLockpickClaimRejected(in networkEvent, reject, context);
                 break;
         }

@@ -39,7 +39,7 @@ internal sealed class ScriptPolicies
         {
             isActor = handle.TryAs<Character>(out _);
 
-            if (handle.TryAs<ScriptPolicy>(out var stamp) && stamp.Run != ScriptRunPolicy.Undefined)
+            if (handle.TryAs<ScriptPolicy>(out var stamp) && stamp.Run != ScriptRunPolicy.SessionDefault)
                 return stamp.Run;
         }
 
@@ -54,19 +54,19 @@ internal sealed class ScriptPolicies
     {
         if (_worldRefs.TryFind(refId, out var handle)
             && handle.TryAs<ScriptPolicy>(out var stamp)
-            && stamp.Target != ScriptTargetPolicy.Undefined)
+            && stamp.Target != ScriptTargetPolicy.SessionDefault)
         {
             return stamp.Target;
         }
 
         var target = _entities.World.Targets;
-        return target != ScriptTargetPolicy.Undefined ? target : ScriptTargetPolicy.Random;
+        return target != ScriptTargetPolicy.SessionDefault ? target : ScriptTargetPolicy.Everywhere;
     }
 
     /// <summary>
     /// Whether a ref's target policy is Claimed.
     /// </summary>
-    public bool IsClaimed(uint refId) => TargetPolicyOf(refId) == ScriptTargetPolicy.Claimed;
+    public bool IsClaimed(uint refId) => TargetPolicyOf(refId) == ScriptTargetPolicy.AuthorityOnly;
 
     /// <summary>
     /// Whether a ref keeps one run state per player rather than one for the world.
@@ -85,8 +85,8 @@ internal sealed class ScriptPolicies
     {
         return _entities.World.DialogueResults switch
         {
-            DialogueResultPolicy.UsePolicyOfStartedInRef => Judge(RunPolicyOf(speakerRefId, actorWhenUnknown: true)),
-            DialogueResultPolicy.CancelEventIfStartedInRef => ScriptEventReject.NotRunHere,
+            DialogueResultPolicy.Run => Judge(RunPolicyOf(speakerRefId, actorWhenUnknown: true)),
+            DialogueResultPolicy.Block => ScriptEventReject.Blocked,
             var other => throw new ArgumentOutOfRangeException(nameof(other), other, "Unknown dialogue result policy")
         };
     }
@@ -99,9 +99,9 @@ internal sealed class ScriptPolicies
     {
         return run switch
         {
-            ScriptRunPolicy.LocalOnly => null,
-            ScriptRunPolicy.ServerOnly => ScriptEventReject.NotRunHere,
-            ScriptRunPolicy.FirstPlayerOnly => ScriptEventReject.NotFirst,
+            ScriptRunPolicy.Run => null,
+            ScriptRunPolicy.Block => ScriptEventReject.Blocked,
+            ScriptRunPolicy.OwnerOnly => ScriptEventReject.OwnerOnly,
             ScriptRunPolicy.PerPlayer => ScriptEventReject.PerPlayer,
             _ => throw new ArgumentOutOfRangeException(nameof(run), run, "Not a rule a ref runs by")
         };
@@ -109,17 +109,17 @@ internal sealed class ScriptPolicies
 
     private static ScriptRunPolicy Of(ActorScriptPolicy actors) => actors switch
     {
-        ActorScriptPolicy.ServerAuthority => ScriptRunPolicy.LocalOnly,
-        ActorScriptPolicy.FirstPlayerOnly => ScriptRunPolicy.ServerOnly,
-        ActorScriptPolicy.FullyPerPlayer => ScriptRunPolicy.FirstPlayerOnly,
+        ActorScriptPolicy.Run => ScriptRunPolicy.Run,
+        ActorScriptPolicy.Block => ScriptRunPolicy.Block,
+        ActorScriptPolicy.OwnerOnly => ScriptRunPolicy.OwnerOnly,
         var other => throw new ArgumentOutOfRangeException(nameof(actors), other, "Unknown actor script policy")
     };
 
     private static ScriptRunPolicy Of(ObjectScriptPolicy objects) => objects switch
     {
-        ObjectScriptPolicy.ServerOnly => ScriptRunPolicy.LocalOnly,
-        ObjectScriptPolicy.FirstPlayer => ScriptRunPolicy.ServerOnly,
-        ObjectScriptPolicy.FullyPerPlayer => ScriptRunPolicy.FirstPlayerOnly,
+        ObjectScriptPolicy.Run => ScriptRunPolicy.Run,
+        ObjectScriptPolicy.Block => ScriptRunPolicy.Block,
+        ObjectScriptPolicy.OwnerOnly => ScriptRunPolicy.OwnerOnly,
         var other => throw new ArgumentOutOfRangeException(nameof(objects), other, "Unknown object script policy")
     };
 }

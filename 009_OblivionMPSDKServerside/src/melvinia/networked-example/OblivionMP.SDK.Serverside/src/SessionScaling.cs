@@ -34,7 +34,7 @@ public sealed class SessionScaling(IEntities entities)
 
         var world = entities.World;
 
-        world.SetPolicy(ScalingPolicy.MostAdvancedPlayerBlend);
+        world.SetPolicy(ScalingPolicy.BlendedLevel);
         world.SetLevelBlend(levelBlend);
     }
 
@@ -50,9 +50,9 @@ public sealed class SessionScaling(IEntities entities)
 
         switch (policy)
         {
-            case ScalingPolicy.NormalDifficulty:
+            case ScalingPolicy.Unset:
                 return 0;
-            case ScalingPolicy.MostAdvancedPlayerBlend:
+            case ScalingPolicy.BlendedLevel:
                 ushort lowest = ushort.MaxValue;
                 ushort highest = 0;
 

@@ -58,9 +58,9 @@ internal sealed class SessionScalingDefault(
         events.OnWorldCreated -= OnWorldCreated;
     }
 
-    private void OnWorldCreated(World world)
+    private void OnWorldCreated(BraviLor.SDK.Archetypes.Core.World world)
     {
-        if (entities.World.Policy != ScalingPolicy.NormalDifficulty)
+        if (entities.World.Policy != ScalingPolicy.Unset)
             return;
 
         scaling.SetToMidLevel();

@@ -31,6 +31,10 @@ public readonly ref struct PlayerView : IArchetypeChunkView<PlayerView>, IEntity
 
     public Player Keep() => new(Handle);
 
+    public T As<T>() where T : struct, IArchetypeQueryable => Handle.As<T>();
+
+    public static explicit operator Player(PlayerView view) => view.Keep();
+
     public PlayerId PlayerId => _own.As<PlayerScopeComponent>(_index).PlayerId;
 
     [EditorBrowsable(EditorBrowsableState.Never)]

@@ -8,25 +8,16 @@ using global::BraviLor.Api;
 using global::BraviLor.Api.Idents;
 using global::BraviLor.Api.Multiplayer;
 using global::BraviLor.Native;
-using global::BraviLor.Native.Connection;
 using global::BraviLor.Native.Container;
-using global::BraviLor.Relay.Common.Common;
-using global::BraviLor.Relay.Common.Common.ECS.Handlers;
-using global::BraviLor.Relay.Common.Common.Packets;
 using global::BraviLor.Relay.Common.Oblivion;
 using global::BraviLor.Relay.Common.Oblivion.ECS;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Components;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Values;
-using global::BraviLor.Relay.Common.Packets;
 using global::BraviLor.Relay.Server.Sdk;
 using global::BraviLor.SDK;
 using global::BraviLor.SDK.Archetypes;
 using global::BraviLor.SDK.Entities;
-using global::BraviLor.SDK.Framework;
-using global::BraviLor.SDK.Messages;
-using global::BraviLor.SDK.Plugins;
 using global::BraviLor.SDK.Server;
-using global::BraviLor.SDK.Server.Core;
 using global::OblivionMP.SDK.Common;
 using global::OblivionMP.SDK.Common.Archetypes.Mixins;
 
@@ -50,14 +41,14 @@ public readonly struct LockpickAttempt : IArchetype, IArchetypeQueryable
 
     public uint RefId
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.GetRefId(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.SetRefId(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.GetRefId(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.SetRefId(in _handle, value);
     }
 
     public PlayerId Picker
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.GetPicker(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.SetPicker(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.GetPicker(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.LockpickClaimAccessors.SetPicker(in _handle, value);
     }
 
     #region

@@ -8,26 +8,17 @@ using global::BraviLor.Api;
 using global::BraviLor.Api.Idents;
 using global::BraviLor.Api.Multiplayer;
 using global::BraviLor.Native;
-using global::BraviLor.Native.Connection;
 using global::BraviLor.Native.Container;
-using global::BraviLor.Relay.Common.Common;
-using global::BraviLor.Relay.Common.Common.ECS.Handlers;
-using global::BraviLor.Relay.Common.Common.Packets;
 using global::BraviLor.Relay.Common.Oblivion;
 using global::BraviLor.Relay.Common.Oblivion.ECS;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Components;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Values;
-using global::BraviLor.Relay.Common.Packets;
 using global::BraviLor.Relay.Server.Sdk;
 using global::BraviLor.SDK;
 using global::BraviLor.SDK.Archetypes;
 using global::BraviLor.SDK.Attributes.Generated;
 using global::BraviLor.SDK.Entities;
-using global::BraviLor.SDK.Framework;
-using global::BraviLor.SDK.Messages;
-using global::BraviLor.SDK.Plugins;
 using global::BraviLor.SDK.Server;
-using global::BraviLor.SDK.Server.Core;
 using global::OblivionMP.SDK.Common;
 using global::OblivionMP.SDK.Common.Archetypes.Mixins;
 
@@ -51,70 +42,70 @@ public readonly struct NpcTemplate : IArchetype, IArchetypeQueryable
 
     public FormId Id
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetId(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetId(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetId(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetId(in _handle, value);
     }
 
     public int Level
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetLevel(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetLevel(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetLevel(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetLevel(in _handle, value);
     }
 
     public bool PcLevelOffset
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetPcLevelOffset(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetPcLevelOffset(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetPcLevelOffset(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetPcLevelOffset(in _handle, value);
     }
 
     public ushort CalcMin
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetCalcMin(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetCalcMin(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetCalcMin(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetCalcMin(in _handle, value);
     }
 
     public ushort CalcMax
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetCalcMax(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetCalcMax(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetCalcMax(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetCalcMax(in _handle, value);
     }
 
     #region
     public NativeList<BaseContainerItem>.ReadOnly GetItems()
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetItems(ref _handle);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetItems(in _handle);
 
     [Changes("NpcTemplateMixin.Field.Items")]
     public void SetItems(in NativeList<BaseContainerItem> value)
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetItems(ref _handle, in value);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetItems(in _handle, in value);
 
     public BaseContainerItem GetItems(int index)
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetItems(ref _handle, (int)index);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.GetItems(in _handle, (int)index);
 
     [Changes("NpcTemplateMixin.Field.Items")]
     public void SetItems(int index, in BaseContainerItem value)
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetItems(ref _handle, (int)index, in value);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.SetItems(in _handle, (int)index, in value);
 
     public bool ContainsItems(in BaseContainerItem value)
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.ContainsItems(ref _handle, in value);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.ContainsItems(in _handle, in value);
 
     [Changes("NpcTemplateMixin.Field.Items")]
     public void AddItems(in BaseContainerItem value)
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.AddItems(ref _handle, in value);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.AddItems(in _handle, in value);
 
     [Changes("NpcTemplateMixin.Field.Items")]
     public void InsertItems(int index, in BaseContainerItem value)
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.InsertItems(ref _handle, (int)index, in value);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.InsertItems(in _handle, (int)index, in value);
 
     [Changes("NpcTemplateMixin.Field.Items")]
     public BaseContainerItem RemoveAtItems(int index)
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.RemoveAtItems(ref _handle, (int)index);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.RemoveAtItems(in _handle, (int)index);
 
     [Changes("NpcTemplateMixin.Field.Items")]
     public void ClearItems()
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.ClearItems(ref _handle);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.ClearItems(in _handle);
 
     public int ItemsCount
-        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.ItemsCount(ref _handle);
+        => global::OblivionMP.SDK.Common.Archetypes.Mixins.NpcTemplateMixinAccessors.ItemsCount(in _handle);
     #endregion
 
     #region

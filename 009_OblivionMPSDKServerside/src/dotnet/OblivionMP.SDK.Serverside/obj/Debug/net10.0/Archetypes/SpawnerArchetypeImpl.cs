@@ -8,25 +8,16 @@ using global::BraviLor.Api;
 using global::BraviLor.Api.Idents;
 using global::BraviLor.Api.Multiplayer;
 using global::BraviLor.Native;
-using global::BraviLor.Native.Connection;
 using global::BraviLor.Native.Container;
-using global::BraviLor.Relay.Common.Common;
-using global::BraviLor.Relay.Common.Common.ECS.Handlers;
-using global::BraviLor.Relay.Common.Common.Packets;
 using global::BraviLor.Relay.Common.Oblivion;
 using global::BraviLor.Relay.Common.Oblivion.ECS;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Components;
 using global::BraviLor.Relay.Common.Oblivion.ECS.Values;
-using global::BraviLor.Relay.Common.Packets;
 using global::BraviLor.Relay.Server.Sdk;
 using global::BraviLor.SDK;
 using global::BraviLor.SDK.Archetypes;
 using global::BraviLor.SDK.Entities;
-using global::BraviLor.SDK.Framework;
-using global::BraviLor.SDK.Messages;
-using global::BraviLor.SDK.Plugins;
 using global::BraviLor.SDK.Server;
-using global::BraviLor.SDK.Server.Core;
 using global::OblivionMP.SDK.Common;
 using global::OblivionMP.SDK.Common.Archetypes.Mixins;
 
@@ -55,71 +46,71 @@ public readonly struct Spawner : IArchetype, IArchetypeQueryable
 
     public uint RefId
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.GetRefId(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.SetRefId(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.GetRefId(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.RefIdMixinAccessors.SetRefId(in _handle, value);
     }
 
     public NetworkFormId BaseId
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.BaseIdMixinAccessors.GetBaseId(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.BaseIdMixinAccessors.SetBaseId(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.BaseIdMixinAccessors.GetBaseId(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.BaseIdMixinAccessors.SetBaseId(in _handle, value);
     }
 
     public Vector3 Position
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.GetPosition(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.SetPosition(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.GetPosition(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.SetPosition(in _handle, value);
     }
 
     public float Rotation
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.GetRotation(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.SetRotation(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.GetRotation(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.TransformAccessors.SetRotation(in _handle, value);
     }
 
     public ParentCellKind ParentCellKind
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.GetKind(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.SetKind(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.GetKind(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.SetKind(in _handle, value);
     }
 
     public int ParentCellX
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.GetX(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.SetX(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.GetX(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.SetX(in _handle, value);
     }
 
     public int ParentCellY
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.GetY(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.SetY(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.GetY(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.ParentCellAccessors.SetY(in _handle, value);
     }
 
     public ushort Level
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelMixinAccessors.GetLevel(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelMixinAccessors.SetLevel(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelMixinAccessors.GetLevel(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.LevelMixinAccessors.SetLevel(in _handle, value);
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public AreaId Area
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.GetArea(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.SetArea(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.GetArea(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.SetArea(in _handle, value);
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public int LevelOffset
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.GetLevelOffset(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.SetLevelOffset(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.GetLevelOffset(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.SetLevelOffset(in _handle, value);
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public SpawnState State
     {
-        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.GetState(ref _handle);
-        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.SetState(ref _handle, value);
+        get => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.GetState(in _handle);
+        set => global::OblivionMP.SDK.Common.Archetypes.Mixins.SpawnerStateAccessors.SetState(in _handle, value);
     }
 
     #region

@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using BraviLor.SDK.Services;
+
+namespace OblivionMP.SDK.Serverside.Events;
+
+partial class DoorEventsHandler
+{
+    private readonly ServiceSwitch _switch;
+
+    #region Service wiring
+    public bool Enabled => _switch.On;
+    ServiceSwitch IService.Switch { get => _switch; }
+    void IService.Switched(bool enabled) { }
+    #endregion
+
+    #region Module Registration
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    internal static class Registration
+    {
+        private static bool _registered;
+
+        [ModuleInitializer]
+        public static void Register()
+        {
+            if (_registered)
+                return;
+            _registered = true;
+
+            // Services are created in the order they are held: Doors before its handler.
+            World.Doors.Registration.Register();
+            ServiceRegistry.Hold<DoorEventsHandler>();
+        }
+    }
+    #endregion
+}
