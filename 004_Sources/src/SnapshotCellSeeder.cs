@@ -14,6 +14,7 @@ using BraviLor.SDK.Server.Seeding;
 using BraviLor.SDK.Services;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using Container = OblivionMP.SDK.Common.Archetypes.Container;
 
 namespace OblivionMp.SnapshotLoader.Serverside;
 
@@ -110,7 +111,7 @@ public sealed class SnapshotCellSeeder: ICellSeeder, IService
 		template.IsOwnedByMerchant = reference.IsOwnedByMerchant ?? false;
 		template.Respawns = reference.Respawns ?? false;
 		template.MerchantRefId = reference.MerchantRefId ?? 0u;
-		template.BarterGold = reference.BarterGold ?? 0u;
+		template.BarterGold = reference.BarterGold ?? 0;
 		foreach (var item in reference.Items ?? []) {
 			if (item.Kind is not { } kind) {
 				_logger.LogError(
@@ -182,8 +183,9 @@ public sealed class SnapshotCellSeeder: ICellSeeder, IService
 
 
 
-	private static void SeedLock(EntityHandle holder, RefRecord reference)
+	private static void SeedLock<T>(T shape, RefRecord reference) where T : BraviLor.SDK.Archetypes.IEntityShape
 	{
+		var holder = EntityHandle.Of(in shape);
 		var lockRecord = reference.Lock;
 		if (lockRecord is not { } lck) {
 			return;
@@ -214,8 +216,9 @@ public sealed class SnapshotCellSeeder: ICellSeeder, IService
 		origin.IsPersistent = reference.Persistent ?? false;
 	}
 
-	private static void SetPlaced(EntityHandle entity, RefRecord reference)
+	private static void SetPlaced<T>(T shape, RefRecord reference) where T : BraviLor.SDK.Archetypes.IEntityShape
 	{
+		var entity = EntityHandle.Of(in shape);
 		var refId = entity.As<RefIdMixin>();
 		refId.RefId = reference.RefId;
 

@@ -17,7 +17,7 @@ namespace OblivionMp.SnapshotLoader.Serverside;
 /// Locks and unlocks the snapshot's scheduled doors at the hours the config sets.
 /// </summary>
 [Service]
-public sealed class DoorScheduleSystem(
+public sealed partial class DoorScheduleSystem(
     SeedLoaderConfig config,
     WorldSnapshot snapshot,
     IEntities entities,
@@ -123,7 +123,7 @@ public sealed class DoorScheduleSystem(
         {
             RefId = door.RefId,
             IsLocked = change.IsLocked,
-            Source = LockChangeSource.PolicyServerLogic,
+            Source = LockChangeSource.Script,
         });
         logger.LogInformation(
             "Door {RefId:X8} {Change} by its schedule",

@@ -8,7 +8,7 @@ namespace OblivionMp.SnapshotLoader.Serverside;
 /// The mod's entry on the server. It registers its settings and the world snapshot for the services that read them.
 /// </summary>
 [ModEntry]
-public sealed class Mod(IDependencyContainer services) : IModEntry
+public sealed partial class Mod(IDependencyContainer services) : IModEntry
 {
     public string ModDirectory { get; private set; } = string.Empty;
 

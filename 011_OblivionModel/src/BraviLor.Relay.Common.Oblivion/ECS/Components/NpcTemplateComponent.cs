@@ -17,7 +17,7 @@ namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 /// </summary>
 [DeriveINetworkedComponent(SerializableMode.All)]
 [DeriveSavableComponent]
-public partial struct NpcTemplateComponent
+public partial struct NpcTemplateComponent : INativeInit
 {
     private FormId _id;
 

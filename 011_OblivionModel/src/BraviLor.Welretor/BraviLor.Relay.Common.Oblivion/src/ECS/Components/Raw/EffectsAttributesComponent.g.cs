@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using LiteNetLib.Utils;
 using Friflo.Engine.ECS;
+using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Mapping.Data;
 using BraviLor.Api.Multiplayer;
 using BraviLor.Api.Multiplayer.ECS.Components;
@@ -11,7 +12,7 @@ using BraviLor.Native.LowLevel;
 
 namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 
-public partial struct EffectsAttributesComponent : INetworkedComponent, INetSerializable, IDisposable
+public partial struct EffectsAttributesComponent : INetworkedComponent, INetSerializable, IDisposable, INativeInit
 {
     private byte _dirtyMask;
     private byte _apiMask;
