@@ -16,7 +16,7 @@ using BraviLor.SDK.Services;
 namespace OblivionMp.Quests.Serverside.Progression;
 
 [Service]
-internal sealed class QuestStages(
+internal sealed partial class QuestStages(
   IEntities entities,
   QuestCatalog quests,
   QuestState state,

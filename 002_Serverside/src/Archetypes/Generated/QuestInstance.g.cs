@@ -4,8 +4,6 @@ using OblivionMp.Quests.Serverside.Archetypes.Mixins;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Chunks;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Registry;
-using BraviLor.SDK.Server.Components;
 using BraviLor.SDK.Server.Entities;
 using Friflo.Engine.ECS;
 using System.ComponentModel;
@@ -13,7 +11,7 @@ using System.Runtime.CompilerServices;
 using global::BraviLor.Api.Idents;
 using global::BraviLor.Native.Container;
 
-public readonly ref struct QuestInstanceView : IArchetypeChunkView<QuestInstanceView>, IEntityShape
+public readonly ref partial struct QuestInstanceView : IArchetypeChunkView<QuestInstanceView>, IEntityShape
 {
     readonly ComponentChunk _own;
     readonly ref readonly RawEntity _entities;

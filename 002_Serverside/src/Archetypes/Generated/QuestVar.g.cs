@@ -4,15 +4,13 @@ using OblivionMp.Quests.Serverside.Archetypes.Mixins;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Chunks;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Registry;
-using BraviLor.SDK.Server.Components;
 using BraviLor.SDK.Server.Entities;
 using Friflo.Engine.ECS;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using global::BraviLor.Native.Container;
 
-readonly ref struct QuestVarView : IArchetypeChunkView<QuestVarView>, IEntityShape
+readonly ref partial struct QuestVarView : IArchetypeChunkView<QuestVarView>, IEntityShape
 {
     readonly ComponentChunk _own;
     readonly ref readonly RawEntity _entities;
@@ -133,7 +131,7 @@ static class QuestVarAccessors
 #endregion
 
     public static ComponentSet Components { get; } = ComponentSet.Archetype(
-        isRoot: false,
+        isSealed: false,
         SetComponents());
 
     static ComponentSet[] SetComponents()

@@ -4,14 +4,12 @@ using OblivionMp.Quests.Serverside.Archetypes.Mixins;
 using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Chunks;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Registry;
-using BraviLor.SDK.Server.Components;
 using BraviLor.SDK.Server.Entities;
 using Friflo.Engine.ECS;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-readonly ref struct ReachObjectiveView : IArchetypeChunkView<ReachObjectiveView>, IEntityShape
+readonly ref partial struct ReachObjectiveView : IArchetypeChunkView<ReachObjectiveView>, IEntityShape
 {
     readonly ComponentChunk _own;
     readonly ComponentChunk _slot2;
@@ -215,7 +213,7 @@ static class ReachObjectiveAccessors
 #endregion
 
     public static ComponentSet Components { get; } = ComponentSet.Archetype(
-        isRoot: false,
+        isSealed: false,
         SetComponents());
 
     static ComponentSet[] SetComponents()

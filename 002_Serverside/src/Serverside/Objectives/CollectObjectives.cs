@@ -14,7 +14,7 @@ using BraviLor.SDK.Services;
 namespace OblivionMp.Quests.Serverside.Objectives;
 
 [Service]
-internal sealed class CollectObjectives(
+internal sealed partial class CollectObjectives(
   IEntities entities,
   ILogger logger) : ObjectiveEvaluator<CollectObjective>(entities, logger), IUpdatingService
 {

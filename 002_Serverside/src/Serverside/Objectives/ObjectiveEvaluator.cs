@@ -49,8 +49,8 @@ public abstract class ObjectiveEvaluator<TObjective>
       var objective = entry;
       QuestInstance instance = default;
       if (!Entities.TryGetScope<TObjective, QuestInstance>(
-            ref objective,
-            ref instance))
+            in objective,
+            out instance))
       {
         Logger.LogError(
           "{Evaluator} found an objective outside a quest instance, deleting it",

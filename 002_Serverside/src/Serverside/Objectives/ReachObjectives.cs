@@ -7,6 +7,7 @@ using OblivionMp.Quests.Serverside.Archetypes;
 using OblivionMP.SDK.Common.Archetypes;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
 
+using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Server.Entities;
 using BraviLor.SDK.Services;
@@ -14,7 +15,7 @@ using BraviLor.SDK.Services;
 namespace OblivionMp.Quests.Serverside.Objectives;
 
 [Service]
-internal sealed class ReachObjectives(
+internal sealed partial class ReachObjectives(
   IEntities entities,
   ILogger logger) : ObjectiveEvaluator<ReachObjective>(entities, logger), IUpdatingService
 {

@@ -13,7 +13,7 @@ using BraviLor.SDK.Services;
 namespace OblivionMp.Quests.Serverside.Objectives;
 
 [Service]
-internal sealed class TalkObjectives(
+internal sealed partial class TalkObjectives(
   IEntities entities,
   ILogger logger) : ObjectiveEvaluator<TalkObjective>(entities, logger), IUpdatingService
 {

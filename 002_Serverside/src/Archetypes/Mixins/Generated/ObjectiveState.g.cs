@@ -4,7 +4,6 @@ using BraviLor.SDK.Archetypes;
 using BraviLor.SDK.Attributes;
 using BraviLor.SDK.Chunks;
 using BraviLor.SDK.Entities;
-using BraviLor.SDK.Server.Components;
 using BraviLor.SDK.Server.Entities;
 using Friflo.Engine.ECS;
 using System.ComponentModel;
@@ -139,7 +138,7 @@ public static class ObjectiveStateAccessors
     public static ComponentSet Components { get; } = ComponentSet.Of<ObjectiveStateComponent>();
 }
 
-public readonly ref struct ObjectiveStateView : IArchetypeChunkView<ObjectiveStateView>, IEntityShape
+public readonly ref partial struct ObjectiveStateView : IArchetypeChunkView<ObjectiveStateView>, IEntityShape
 {
     readonly ComponentChunk _own;
     readonly ref readonly RawEntity _entities;
