@@ -31,7 +31,7 @@ internal sealed unsafe class Commands
         world                                     create the world (runs the mods' world seeders)
         area <area>                               create an area in the world
         cell <area> <cell>                        create a cell in its area (runs the mods' cell seeders)
-        entity <Archetype> [scope]                create an entity of an archetype, in a scope entity
+        entity <Archetype> [scope] [owner]        create an entity of an archetype, in a scope entity, owned by a player
         set <entity> <Component>.<Member> <value> set a component field (a struct value as parts joined by /)
         add <entity> <Component>.<List> <value>   add an item to a component's list (value as for set)
         delete <entity>                           delete an entity
@@ -47,6 +47,7 @@ internal sealed unsafe class Commands
     private readonly int _stepMs;
     private double _time;
     private int _world;
+    private readonly Dictionary<byte, int> _playerEntities = new();
 
     /// <summary>Entities are made through the host's own entity api, so that the host indexes them as the native
     /// server's entities are.</summary>
@@ -97,7 +98,7 @@ internal sealed unsafe class Commands
                 case "quit" or "exit": return false;
                 case "help": Console.WriteLine(Help); break;
                 case "connect": Connect(words); break;
-                case "disconnect": Console.WriteLine(_server.Players.Remove(byte.Parse(words[1])) ? "disconnected" : "no such player"); break;
+                case "disconnect": Disconnect(byte.Parse(words[1])); break;
                 case "players":
                     foreach (var (id, (area, cell)) in _server.Players) Console.WriteLine($"player {id}: area {area.Value} cell {cell.Value}");
                     break;
@@ -145,9 +146,27 @@ internal sealed unsafe class Commands
         var player = ((ServerEntities)ModHost.Services!.Resolve<IEntities>()).Create<Player>();
         player.PlayerId = new PlayerId(id);
         var entity = EntityHandle.Of(player).Id;
+        _playerEntities[id] = entity;
         _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerConnected, Player = id, Account = Guid.NewGuid(), Area = area, Entity = entity });
         _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerJoinedArea, Player = id, Area = area, Entity = entity });
         Console.WriteLine($"player {id} connected in area {area} cell {cell}; its player entity is {entity}");
+    }
+
+    /// <summary>The player leaves its area, then the server: the host is told both, as the native server tells it.</summary>
+    private void Disconnect(byte player)
+    {
+        if (!_server.Players.Remove(player, out var where))
+        {
+            Console.WriteLine("no such player");
+            return;
+        }
+
+        var entity = _playerEntities.GetValueOrDefault(player);
+        _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerLeftArea, Player = player, Area = where.Area.Value, Entity = entity });
+        _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerDisconnected, Player = player, Area = where.Area.Value, Entity = entity });
+        // Then the server drops the player's entity.
+        if (entity != 0) _entities.Delete(new RawEntity(entity));
+        Console.WriteLine("disconnected");
     }
 
     private void Send(string[] words)
@@ -206,9 +225,9 @@ internal sealed unsafe class Commands
                 .MakeGenericMethod(archetype).Invoke(null, null)!
             : ComponentSet.Of(archetype);
 
-    private int Create(Type archetype, int scope)
+    private int Create(Type archetype, int scope, byte owner = 0)
     {
-        var entity = _entities.Create(ComponentsOf(archetype), scope == 0 ? null : new RawEntity(scope)).Id;
+        var entity = _entities.Create(ComponentsOf(archetype), scope == 0 ? null : new RawEntity(scope), owner == 0 ? null : new PlayerId(owner)).Id;
         _server.PostCreate(entity);
         return entity;
     }
@@ -221,7 +240,9 @@ internal sealed unsafe class Commands
             return;
         }
 
-        _world = Create(typeof(World), 0);
+        // The host makes the world on first use (a tick may have asked for it already): that one is the world.
+        _world = EntityHandle.Of(((ServerEntities)ModHost.Services!.Resolve<IEntities>()).World).Id;
+        _server.PostCreate(_world);
         _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.WorldCreated, Entity = _world });
         Console.WriteLine($"world is entity {_world}; {_server.Seed(SeederScope.World, _world)} world seeder(s) ran");
     }
@@ -265,7 +286,7 @@ internal sealed unsafe class Commands
             return;
         }
 
-        var entity = Create(archetype[0], words.Length > 2 ? int.Parse(words[2]) : 0);
+        var entity = Create(archetype[0], words.Length > 2 ? int.Parse(words[2]) : 0, words.Length > 3 ? byte.Parse(words[3]) : (byte)0);
         Console.WriteLine($"{archetype[0].Name} is entity {entity}");
     }
 
@@ -337,7 +358,13 @@ internal sealed unsafe class Commands
             Console.WriteLine($"to player {player}: {messages.Count} message(s)");
             foreach (var message in messages)
             {
-                var code = message.Length >= 2 ? BitConverter.ToUInt16(message, 0) : (ushort)0;
+                // The code at the head is a VarUShort: seven bits a byte, low bits first.
+                var (code, at) = ((ushort)0, 0);
+                for (var shift = 0; at < message.Length && shift < 16; shift += 7)
+                {
+                    code |= (ushort)((message[at] & 0x7F) << shift);
+                    if ((message[at++] & 0x80) == 0) break;
+                }
                 var name = _server.MessageNames.TryGetValue(code, out var n) ? n : "?";
                 Console.WriteLine($"  code {code} {name}: {Convert.ToHexString(message)}");
             }

@@ -106,7 +106,7 @@ internal sealed class Doors : IService
             return;
 
         EntityHandle handle = EntityHandle.Of(ref door);
-        handle.GetComponent<DoorwayComponent>().MarkChangedFromApi();
+        handle.GetComponent<DoorwayComponent>().MarkAllChangedFromApi();
     }
 
     /// <summary>Why this transition may not happen. Kept apart so it runs without a world behind it.</summary>

@@ -232,11 +232,11 @@ internal sealed partial class Locks
             return;
         }
 
-        holder.GetComponent<LockComponent>().MarkChangedFromApi();
+        holder.GetComponent<LockComponent>().MarkAllChangedFromApi();
 
         if (_worldRefs.TryFindLinkedDoor(holder, out var partner))
         {
-            EntityHandle.Of(ref partner).GetComponent<LockComponent>().MarkChangedFromApi();
+            EntityHandle.Of(ref partner).GetComponent<LockComponent>().MarkAllChangedFromApi();
         }
     }
 

@@ -13,7 +13,7 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class LockpickClaimEventContract : INetworkedEventContract<LockpickClaimEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockpickClaimEventCode + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Single;
+    public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in LockpickClaimEvent networkEvent) => EntityHandle.Of(networkEvent.Picker);

@@ -13,7 +13,7 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class LockpickReleaseEventContract : INetworkedEventContract<LockpickReleaseEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockpickReleaseEventCode + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Single;
+    public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in LockpickReleaseEvent networkEvent) => EntityHandle.Of(networkEvent.Picker);

@@ -14,7 +14,7 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class PlayerConsumeEventContract : INetworkedEventContract<PlayerConsumeEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PlayerConsumeEventCode + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Single;
+    public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in PlayerConsumeEvent networkEvent) => EntityHandle.Of(networkEvent.Character);

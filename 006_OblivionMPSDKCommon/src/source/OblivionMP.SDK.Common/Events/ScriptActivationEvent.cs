@@ -14,7 +14,7 @@ namespace OblivionMP.SDK.Common.Events;
 public sealed class ScriptActivationEventContract : INetworkedEventContract<ScriptActivationEvent>
 {
     public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptActivationEventCode + NetworkedEventManifest.Offset);
-    public EventScope Scope => EventScope.Single;
+    public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
     public EntityHandle? Subject(in ScriptActivationEvent networkEvent) => networkEvent.Instigator is Character c ? EntityHandle.Of(c) : null;
