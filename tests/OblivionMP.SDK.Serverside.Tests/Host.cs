@@ -116,6 +116,15 @@ public sealed unsafe class Host : IDisposable
         return cellEntity;
     });
 
+    /// <summary>The live entities of an archetype.</summary>
+    public List<T> All<T>() where T : struct, BraviLor.SDK.Archetypes.IArchetypeQueryable => Run(() =>
+    {
+        var found = new List<T>();
+        using var e = Entities.Query<T>().GetEnumerator();
+        while (e.MoveNext()) found.Add(e.Current);
+        return found;
+    });
+
     /// <summary>A client's RPC handed to the host as the native server does: its code, then its payload.</summary>
     public bool Rpc(byte player, BraviLor.Api.Multiplayer.Protocol.Enums.RelayMessageCode code, Action<NetDataWriter> payload)
     {

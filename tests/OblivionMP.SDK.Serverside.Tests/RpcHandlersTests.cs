@@ -23,17 +23,6 @@ public class RpcHandlersTests(Host host)
 
     private static Action<NetDataWriter> Cell(FullCellId cell) => w => cell.Serialize(w);
 
-    private IEnumerable<T> All<T>() where T : struct, BraviLor.SDK.Archetypes.IArchetypeQueryable
-    {
-        return host.Run(() =>
-        {
-            var found = new List<T>();
-            using var e = host.Entities.Query<T>().GetEnumerator();
-            while (e.MoveNext()) found.Add(e.Current);
-            return found;
-        });
-    }
-
     private Npc KnownNpc(Cell cell, uint refId) => host.Run(() =>
     {
         var npc = host.Entities.Create<Npc>(cell, new PlayerId(Master));
@@ -68,14 +57,14 @@ public class RpcHandlersTests(Host host)
             });
 
         Report(Other, FormType.NPC, 0x2002);
-        Assert.DoesNotContain(All<Npc>(), n => n.RefId == 0x2002);
+        Assert.DoesNotContain(host.All<Npc>(), n => n.RefId == 0x2002);
 
         Report(Master, FormType.Furniture, 0x2003);
         Report(Master, FormType.NPC, 0x2002, 0x2001);
 
-        var npc = Assert.Single(All<Npc>(), n => n.RefId == 0x2002);
+        var npc = Assert.Single(host.All<Npc>(), n => n.RefId == 0x2002);
         Assert.Equal((new FormId(0x7), new PlayerId(Master)), (npc.BaseId, EntityHandle.Of(ref npc).GetComponent<MetadataComponent>().Owner));
-        Assert.Single(All<Furniture>(), f => f.RefId == 0x2003);
+        Assert.Single(host.All<Furniture>(), f => f.RefId == 0x2003);
         var (to, message) = Assert.Single(host.Sent());
         Assert.Equal(Master, to);
         var reader = new NetDataReader(message);
@@ -97,11 +86,11 @@ public class RpcHandlersTests(Host host)
         });
 
         Report(Other);
-        Assert.DoesNotContain(All<Spawner>(), s => s.RefId == 0x4001);
+        Assert.DoesNotContain(host.All<Spawner>(), s => s.RefId == 0x4001);
 
         Report(Master);
         Report(Master);
-        var spawner = Assert.Single(All<Spawner>(), s => s.RefId == 0x4001);
+        var spawner = Assert.Single(host.All<Spawner>(), s => s.RefId == 0x4001);
         Assert.Equal((new AreaId(4), 3, -2, 2), (spawner.Area, spawner.ParentCellX, spawner.ParentCellY, spawner.LevelOffset));
     }
 
@@ -120,7 +109,7 @@ public class RpcHandlersTests(Host host)
         Report();
         Report();
 
-        var list = Assert.Single(All<LeveledListTemplate>(), l => l.Id == new FormId(0x5001));
+        var list = Assert.Single(host.All<LeveledListTemplate>(), l => l.Id == new FormId(0x5001));
         Assert.Equal((25, false, true, 1), (list.ChanceNone, list.CalcAllLevels, list.CalcEachCount, list.EntriesCount));
         Assert.Equal(new FormId(0x5002), list.GetEntries(0).Form);
     }
@@ -169,18 +158,18 @@ public class RpcHandlersTests(Host host)
 
         Request(Master, new PlayerId(Other), 0x7001, 1);
         Request(Master, PlayerId.Invalid, 0x7999, 2);
-        Assert.DoesNotContain(All<ServerSummon>(), s => s.RequestId is 1 or 2);
+        Assert.DoesNotContain(host.All<ServerSummon>(), s => s.RequestId is 1 or 2);
 
         Request(Master, PlayerId.Invalid, 0x7001, 3);
         Request(Master, PlayerId.Invalid, 0x7001, 3);
-        var summon = Assert.Single(All<ServerSummon>(), s => s.RequestId == 3);
+        var summon = Assert.Single(host.All<ServerSummon>(), s => s.RequestId == 3);
         Assert.True(summon.RefId >= 0xFFF00000u);
         Assert.Equal((new PlayerId(Master), 0x7001u, (ushort)4), (summon.Requester, summon.MasterRefId, summon.Level));
 
         End(Other, 3);
-        Assert.Single(All<ServerSummon>(), s => s.RequestId == 3);
+        Assert.Single(host.All<ServerSummon>(), s => s.RequestId == 3);
         End(Master, 3);
-        Assert.DoesNotContain(All<ServerSummon>(), s => s.RequestId == 3);
+        Assert.DoesNotContain(host.All<ServerSummon>(), s => s.RequestId == 3);
     }
 
     [Fact]

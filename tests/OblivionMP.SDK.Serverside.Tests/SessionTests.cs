@@ -12,6 +12,7 @@ using BraviLor.SDK.Services;
 using OblivionMP.SDK.Common.Archetypes;
 using OblivionMP.SDK.Common.Archetypes.Mixins;
 using OblivionMP.SDK.Common.Events;
+using OblivionMP.SDK.Serverside.Archetypes;
 using OblivionMP.SDK.Serverside.Items;
 using OblivionMP.SDK.Serverside.World;
 
@@ -25,6 +26,12 @@ public class SessionTests(Host host)
         host.Run(() => host.Services.Resolve<INetworkedEvents>().RaiseAs(origin, networkEvent));
 
     private Area AreaOf(int area) => host.Run(() => host.Entities.TryLookup(new AreaId(area), out Area found) ? found : default);
+
+    private void Tick() => host.Run(() =>
+    {
+        for (var i = 0; i < 4; i++)
+            ((IUpdatingService)host.Services.Resolve<CellRespawnSystem>()).Update(new UpdateTime(1f));
+    });
 
     [Fact]
     public void A_refused_door_is_marked_to_be_sent_again_and_a_lockpick_claim_goes_to_the_players_of_the_area()
@@ -61,12 +68,6 @@ public class SessionTests(Host host)
             cell.As<CellSeeding>().IsSeeded = true;
             return (flora, created);
         });
-        void Tick() => host.Run(() =>
-        {
-            for (var i = 0; i < 4; i++)
-                ((IUpdatingService)host.Services.Resolve<CellRespawnSystem>()).Update(new UpdateTime(1f));
-        });
-
         host.Run(() => host.Services.Resolve<SessionRespawn>().RespawnNow(cell));
         Tick();
         Assert.False(host.Run(() => plant.IsHarvested || door.IsOpen));
@@ -79,6 +80,32 @@ public class SessionTests(Host host)
         host.Run(() => area.As<Time>().GameHour = SessionRespawn.DefaultIntervalGameHours);
         Tick();
         Assert.False(host.Run(() => plant.IsHarvested));
+    }
+
+    [Fact]
+    public void A_mastered_cell_is_seeded_with_its_containers_roll_and_its_items_and_containers_come_back_after_the_interval()
+    {
+        var cell = host.Cell(43, 1, master: 1);
+        var (chest, item, template) = host.Run(() =>
+        {
+            var container = host.Entities.Create<Container>(cell);
+            container.RefId = 0x9701;
+            var made = host.Entities.Create<ContainerTemplate>();
+            made.RefId = 0x9701;
+            made.Respawns = true;
+            made.AddItems(new BaseContainerItem(new FormId(0x71), 2, FormType.Weapon));
+            var dropped = host.Entities.Create<DroppedItem>(cell);
+            (dropped.RefId, dropped.SeededCount, dropped.StackSize) = (0x9702, 3, 1);
+            return (container.As<ContainerItems>(), dropped, made);
+        });
+
+        Tick();
+        Assert.True(host.Run(() => cell.As<CellSeeding>().IsSeeded && host.Services.Resolve<Inventories>().Carries(chest, new FormId(0x71))));
+
+        var area = AreaOf(43);
+        host.Run(() => area.As<Time>().GameHour = SessionRespawn.DefaultIntervalGameHours);
+        Tick();
+        Assert.Equal((3, 0, true), host.Run(() => (item.StackSize, chest.ItemsCount, template.IsRollPending)));
     }
 
     [Fact]
