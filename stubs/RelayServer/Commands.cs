@@ -341,7 +341,7 @@ internal sealed unsafe class Commands
 
     private void Show(int entity)
     {
-        foreach (var (id, name) in _server.ComponentNames)
+        foreach (var (id, name) in _server.ComponentNames.OrderBy(c => ShortName(c.Value), StringComparer.Ordinal))
         {
             var memory = _server.Component(entity, id);
             if (memory == null) continue;
