@@ -8,7 +8,8 @@ namespace BraviLor.Cef;
 public enum CefGlueMode
 {
     Planned,
-    Standalone
+    Standalone,
+    BackgroundThread
 }
 
 /// <summary>

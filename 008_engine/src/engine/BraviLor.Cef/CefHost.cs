@@ -312,7 +312,7 @@ public sealed partial class CefHost : IDisposable, Messaging.IPageMessageTranspo
     }
 
     /// <summary>A <see cref="CefClient"/> that hands CEF a browser's render handler, once it has one.</summary>
-    private sealed class BrowserClient : CefClient
+    private sealed partial class BrowserClient : CefClient
     {
         private readonly CefHost _host;
         private readonly BrowserHandle _handle;
