@@ -57,12 +57,18 @@ public class ClientNetworkedEventTests : IDisposable
     {
         public Action<ServerEventHeader, NetDataReader>? Handler { get; private set; }
 
-        public PlayerId PlayerId => Local;
+        public PlayerId? PlayerId => Local;
 
         public void AddServerRpcMessageHandler(RelayMessageCode code, Action<ServerEventHeader, NetDataReader> handler) =>
             Handler = handler;
 
         public void RemoveServerRpcMessageHandler(RelayMessageCode code, Action<ServerEventHeader, NetDataReader> handler) =>
             Handler = null;
+
+        public void AddClientRpcMessageHandler(RelayMessageCode first, RelayMessageCode last, Action<CustomRelayEventHeader, NetDataReader> handler) { }
+
+        public void RemoveClientRpcMessageHandler(RelayMessageCode first, RelayMessageCode last, Action<CustomRelayEventHeader, NetDataReader> handler) { }
+
+        public void SendMessage(RelayMessage message) { }
     }
 }

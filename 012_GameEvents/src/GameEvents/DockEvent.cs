@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using BraviLor.Api.Interop.Registry;
 using BraviLor.Api.Mapping.Tags;
-using OblivionMpCSharpMod.ECS.Values;
+using BraviLor.Relay.Common.Oblivion.ECS.Values;
 
 namespace OblivionMpCSharpMod.GameEvents;
 

@@ -16,25 +16,18 @@ using BraviLor.Api.Idents;
 using BraviLor.Api.Multiplayer.RPC;
 using BraviLor.Cef.Messaging;
 using BraviLor.Cef.Rpc;
-using BraviLor.Relay.Common.Serializers;
 using BraviLor.SDK.Client;
 using BraviLor.SDK.Client.Entities;
-using BraviLor.SDK.Client.Entities.Scaffold;
-using BraviLor.SDK.Client.Packets;
 using BraviLor.SDK.Client.Systems;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using OblivionMpCSharpMod.Logging;
-using OblivionMpCSharpMod.NativeComponents;
-using OblivionMpCSharpMod.NativeMap;
 using OblivionMpCSharpMod.SnippetRuntime;
 using BraviLor.Api.Multiplayer.Interop;
-using OblivionMp.Sdk.Common;
-using BraviLor.Api.Multiplayer.Systems.RPC;
 using BraviLor.SDK.Services;
-using Ixdetro.Native.Container;
-using Ixdetro.Native.Logging;
-using Ixdetro.Native.LowLevel;
+using BraviLor.Native.Container;
+using BraviLor.Native.Logging;
+using BraviLor.Native.LowLevel;
 using System.Net.Http;
 using OblivionMpCSharpMod.Utils;
 
@@ -425,7 +418,7 @@ public static class EntryPoint
             // that the container hands out for this registration.
             var handler = (ClientRpcHandler)DI.Instance.Container.Resolve(rpcClass.ServiceType, serviceKey: rpcClass.OptionalServiceKey);
 
-            byte beforeOffset = offsetProvider.CurrentOffset;
+            ushort beforeOffset = offsetProvider.CurrentOffset;
             handler.Initialize(offsetProvider);
             Logging.Logging.LogDebug("Registered RPC class {RpcClass} with codes {BeforeOffset}..{AfterOffset}",
                     rpcClass.ServiceType.FullName, beforeOffset, offsetProvider.CurrentOffset - 1);
@@ -440,7 +433,7 @@ public static class EntryPoint
 
         var serverOffsetProvider = DI.Instance.Container.Resolve<RpcOffsetProvider>(OffsetProviderKey.Server);
 
-        var discovered = new List<(string Id, byte Count, PropertyInfo OffsetProp)>();
+        var discovered = new List<(string Id, ushort Count, PropertyInfo OffsetProp)>();
         foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
         {
             Type? manifest = AssemblyTypes.Loadable(asm, DI.Instance.Logger)
@@ -466,12 +459,12 @@ public static class EntryPoint
                 continue;
             }
 
-            discovered.Add((id, (byte)countField.GetValue(null)!, offsetProp));
+            discovered.Add((id, (ushort)countField.GetValue(null)!, offsetProp));
         }
 
         foreach (var (id, count, offsetProp) in discovered.OrderBy(m => m.Id, StringComparer.Ordinal))
         {
-            byte offset = serverOffsetProvider.GetNextOffset(count);
+            ushort offset = serverOffsetProvider.GetNextOffset(count);
             offsetProp.SetValue(null, offset);
             Logging.Logging.LogInformation("Assigned server RPC offset {Offset} ({Count} events) to contract set {Id}", offset, count, id);
         }

@@ -1,7 +1,7 @@
 using OblivionMpCSharpMod.ECS.Managers;
 using OblivionMpCSharpMod.Interpolation;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
-using Ixdetro.Native.LowLevel;
+using BraviLor.Native.LowLevel;
 
 namespace OblivionMpCSharpMod
 {

@@ -5,7 +5,7 @@ using DryIoc;
 
 namespace BraviLor.Api.DI;
 
-public abstract class DependencyContainerBase : IDependencyContainer
+public abstract class DependencyContainerBase : IDependencyContainer, IDisposable
 {
     private readonly HashSet<object> _started = new(ReferenceEqualityComparer.Instance);
 
@@ -32,6 +32,9 @@ public abstract class DependencyContainerBase : IDependencyContainer
     public TService Resolve<TService>() => Container.Resolve<TService>();
 
     public IEnumerable<TService> ResolveAll<TService>() => Container.ResolveMany<TService>();
+
+    /// <summary>Disposes the container and the instances it made.</summary>
+    public virtual void Dispose() => Container.Dispose();
 
     public void StartHostedServices()
     {

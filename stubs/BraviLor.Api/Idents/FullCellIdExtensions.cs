@@ -1,4 +1,4 @@
-// Stand-in for BraviLor.Api.Idents' wire form of FullCellId: the area number, then the cell number.
+// Stand-in for BraviLor.Api.Idents' wire forms of FullCellId (the area number, then the cell number) and of AreaId.
 using LiteNetLib.Utils;
 
 namespace BraviLor.Api.Idents;
@@ -16,4 +16,11 @@ public static class FullCellIdExtensions
         var area = new AreaId(reader.GetInt());
         cellId = new FullCellId(area, new CellId(reader.GetUInt()));
     }
+}
+
+public static class AreaIdExtensions
+{
+    public static void Serialize(this in AreaId areaId, NetDataWriter writer) => writer.Put(areaId.Value);
+
+    public static void Deserialize(this ref AreaId areaId, NetDataReader reader) => areaId = new AreaId(reader.GetInt());
 }

@@ -13,6 +13,7 @@ internal static class NativeHandles<TStorage> where TStorage : class
         lock (Table)
         {
             Table[++_next] = storage;
+            LowLevel.NativeTrackerRepo.Allocated();
             return _next;
         }
     }
@@ -25,6 +26,10 @@ internal static class NativeHandles<TStorage> where TStorage : class
 
     public static void Free(int handle)
     {
-        lock (Table) Table.Remove(handle);
+        lock (Table)
+        {
+            if (Table.Remove(handle))
+                LowLevel.NativeTrackerRepo.Freed();
+        }
     }
 }

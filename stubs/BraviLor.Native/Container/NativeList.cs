@@ -12,7 +12,7 @@ public struct NativeList<T> : IEnumerable<T>, IDisposable
     private readonly List<T>? _items => NativeHandles<List<T>>.Get(_handle);
     private AllocatorKind _kind;
 
-    public NativeList(int initialCapacity, AllocatorKind allocatorKind, NativeLogLevel logLevel = default)
+    public NativeList(int initialCapacity, AllocatorKind allocatorKind = AllocatorKind.Heap, NativeLogLevel logLevel = default)
     {
         _handle = NativeHandles<List<T>>.Add(new List<T>(initialCapacity));
         _kind = allocatorKind;

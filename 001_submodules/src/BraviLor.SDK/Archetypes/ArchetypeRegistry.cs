@@ -38,6 +38,27 @@ public static class ArchetypeRegistry
         }
     }
 
+    /// <summary>The archetypes declared so far.</summary>
+    internal static IReadOnlyList<Type> Archetypes()
+    {
+        lock (Gate)
+            return Declared.ToList();
+    }
+
+    /// <summary>The mixin components other assemblies added to an archetype.</summary>
+    internal static IReadOnlyList<ComponentSet> ExtensionsOf(Type archetype)
+    {
+        lock (Gate)
+            return Extensions.TryGetValue(archetype, out List<ComponentSet>? sets) ? sets.ToList() : [];
+    }
+
+    /// <summary>The tags an archetype was given.</summary>
+    internal static IReadOnlyList<Type> TagsOf(Type archetype)
+    {
+        lock (Gate)
+            return Tags.TryGetValue(archetype, out List<Type>? tags) ? tags.ToList() : [];
+    }
+
     /// <summary>The components of every archetype declared and every mixin added so far.</summary>
     internal static IReadOnlyList<Type> KnownComponents()
     {

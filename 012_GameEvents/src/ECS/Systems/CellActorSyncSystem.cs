@@ -4,7 +4,6 @@ using Microsoft.Extensions.Logging;
 using OblivionMpCSharpMod.ECS.Components;
 using OblivionMpCSharpMod.ECS.Managers;
 using OblivionMpCSharpMod.ECS.Registry;
-using OblivionMpCSharpMod.Formatting;
 using OblivionMpCSharpMod.State;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Multiplayer.ECS.Components;
@@ -251,7 +250,7 @@ internal partial class CellActorSyncSystem : QuerySystem<RefIdComponent, LocalSy
     private bool IsLeavingThroughDoor(Entity entity, in MetadataComponent metadataComp)
     {
         return entity.TryGetComponent<DoorFollowComponent>(out DoorFollowComponent doorFollowComp)
-            && doorFollowComp.Result == DoorFollowResult.Leaving
+            && doorFollowComp.Result == DoorFollowResult.Left
             && !_clientOwnership.OwnsEntity(metadataComp);
     }
 

@@ -8,7 +8,7 @@ using OblivionMpCSharpMod.Interop.Systems;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 
 namespace OblivionMpCSharpMod.ECS.Systems;
 
@@ -20,6 +20,8 @@ internal class ContainerItemsSyncSystem : NativeQuerySystem<MetadataComponent, L
 
     // Reused across containers and frames to avoid allocations.
     private NativeList<LocalInventoryEntry> _localItems = [];
+    public ContainerItemsSyncSystem(OblivionMpEventBus eventBus, DynamicFormRegistry dynamicFormRegistry, ILogger logger) : base(logger) =>
+        (_eventBus, _dynamicFormRegistry, _logger) = (eventBus, dynamicFormRegistry, logger);
     protected override void OnUpdateGroup()
     {
         if (_eventBus.IsGameplayLevel)

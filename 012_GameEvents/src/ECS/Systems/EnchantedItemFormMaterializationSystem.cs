@@ -4,7 +4,7 @@ using OblivionMpCSharpMod.Interop;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Ixdetro.Native.LowLevel;
+using BraviLor.Native.LowLevel;
 
 namespace OblivionMpCSharpMod.ECS.Systems;
 
@@ -13,6 +13,8 @@ internal sealed class EnchantedItemFormMaterializationSystem(
     ILogger logger
 ) : FormMaterializationSystemBase<EnchantedItemFormComponent>(eventBus, logger)
 {
+    protected override unsafe delegate* unmanaged[Cdecl]<RawEntity, uint, void> SetFormIdEntry => &SetFormIdFromNativeEntry;
+
     [UnmanagedCallersOnly(CallConvs = [typeof(CallConvCdecl)])]
     private static unsafe void SetFormIdFromNativeEntry(RawEntity entity, uint formId)
     {

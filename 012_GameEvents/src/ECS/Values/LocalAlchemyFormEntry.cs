@@ -1,4 +1,4 @@
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 
 namespace OblivionMpCSharpMod.ECS.Values;
 

@@ -1,5 +1,5 @@
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 
 namespace OblivionMpCSharpMod.ECS.Values;
 

@@ -472,7 +472,7 @@ internal class OblivionMpRpc : ClientRpcHandler
                 return default;
             case ItemHolderKind.Player:
                 return ItemHolder.OfPlayer(localPlayer);
-            case ItemHolderKind.Character:
+            case ItemHolderKind.Actor:
                 return TryGetRemotePlayer(localRefId, out var player)
                     ? ItemHolder.OfPlayer(player)
                     : ItemHolder.Of(kind, ServerRefIdOf(localRefId));

@@ -4,7 +4,7 @@ using Friflo.Engine.ECS;
 using BraviLor.Api.Attributes;
 using BraviLor.Api.Idents;
 using BraviLor.Relay.Client.State;
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 using OblivionMpCSharpMod.Logging;
 using OblivionMpCSharpMod.State;
 
@@ -17,6 +17,7 @@ internal partial class AreaManager : IDisposable
     [DeriveNativeBinding]
     public partial struct NativeBinding
     {
+        public nint Target;
         public unsafe delegate* unmanaged<nint, uint, void> OnJoinedArea;
         public unsafe delegate* unmanaged<nint, uint, void> OnLeftArea;
     }

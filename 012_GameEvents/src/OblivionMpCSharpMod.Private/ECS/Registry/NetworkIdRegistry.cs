@@ -20,6 +20,7 @@ internal partial class NetworkIdRegistry
     [DeriveNativeBinding]
     public partial struct NativeBinding
     {
+        public nint Target;
         public unsafe delegate* unmanaged<nint, nint, int, void> Update;
     }
 

@@ -11,6 +11,7 @@ internal partial class TesUeRegistry
     [DeriveNativeBinding]
     public partial struct NativeBinding
     {
+        public nint Target;
         public unsafe delegate* unmanaged<nint, uint, uint> FindBaseId;
         public unsafe delegate* unmanaged<nint, uint, nint> FindOwner;
     }

@@ -28,6 +28,7 @@ internal partial class SummonRequestSystem : QuerySystem<MetadataComponent, Summ
     [DeriveNativeBinding]
     public partial struct NativeBinding
     {
+        public nint Target;
         public unsafe delegate* unmanaged<nint, uint, uint, uint*, byte> TakeRequest;
         public unsafe delegate* unmanaged<nint, uint, byte> TakeEnded;
         public unsafe delegate* unmanaged<nint, uint, nint, void> Claim;
@@ -231,7 +232,7 @@ internal partial class SummonRequestSystem : QuerySystem<MetadataComponent, Summ
                     found = true;
                     break;
 
-                case ParentCellKind.Unset:
+                case ParentCellKind.Unknown:
                     break;
 
                 default:

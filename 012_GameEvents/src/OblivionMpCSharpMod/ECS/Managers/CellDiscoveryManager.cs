@@ -199,7 +199,7 @@ internal partial class CellDiscoveryManager(
 
             var data = new DiscoveredCellSpawnersData
             {
-                CellKind = isExterior != 0 ? BraviLor.Relay.Common.Oblivion.ECS.Values.ParentCellKind.EXTERIOR : BraviLor.Relay.Common.Oblivion.ECS.Values.ParentCellKind.INTERIOR,
+                CellKind = isExterior != 0 ? BraviLor.Relay.Common.Oblivion.ECS.Values.ParentCellKind.Exterior : BraviLor.Relay.Common.Oblivion.ECS.Values.ParentCellKind.Interior,
                 CellX = cellX,
                 CellY = cellY,
                 Spawners = spawners

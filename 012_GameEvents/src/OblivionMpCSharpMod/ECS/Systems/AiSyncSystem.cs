@@ -13,9 +13,9 @@ using BraviLor.Api.Multiplayer.ECS.Values;
 using BraviLor.Relay.Common.Oblivion;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
-using Ixdetro.Native.Container;
-using Ixdetro.Native.Logging;
-using Ixdetro.Native.LowLevel;
+using BraviLor.Native.Container;
+using BraviLor.Native.Logging;
+using BraviLor.Native.LowLevel;
 
 namespace OblivionMpCSharpMod.ECS.Systems
 {

@@ -19,6 +19,8 @@ namespace OblivionMpCSharpMod.ECS.Systems
         {
         }
 
+        protected override unsafe delegate* unmanaged[Cdecl]<RawEntity, uint, void> SetFormIdEntry => &SetFormIdFromNativeEntry;
+
         [UnmanagedCallersOnly(CallConvs = [typeof(CallConvCdecl)])]
         private static void SetFormIdFromNativeEntry(RawEntity entity, uint formId) =>
             SetFormIdFromNative(entity, formId);

@@ -1,10 +1,8 @@
 using System;
 using Friflo.Engine.ECS;
 using Friflo.Engine.ECS.Systems;
-using Friflo.Engine.ECS.Utils;
 using Microsoft.Extensions.Logging;
 using OblivionMpCSharpMod.ECS.Components;
-using OblivionMpCSharpMod.Native;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Relay.Common.Oblivion;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
@@ -13,7 +11,7 @@ using BraviLor.Api.Mapping.Data;
 using OblivionMpCSharpMod.ECS.Registry;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using OblivionMpCSharpMod.Interop.Systems;
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 using OblivionMpCSharpMod.ECS.Values;
 
 namespace OblivionMpCSharpMod.ECS.Systems;

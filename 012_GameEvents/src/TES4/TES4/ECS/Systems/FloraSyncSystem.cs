@@ -1,6 +1,5 @@
 using Friflo.Engine.ECS;
 using Friflo.Engine.ECS.Systems;
-using Friflo.Engine.ECS.Utils;
 using Microsoft.Extensions.Logging;
 using OblivionMpCSharpMod.ECS.Components;
 using BraviLor.Api.Multiplayer.ECS.Components;

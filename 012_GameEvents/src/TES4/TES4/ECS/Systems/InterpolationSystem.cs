@@ -1,14 +1,13 @@
 using System;
 using Friflo.Engine.ECS;
 using Friflo.Engine.ECS.Systems;
-using Friflo.Engine.ECS.Utils;
 using Microsoft.Extensions.Logging;
 using OblivionMpCSharpMod.ECS.Components;
 using OblivionMpCSharpMod.Interpolation;
 using OblivionMpCSharpMod.Logging;
 using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Relay.Client.State;
-using Ixdetro.Native.LowLevel;
+using BraviLor.Native.LowLevel;
 
 namespace OblivionMpCSharpMod.ECS.Systems;
 

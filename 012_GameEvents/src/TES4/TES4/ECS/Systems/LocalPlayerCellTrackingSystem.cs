@@ -43,7 +43,7 @@ internal class LocalPlayerCellTrackingSystem(
             case ParentCellKind.Interior:
                 cellId = _interiorCellId;
                 return true;
-            case ParentCellKind.None:
+            case ParentCellKind.Unknown:
                 cellId = default;
                 return false;
             default:
@@ -62,7 +62,7 @@ internal class LocalPlayerCellTrackingSystem(
             return;
 
         int mainCharacterCount = 0;
-        _localKind = ParentCellKind.None;
+        _localKind = ParentCellKind.Unknown;
         Query.ForEachEntity((ref meta, ref parentCell, ref _, entity) =>
         {
             if (!clientOwnershipManager.OwnsEntity(meta))
@@ -99,7 +99,7 @@ internal class LocalPlayerCellTrackingSystem(
                 _newInteriorActiveCell[0] = _interiorCellId;
                 newCells = _newInteriorActiveCell;
                 break;
-            case ParentCellKind.None:
+            case ParentCellKind.Unknown:
                 return;
             default:
                 throw new ArgumentOutOfRangeException(nameof(_localKind), _localKind, "Unhandled parent cell kind.");
@@ -117,7 +117,7 @@ internal class LocalPlayerCellTrackingSystem(
     {
         ParentCellKind.Exterior => _localKind == ParentCellKind.Exterior && IsCellActive(x, y),
         ParentCellKind.Interior => _localKind == ParentCellKind.Interior,
-        ParentCellKind.None => false,
+        ParentCellKind.Unknown => false,
         _ => throw new ArgumentOutOfRangeException(nameof(kind), kind, "Unhandled parent cell kind."),
     };
 

@@ -9,7 +9,7 @@ using OblivionMpCSharpMod.State;
 using BraviLor.Api.Idents;
 using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
-using Ixdetro.Native.Container;
+using BraviLor.Native.Container;
 
 namespace OblivionMpCSharpMod.ECS.Systems;
 

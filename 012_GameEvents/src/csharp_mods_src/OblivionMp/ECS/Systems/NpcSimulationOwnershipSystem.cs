@@ -179,7 +179,7 @@ namespace OblivionMpCSharpMod.ECS.Systems
 			if (!_clientOwnership.OwnsEntity(metaComp) || !entity.TryGetComponent(out ParentCellComponent parentCell)) return;
 
 			switch (parentCell.Kind) {
-				case ParentCellKind.None:
+				case ParentCellKind.Unknown:
 					return;
 				case ParentCellKind.Interior:
 					_localPlayerCell = OblivionCellIds.Interior;

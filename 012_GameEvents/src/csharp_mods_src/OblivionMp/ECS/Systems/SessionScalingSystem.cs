@@ -1,6 +1,5 @@
 using System;
 using Friflo.Engine.ECS;
-using Friflo.Engine.ECS.Query;
 using Friflo.Engine.ECS.Systems;
 using BraviLor.Api.Attributes;
 using BraviLor.Api.ECS.Worlds;
@@ -34,8 +33,8 @@ namespace OblivionMpCSharpMod.ECS.Systems
 		}
 
 		static bool IsScalingActive(ScalingPolicy policy) => policy switch {
-			ScalingPolicy.Off => false,
-			ScalingPolicy.LevelWithPlayers => true,
+			ScalingPolicy.Unset => false,
+			ScalingPolicy.BlendedLevel => true,
 			_ => throw new ArgumentOutOfRangeException(nameof(policy), policy, "Unhandled scaling policy."),
 		};
 

@@ -20,4 +20,6 @@ public enum ItemTransferCause : byte
     Trade       = 3,
     Pickpocket  = 4,
     Harvest     = 5,
+    Spawn       = 6,
+    ScriptAdd   = 7,
 }

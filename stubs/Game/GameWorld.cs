@@ -1,0 +1,50 @@
+// Stand-in for the game's world as the client mod sees it through its native tables: the refs of the loaded cells
+// (with their base forms and the actors that hold them), the local player, the actors spawned for entities, the cells
+// asked to be discovered, and what the mod asked of the game (printed as it happens).
+using System.Numerics;
+
+namespace Game;
+
+internal sealed class GameWorld
+{
+    public const uint PlayerRefId = 0x14;
+    public const nint PlayerPawn = 0x10000;
+
+    private nint _nextPawn = PlayerPawn + 0x100;
+    private uint _nextDynamicRefId = 0xFF000800;
+
+    /// <summary>A reference of the game world: its base form, the cell it is in and, for an actor, its pawn.</summary>
+    public sealed record Ref(uint RefId, uint BaseId, uint Cell, nint Pawn)
+    {
+        public Vector3 Position { get; set; }
+
+        public bool Disabled { get; set; }
+    }
+
+    public Dictionary<uint, Ref> Refs { get; } = new();
+
+    /// <summary>Actors spawned for entities, waiting for the mod to take them (entity, pawn, ref id).</summary>
+    public Queue<(int Entity, nint Pawn, uint RefId)> Spawned { get; } = new();
+
+    /// <summary>Cells the mod asked to discover: the handle it gave, which comes back when discovery completes.</summary>
+    public List<nint> PendingDiscoveries { get; } = new();
+
+    /// <summary>Whether the printed log includes each frame's system updates.</summary>
+    public bool Verbose { get; set; }
+
+    public GameWorld()
+    {
+        Refs[PlayerRefId] = new Ref(PlayerRefId, 0x7, 0, PlayerPawn);
+    }
+
+    public static void Log(string message) => Console.WriteLine($"[game] {message}");
+
+    public Ref SpawnActor(uint baseId, uint cell, Vector3 position)
+    {
+        var actor = new Ref(_nextDynamicRefId++, baseId, cell, _nextPawn += 0x10) { Position = position };
+        Refs[actor.RefId] = actor;
+        return actor;
+    }
+
+    public Ref? RefOfPawn(nint pawn) => Refs.Values.FirstOrDefault(r => r.Pawn == pawn && pawn != 0);
+}

@@ -1,0 +1,56 @@
+// Stand-in for the game's side of the client mod's start: AlcBootstrap makes a load context and hands out a function
+// pointer per EntryPoint export (each `int X(nint args, int sizeBytes)`); the game calls them with its structs.
+using System.Runtime.InteropServices;
+using AlcBootstrap;
+
+namespace Game;
+
+internal sealed unsafe class ModExports
+{
+    private const string EntryType = "OblivionMpCSharpMod.EntryPoint, OblivionMpCSharpMod";
+    private readonly nint _context;
+    private readonly string _modPath;
+    private readonly Dictionary<string, nint> _exports = new();
+
+    public ModExports(string modPath)
+    {
+        _modPath = Path.GetFullPath(modPath);
+        delegate* unmanaged<nint> create = &AlcHost.CreateLoadContext;
+        _context = create();
+        if (_context == 0)
+            throw new InvalidOperationException("AlcBootstrap made no load context (see AlcBootstrap.log).");
+    }
+
+    /// <summary>Calls an export with a struct; returns its result.</summary>
+    public int Call<T>(string export, ref T args, int? sizeBytes = null) where T : unmanaged
+    {
+        fixed (T* pointer = &args)
+            return Call(export, (nint)pointer, sizeBytes ?? sizeof(T));
+    }
+
+    public int Call(string export, nint args = 0, int sizeBytes = 0) =>
+        ((delegate* unmanaged[Stdcall]<nint, int, int>)Pointer(export))(args, sizeBytes);
+
+    private nint Pointer(string export)
+    {
+        if (_exports.TryGetValue(export, out var pointer))
+            return pointer;
+
+        delegate* unmanaged<nint, nint, nint, nint, nint, nint, int> get = &AlcHost.GetFunctionPointer;
+        nint path = Marshal.StringToHGlobalUni(_modPath), type = Marshal.StringToHGlobalUni(EntryType), method = Marshal.StringToHGlobalUni(export);
+        nint result = Marshal.AllocHGlobal(IntPtr.Size);
+        try
+        {
+            if (get(_context, path, type, method, 0, result) != 0)
+                throw new InvalidOperationException($"AlcBootstrap has no function pointer for {export} (see AlcBootstrap.log).");
+            return _exports[export] = Marshal.ReadIntPtr(result);
+        }
+        finally
+        {
+            Marshal.FreeHGlobal(path);
+            Marshal.FreeHGlobal(type);
+            Marshal.FreeHGlobal(method);
+            Marshal.FreeHGlobal(result);
+        }
+    }
+}

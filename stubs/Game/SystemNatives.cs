@@ -1,0 +1,110 @@
+// Stand-in for the game's tables of the client mod's ECS systems. A sync system hands the game each entity of its query
+// with its components each update; the game stand-in keeps, per system, the entities it was last handed (`systems`
+// prints them). Form syncs list no forms the player made; NPCs simulate here; summons are never requested by this game.
+using System.Runtime.InteropServices;
+using BraviLor.Api.Idents;
+using BraviLor.Api.Multiplayer.ECS.Values;
+using BraviLor.Relay.Common.Oblivion.ECS.Values;
+using OblivionMpCSharpMod.ECS.Values;
+
+namespace Game;
+
+internal static unsafe class SystemNatives
+{
+    /// <summary>The system names by table target, and the entities each was handed in its last update.</summary>
+    public static Dictionary<nint, string> Names { get; } = new();
+
+    public static Dictionary<nint, SortedSet<int>> Seen { get; } = new();
+
+    public static ushort PlayerLevel { get; set; } = 1;
+
+    private static void Saw(nint target, int entity)
+    {
+        if (!Seen.TryGetValue(target, out var entities))
+            Seen[target] = entities = new();
+        entities.Add(entity);
+        if (CoreNatives.World.Verbose)
+            GameWorld.Log($"{Names.GetValueOrDefault(target, target.ToString())} synced entity {entity}");
+    }
+
+    [UnmanagedCallersOnly]
+    public static void Update2(nint target, int entity, void* c1, void* c2) => Saw(target, entity);
+
+    [UnmanagedCallersOnly]
+    public static void Update3(nint target, int entity, void* c1, void* c2, void* c3) => Saw(target, entity);
+
+    [UnmanagedCallersOnly]
+    public static void Update4(nint target, int entity, void* c1, void* c2, void* c3, void* c4) => Saw(target, entity);
+
+    [UnmanagedCallersOnly]
+    public static void Update5(nint target, int entity, void* c1, void* c2, void* c3, void* c4, void* c5) => Saw(target, entity);
+
+    [UnmanagedCallersOnly]
+    public static void BeginScope(nint target) => Seen.Remove(target);
+
+    [UnmanagedCallersOnly]
+    public static void EndScope(nint target)
+    {
+    }
+
+    // Local player form syncs: this game's player made no forms.
+    [UnmanagedCallersOnly]
+    public static void CountForms(nint target, int* forms, int* effects) => (*forms, *effects) = (0, 0);
+
+    [UnmanagedCallersOnly]
+    public static void ListAlchemyForms(nint target, LocalAlchemyFormEntry* forms, int formCapacity, MagicEffectEntry* effects, int effectCapacity)
+    {
+    }
+
+    [UnmanagedCallersOnly]
+    public static void ListSpellForms(nint target, LocalSpellFormEntry* forms, int formCapacity, MagicEffectEntry* effects, int effectCapacity)
+    {
+    }
+
+    [UnmanagedCallersOnly]
+    public static void ListEnchantedItemForms(nint target, LocalEnchantedItemFormEntry* forms, int formCapacity, MagicEffectEntry* effects, int effectCapacity)
+    {
+    }
+
+    // NPC simulation
+    [UnmanagedCallersOnly]
+    public static byte IsSimulated(nint target, nint pawn) => CoreNatives.World.RefOfPawn(pawn) is { Disabled: false } ? (byte)1 : (byte)0;
+
+    [UnmanagedCallersOnly]
+    public static void SetSimulated(nint target, nint pawn, byte simulated) =>
+        GameWorld.Log($"actor {pawn:X} {(simulated != 0 ? "simulates here" : "is simulated elsewhere")}");
+
+    [UnmanagedCallersOnly]
+    public static byte TakeDoorResult(nint target, uint* localRef, DoorFollowResult* result, FullCellId* destination) => 0;
+
+    // Session scaling
+    [UnmanagedCallersOnly]
+    public static ushort GetLocalPlayerLevel(nint target) => PlayerLevel;
+
+    [UnmanagedCallersOnly]
+    public static void SetScalingActive(nint target, byte active)
+    {
+        if (ScalingActive != (active != 0))
+            GameWorld.Log($"level scaling {(active != 0 ? "on" : "off")}");
+        ScalingActive = active != 0;
+    }
+
+    public static bool ScalingActive { get; private set; }
+
+    // Summons
+    [UnmanagedCallersOnly]
+    public static byte TakeRequest(nint target, uint requestId, uint size, uint* record) => 0;
+
+    [UnmanagedCallersOnly]
+    public static byte TakeEnded(nint target, uint requestId) => 0;
+
+    [UnmanagedCallersOnly]
+    public static void Claim(nint target, uint masterRefId, nint pawn) => GameWorld.Log($"actor {pawn:X} is a summon of ref {masterRefId:X8}");
+
+    [UnmanagedCallersOnly]
+    public static void Forget(nint target, uint refId) => GameWorld.Log($"summon ref {refId:X8} is no longer simulated here");
+
+    [UnmanagedCallersOnly]
+    public static void ApplyPlayerSummonAggression(nint target, NetworkId summon, byte ofLocalPlayer) =>
+        GameWorld.Log($"summon {summon} is {(ofLocalPlayer != 0 ? "the local player's" : "another player's")}");
+}
