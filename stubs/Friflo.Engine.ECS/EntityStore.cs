@@ -28,11 +28,13 @@ public sealed class EntityStore
         return new Entity(this, id);
     }
 
+    /// <summary>Creates an entity with a given id; ids below the next one this store gives stay free for it.</summary>
     public Entity CreateEntity(int id)
     {
-        if (!_alive.Add(id))
-            throw new InvalidOperationException($"entity {id} exists");
-        _nextId = Math.Max(_nextId, id + 1);
+        if (id <= 0 || !_alive.Add(id))
+            throw new InvalidOperationException($"entity {id} exists or is no entity id");
+        if (id >= _nextId && id < int.MaxValue / 2)
+            _nextId = id + 1;
         return new Entity(this, id);
     }
 
@@ -110,7 +112,7 @@ public sealed class EntityStore
     /// <summary>The live entities that carry every one of the types, in id order.</summary>
     public IReadOnlyList<int> EntitiesWith(params Type[] types) => Matching(types);
 
-    internal bool Has(Type type, int id) => _pools.TryGetValue(type, out var pool) && pool.Has(id);
+    public bool Has(Type type, int id) => _pools.TryGetValue(type, out var pool) && pool.Has(id);
 
     internal bool SetComponent<T>(int id, in T component) where T : struct
     {
@@ -151,7 +153,7 @@ internal interface IComponentPool
 internal sealed class ComponentPool<T> : IComponentPool where T : struct
 {
     private const int ChunkSize = 256;
-    private readonly List<T[]> _chunks = [];
+    private readonly Dictionary<int, T[]> _chunks = [];
     private readonly HashSet<int> _has = [];
 
     public bool Has(int id) => _has.Contains(id);
@@ -182,8 +184,8 @@ internal sealed class ComponentPool<T> : IComponentPool where T : struct
 
     private ref T Slot(int id)
     {
-        while (_chunks.Count <= id / ChunkSize)
-            _chunks.Add(GC.AllocateArray<T>(ChunkSize, pinned: !RuntimeHelpers.IsReferenceOrContainsReferences<T>()));
-        return ref _chunks[id / ChunkSize][id % ChunkSize];
+        if (!_chunks.TryGetValue(id / ChunkSize, out var chunk))
+            _chunks[id / ChunkSize] = chunk = GC.AllocateArray<T>(ChunkSize, pinned: !RuntimeHelpers.IsReferenceOrContainsReferences<T>());
+        return ref chunk[id % ChunkSize];
     }
 }

@@ -1,7 +1,16 @@
 // Stand-in for what happens in the game while the client mod runs: the typed lines of the game stand-in.
+using System.Numerics;
+using System.Runtime.InteropServices;
+using BraviLor.Api.Idents;
+using BraviLor.Native.Container;
+using BraviLor.Relay.Common.Oblivion.ECS.Values;
+using BraviLor.Relay.Common.Oblivion.Rpc.Values;
+using OblivionMpCSharpMod.Interop;
+using DiscoveryBinding = OblivionMpCSharpMod.ECS.Managers.CellDiscoveryManager.ManagedBinding;
+
 namespace Game;
 
-internal sealed class Commands(GameSession session)
+internal sealed unsafe class Commands(GameSession session)
 {
     private const string Help = """
         help                 this list
@@ -9,7 +18,18 @@ internal sealed class Commands(GameSession session)
         frame [n]            run n frames now (default 1), each an Update of the mod
         components           the number of native component types the mod shares with the game
         cef                  the browser host's state, as the mod reports it
+        level <area>         a level that plays the area begins play; endlevel: it ends play
+        move <x> <y>         the player walks into the exterior cell x,y ('move interior': into an interior)
+        actors <type> <ref>:<base> ...   the game found these actors of one form type (e.g. NPC, Furniture) in the cell
+                             it discovers (the player's, or the first asked for)
+        spawners <ref>:<base>[:<level offset>] ...   the game found these spawners in that cell
+        discovered           the game completes the discovery of that cell
+        appear <ref> <base>  an NPC actor appears in the player's cell
+        leveled <form> <chance none> <level>:<count>:<form>:<type> ...   the game found a leveled list
+        load                 the game loads a save: the reconnect handoff, the level ending and playing again
         """;
+
+    private ref DiscoveryBinding Discovery => ref session.Managed.CellDiscovery;
 
     /// <summary>Runs one typed line; false on quit.</summary>
     public bool Run(string line)
@@ -34,6 +54,18 @@ internal sealed class Commands(GameSession session)
                         Console.WriteLine($"{count} native component type(s)");
                     break;
                 case "cef": GameSession.Ok("CefState", session.Exports.Call("CefState")); break;
+                case "level": session.BeginPlay(int.Parse(words[1])); break;
+                case "endlevel": session.EndPlay(); break;
+                case "move":
+                    if (words[1] == "interior") session.World.MovePlayer(ParentCellKind.Interior, 0, 0);
+                    else session.World.MovePlayer(ParentCellKind.Exterior, int.Parse(words[1]), int.Parse(words[2]));
+                    break;
+                case "actors": Actors(Enum.Parse<FormType>(words[1], true), words.Skip(2)); break;
+                case "spawners": Spawners(words.Skip(1)); break;
+                case "discovered": Discovered(); break;
+                case "appear": Appear(Number(words[1]), Number(words[2])); break;
+                case "leveled": Leveled(words); break;
+                case "load": session.Load(); break;
                 default: Console.WriteLine($"unknown command '{words[0]}', type 'help'"); break;
             }
         }
@@ -42,5 +74,88 @@ internal sealed class Commands(GameSession session)
             Console.WriteLine($"bad line: {ex.Message} (type 'help')");
         }
         return true;
+    }
+
+    private static uint Number(string value) =>
+        value.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Convert.ToUInt32(value[2..], 16) : uint.Parse(value);
+
+    /// <summary>The cell the game discovers now: the player's, when it was asked for, or else the first asked for.</summary>
+    private nint Discovering()
+    {
+        var pending = session.World.PendingDiscoveries;
+        if (pending.Count == 0)
+            throw new ArgumentException("the game was asked to discover no cell");
+        var (kind, x, y) = session.World.PlayerCell;
+        var here = GameWorld.CellOf(kind, x, y);
+        return pending.FirstOrDefault(h => CellOf(h).CellId == here, pending[0]);
+    }
+
+    private GameWorld.Ref Place(uint refId, uint baseId, nint cell)
+    {
+        var found = new GameWorld.Ref(refId, baseId, CellOf(cell).CellId.Value, 0);
+        return session.World.Refs[refId] = found;
+    }
+
+    private void Actors(FormType type, IEnumerable<string> refs)
+    {
+        var cell = Discovering();
+        var actors = refs.Select(r => r.Split(':')).Select(p => Place(Number(p[0]), Number(p[1]), cell))
+            .Select(r => new DiscoveredActor { RefId = r.RefId, BaseId = r.BaseId, Position = r.Position }).ToArray();
+        fixed (DiscoveredActor* items = actors)
+            Discovery.OnCellActorTypeDiscovery(Discovery.ManagedTarget, cell, type, items, actors.Length);
+        GameWorld.Log($"found {actors.Length} {type} actor(s) in {Describe(cell)}");
+    }
+
+    private void Spawners(IEnumerable<string> refs)
+    {
+        var cell = Discovering();
+        var (kind, x, y) = session.World.PlayerCell;
+        var spawners = refs.Select(r => r.Split(':')).Select(p => (Ref: Place(Number(p[0]), Number(p[1]), cell), Offset: p.Length > 2 ? int.Parse(p[2]) : 0))
+            .Select(s => new DiscoveredSpawner { RefId = s.Ref.RefId, BaseId = s.Ref.BaseId, Position = s.Ref.Position, LevelOffset = s.Offset }).ToArray();
+        fixed (DiscoveredSpawner* items = spawners)
+            Discovery.OnCellSpawnersDiscovered(Discovery.ManagedTarget, cell, kind == ParentCellKind.Exterior ? 1 : 0, x, y, items, spawners.Length);
+        GameWorld.Log($"found {spawners.Length} spawner(s) in {Describe(cell)}");
+    }
+
+    private void Discovered()
+    {
+        var cell = Discovering();
+        session.World.PendingDiscoveries.Remove(cell);
+        GameWorld.Log($"discovered {Describe(cell)}");
+        Discovery.OnCellDiscoveryComplete(Discovery.ManagedTarget, cell);
+    }
+
+    public static string Describe(nint handle)
+    {
+        var cell = CellOf(handle);
+        return $"cell {cell.AreaId.Value}/{cell.CellId.Value}";
+    }
+
+    /// <summary>The cell behind a handle the mod gave (its FullCellId is of the mod's load context: read as memory).</summary>
+    private static FullCellId CellOf(nint handle)
+    {
+        FullCellId cell;
+        Marshal.StructureToPtr(GCHandle.FromIntPtr(handle).Target!, (nint)(&cell), false);
+        return cell;
+    }
+
+    private void Appear(uint refId, uint baseId)
+    {
+        var (kind, x, y) = session.World.PlayerCell;
+        session.World.Refs[refId] = new GameWorld.Ref(refId, baseId, GameWorld.CellOf(kind, x, y).Value, 0) { Position = new Vector3(0, 0, 0) };
+        Discovery.OnNpcActorAppeared(Discovery.ManagedTarget, refId);
+        GameWorld.Log($"NPC actor ref {refId:X8} (base {baseId:X8}) appeared in the player's cell");
+    }
+
+    private void Leveled(string[] words)
+    {
+        var entries = words.Skip(3).Select(e => e.Split(':')).Select(p => new LeveledListEntryData
+        {
+            Level = ushort.Parse(p[0]), Count = ushort.Parse(p[1]), Form = Number(p[2]), Kind = Enum.Parse<FormType>(p[3], true),
+        }).ToArray();
+        var list = new DiscoveredLeveledList { FormId = Number(words[1]), ChanceNone = byte.Parse(words[2]), EntryCount = entries.Length };
+        fixed (LeveledListEntryData* items = entries)
+            Discovery.OnLeveledListsDiscovered(Discovery.ManagedTarget, &list, 1, items, entries.Length);
+        GameWorld.Log($"found leveled list {list.FormId:X8} with {entries.Length} entr(y/ies)");
     }
 }

@@ -80,7 +80,7 @@ internal static unsafe class CoreNatives
     public static void RequestCellDiscovery(void* target, nint cell)
     {
         World.PendingDiscoveries.Add(cell);
-        GameWorld.Log($"asked to discover {GCHandle.FromIntPtr(cell).Target}");
+        GameWorld.Log($"asked to discover {Commands.Describe(cell)}");
     }
 
     [UnmanagedCallersOnly]

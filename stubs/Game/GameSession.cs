@@ -1,10 +1,13 @@
 // Stand-in for the game's handling of the client mod: the exports in the order the game calls them, with the structs
-// the game passes, the mod's managed binding kept for the game's later calls.
+// the game passes, the mod's managed binding kept for the game's later calls (a level's play, a load).
+using System.Runtime.InteropServices;
+using BraviLor.Api.Idents;
+using BraviLor.Native.Container;
 using OblivionMpCSharpMod;
 
 namespace Game;
 
-internal sealed class GameSession(ModExports exports, GameWorld world)
+internal sealed unsafe class GameSession(ModExports exports, GameWorld world)
 {
     private ManagedBinding _managed;
 
@@ -36,6 +39,70 @@ internal sealed class GameSession(ModExports exports, GameWorld world)
     {
         Frames++;
         return Ok("Update", Exports.Call("Update", ref deltaSeconds));
+    }
+
+    /// <summary>The area the level plays, while one does.</summary>
+    public int? LevelArea { get; private set; }
+
+    public void BeginPlay(int area)
+    {
+        LevelArea = area;
+        GameWorld.Log($"a level playing area {area} begins play");
+        _managed.Area.BeginPlay(_managed.Area.ManagedTarget, new NativeString256(area.ToString()));
+    }
+
+    public void EndPlay()
+    {
+        LevelArea = null;
+        GameWorld.Log("the level ends play");
+        _managed.Area.EndPlay(_managed.Area.ManagedTarget);
+    }
+
+    /// <summary>The handoff the game keeps across a load (EntryPoint's ReconnectHandoff).</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    private struct ReconnectHandoff
+    {
+        public byte WasConnected;
+        public byte HasArea;
+        public AreaId AreaId;
+    }
+
+    /// <summary>A save loads, as the game does it: the session is captured, cleaned up before the unload (polled each
+    /// frame), the level ends; after the load the session is restored (polled each frame) and the level plays again.</summary>
+    public bool Load()
+    {
+        var handoff = new ReconnectHandoff();
+        var area = LevelArea;
+        if (!Ok("CaptureReconnectState", Exports.Call("CaptureReconnectState", ref handoff))
+            || !Ok("BeginCleanUpBeforeUnload", Exports.Call("BeginCleanUpBeforeUnload"))
+            || !Poll("IsCleanUpBeforeUnloadComplete"))
+            return false;
+        GameWorld.Log($"handoff: connected={handoff.WasConnected != 0}, area={(handoff.HasArea != 0 ? handoff.AreaId.Value : "none")}; unloading");
+        if (area != null)
+            EndPlay();
+        if (!Ok("BeginRestoreAfterLoad", Exports.Call("BeginRestoreAfterLoad", ref handoff)) || !Poll("IsRestoreAfterLoadComplete"))
+            return false;
+        GameWorld.Log("loaded: the session is restored");
+        if (area != null)
+            BeginPlay(area.Value);
+        return true;
+    }
+
+    /// <summary>Runs frames until the export says done (1), for up to ten seconds.</summary>
+    private bool Poll(string export)
+    {
+        for (var frame = 0; frame < 300; frame++)
+        {
+            var done = 0;
+            if (!Ok(export, Exports.Call(export, ref done)))
+                return false;
+            if (done != 0)
+                return true;
+            Frame(1 / 30f);
+            Thread.Sleep(33);
+        }
+        GameWorld.Log($"{export} did not complete in ten seconds");
+        return false;
     }
 
     public bool Stop() =>

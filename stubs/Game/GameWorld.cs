@@ -1,7 +1,10 @@
 // Stand-in for the game's world as the client mod sees it through its native tables: the refs of the loaded cells
-// (with their base forms and the actors that hold them), the local player, the actors spawned for entities, the cells
+// (with their base forms and the actors that hold them), the local player and its cell, the actors spawned for entities, the cells
 // asked to be discovered, and what the mod asked of the game (printed as it happens).
 using System.Numerics;
+using BraviLor.Api.Idents;
+using BraviLor.Relay.Common.Oblivion;
+using BraviLor.Relay.Common.Oblivion.ECS.Values;
 
 namespace Game;
 
@@ -29,6 +32,9 @@ internal sealed class GameWorld
     /// <summary>Cells the mod asked to discover: the handle it gave, which comes back when discovery completes.</summary>
     public List<nint> PendingDiscoveries { get; } = new();
 
+    /// <summary>The cell the player stands in (an exterior one by its grid, or an interior).</summary>
+    public (ParentCellKind Kind, int X, int Y) PlayerCell { get; private set; } = (ParentCellKind.Unknown, 0, 0);
+
     /// <summary>Whether the printed log includes each frame's system updates.</summary>
     public bool Verbose { get; set; }
 
@@ -38,6 +44,16 @@ internal sealed class GameWorld
     }
 
     public static void Log(string message) => Console.WriteLine($"[game] {message}");
+
+    /// <summary>The player walks into a cell; the refs it places later are in it.</summary>
+    public void MovePlayer(ParentCellKind kind, int x, int y)
+    {
+        PlayerCell = (kind, x, y);
+        Refs[PlayerRefId] = Refs[PlayerRefId] with { Cell = CellOf(kind, x, y).Value };
+    }
+
+    public static CellId CellOf(ParentCellKind kind, int x, int y) =>
+        kind == ParentCellKind.Exterior ? OblivionCellIds.Exterior(x, y) : OblivionCellIds.Interior;
 
     public Ref SpawnActor(uint baseId, uint cell, Vector3 position)
     {

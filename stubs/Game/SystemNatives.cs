@@ -1,9 +1,11 @@
 // Stand-in for the game's tables of the client mod's ECS systems. A sync system hands the game each entity of its query
 // with its components each update; the game stand-in keeps, per system, the entities it was last handed (`systems`
-// prints them). Form syncs list no forms the player made; NPCs simulate here; summons are never requested by this game.
+// prints them); the parent cell sync is handed the player's cell. Form syncs list no forms the player made; NPCs simulate here; summons are never requested by this game.
 using System.Runtime.InteropServices;
+using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Idents;
 using BraviLor.Api.Multiplayer.ECS.Values;
+using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
 using OblivionMpCSharpMod.ECS.Values;
 
@@ -38,6 +40,19 @@ internal static unsafe class SystemNatives
 
     [UnmanagedCallersOnly]
     public static void Update5(nint target, int entity, void* c1, void* c2, void* c3, void* c4, void* c5) => Saw(target, entity);
+
+    /// <summary>The parent cell sync: the game writes the cell the player's own actor stands in.</summary>
+    [UnmanagedCallersOnly]
+    public static void UpdateParentCell(nint target, int entity, void* metadata, void* mapping, void* parentCell)
+    {
+        Saw(target, entity);
+        var cell = (ParentCellComponent*)parentCell;
+        var (kind, x, y) = CoreNatives.World.PlayerCell;
+        if (((MappingComponent<nint>*)mapping)->GameObject != GameWorld.PlayerPawn || (cell->Kind, cell->X, cell->Y) == (kind, x, y))
+            return;
+        (cell->Kind, cell->X, cell->Y) = (kind, x, y);
+        GameWorld.Log($"entity {entity}'s actor (the player) is in {kind} cell {x},{y}");
+    }
 
     [UnmanagedCallersOnly]
     public static void BeginScope(nint target) => Seen.Remove(target);

@@ -61,7 +61,7 @@ internal static unsafe class Tables
         binding.QuiverSyncSystem = new() { Target = System(109, "QuiverSyncSystem"), Update = &SystemNatives.Update3 };
         binding.VitalsSyncSystem = new() { Target = System(110, "VitalsSyncSystem"), Update = &SystemNatives.Update3 };
         binding.VisibilityUpdateSystem = new() { Target = System(111, "VisibilityUpdateSystem"), Update = &SystemNatives.Update3 };
-        binding.ParentCellSyncSystem = new() { Target = System(112, "ParentCellSyncSystem"), Update = &SystemNatives.Update3 };
+        binding.ParentCellSyncSystem = new() { Target = System(112, "ParentCellSyncSystem"), Update = &SystemNatives.UpdateParentCell };
         binding.PuppetMirrorSystem = new() { Target = System(113, "PuppetMirrorSystem"), Update = &SystemNatives.Update3 };
         binding.AppearanceSyncSystem = new() { Target = System(114, "AppearanceSyncSystem"), Update = &SystemNatives.Update3 };
         binding.ContainerItemsSyncSystem = new() { Target = System(115, "ContainerItemsSyncSystem"), Update = &SystemNatives.Update3 };
@@ -76,14 +76,14 @@ internal static unsafe class Tables
         binding.AlchemyFormMaterializationSystem = new() { Target = System(124, "AlchemyFormMaterializationSystem"), BeginScope = &SystemNatives.BeginScope, Update = &SystemNatives.Update3, EndScope = &SystemNatives.EndScope };
         binding.SpellFormMaterializationSystem = new() { Target = System(125, "SpellFormMaterializationSystem"), BeginScope = &SystemNatives.BeginScope, Update = &SystemNatives.Update3, EndScope = &SystemNatives.EndScope };
         binding.EnchantedItemFormMaterializationSystem = new() { Target = System(126, "EnchantedItemFormMaterializationSystem"), BeginScope = &SystemNatives.BeginScope, Update = &SystemNatives.Update3, EndScope = &SystemNatives.EndScope };
-        binding.LocalPlayerCharacterAlchemyFormSyncSystem = new() { Target = System(121, "LocalPlayerCharacterAlchemyFormSyncSystem"), CountForms = &SystemNatives.CountForms, ListForms = &SystemNatives.ListAlchemyForms };
-        binding.LocalPlayerCharacterSpellFormSyncSystem = new() { Target = System(122, "LocalPlayerCharacterSpellFormSyncSystem"), CountForms = &SystemNatives.CountForms, ListForms = &SystemNatives.ListSpellForms };
-        binding.LocalPlayerCharacterEnchantedItemFormSyncSystem = new() { Target = System(123, "LocalPlayerCharacterEnchantedItemFormSyncSystem"), CountForms = &SystemNatives.CountForms, ListForms = &SystemNatives.ListEnchantedItemForms };
-        binding.NpcSimulation = new() { Target = System(124, "NpcSimulationOwnershipSystem"), IsSimulated = &SystemNatives.IsSimulated, SetSimulated = &SystemNatives.SetSimulated, TakeDoorResult = &SystemNatives.TakeDoorResult };
-        binding.Scaling = new() { Target = System(125, "SessionScalingSystem"), GetLocalPlayerLevel = &SystemNatives.GetLocalPlayerLevel, SetScalingActive = &SystemNatives.SetScalingActive };
+        binding.LocalPlayerCharacterAlchemyFormSyncSystem = new() { Target = System(127, "LocalPlayerCharacterAlchemyFormSyncSystem"), CountForms = &SystemNatives.CountForms, ListForms = &SystemNatives.ListAlchemyForms };
+        binding.LocalPlayerCharacterSpellFormSyncSystem = new() { Target = System(128, "LocalPlayerCharacterSpellFormSyncSystem"), CountForms = &SystemNatives.CountForms, ListForms = &SystemNatives.ListSpellForms };
+        binding.LocalPlayerCharacterEnchantedItemFormSyncSystem = new() { Target = System(129, "LocalPlayerCharacterEnchantedItemFormSyncSystem"), CountForms = &SystemNatives.CountForms, ListForms = &SystemNatives.ListEnchantedItemForms };
+        binding.NpcSimulation = new() { Target = System(130, "NpcSimulationOwnershipSystem"), IsSimulated = &SystemNatives.IsSimulated, SetSimulated = &SystemNatives.SetSimulated, TakeDoorResult = &SystemNatives.TakeDoorResult };
+        binding.Scaling = new() { Target = System(131, "SessionScalingSystem"), GetLocalPlayerLevel = &SystemNatives.GetLocalPlayerLevel, SetScalingActive = &SystemNatives.SetScalingActive };
         binding.Summon = new()
         {
-            Target = System(126, "SummonRequestSystem"),
+            Target = System(132, "SummonRequestSystem"),
             TakeRequest = &SystemNatives.TakeRequest,
             TakeEnded = &SystemNatives.TakeEnded,
             Claim = &SystemNatives.Claim,

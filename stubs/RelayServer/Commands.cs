@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using BraviLor.Api.Idents;
 using BraviLor.Api.Multiplayer.ECS.Components;
+using BraviLor.Relay.Common.Oblivion.ECS.Components;
 using BraviLor.Relay.Server.PluginHost;
 using BraviLor.Relay.Server.Sdk.Interop;
 using BraviLor.SDK.Archetypes;
@@ -13,6 +14,7 @@ using BraviLor.SDK.Entities;
 using BraviLor.SDK.Server.Entities;
 using Friflo.Engine.ECS;
 using LiteNetLib.Utils;
+using OblivionMP.SDK.Common.Archetypes;
 
 namespace RelayServer;
 
@@ -22,8 +24,8 @@ internal sealed unsafe class Commands
         help                                      this list
         quit                                      stop the server
         connect [area] [cell]                     a player joins, in an area and cell (default 0 0); prints its id
-        disconnect <player>                       a player leaves
-        players                                   the connected players and where they are
+        disconnect <player>                       a player leaves (a network player is disconnected)
+        players                                   the connected players (typed or network) and where they are
         rpc <player> <message> [args]             a client RPC from the player; args are type:value with type one of
                                                   u8 u16 u32 u64 i32 i64 f32 f64 bool str hex
         event <player> <event> [args]             a networked event raised by the player (args as for rpc)
@@ -48,6 +50,9 @@ internal sealed unsafe class Commands
     private double _time;
     private int _world;
     private readonly Dictionary<byte, int> _playerEntities = new();
+
+    /// <summary>The network side, when the server listens.</summary>
+    public RelayListener? Listener { get; set; }
 
     /// <summary>Entities are made through the host's own entity api, so that the host indexes them as the native
     /// server's entities are.</summary>
@@ -83,6 +88,7 @@ internal sealed unsafe class Commands
             _server.TimeMs += (uint)_stepMs;
             _time += _stepMs / 1000.0;
             _server.Tick(_stepMs / 1000f, _time);
+            Listener?.Replicate();
         }
     }
 
@@ -98,9 +104,13 @@ internal sealed unsafe class Commands
                 case "quit" or "exit": return false;
                 case "help": Console.WriteLine(Help); break;
                 case "connect": Connect(words); break;
-                case "disconnect": Disconnect(byte.Parse(words[1])); break;
+                case "disconnect":
+                    var leaving = byte.Parse(words[1]);
+                    if (Listener?.Disconnect(leaving) != true) Disconnect(leaving);
+                    break;
                 case "players":
-                    foreach (var (id, (area, cell)) in _server.Players) Console.WriteLine($"player {id}: area {area.Value} cell {cell.Value}");
+                    foreach (var (id, (area, cell)) in _server.Players)
+                        Console.WriteLine($"player {id}: area {area.Value} cell {cell.Value}{(Listener?.PeerOf(id) is { } peer ? $" (network, {peer})" : "")}");
                     break;
                 case "rpc" or "event": Send(words); break;
                 case "messages":
@@ -138,22 +148,76 @@ internal sealed unsafe class Commands
 
     private void Connect(string[] words)
     {
-        var id = (byte)Enumerable.Range(1, 254).First(i => !_server.Players.ContainsKey((byte)i));
         var area = words.Length > 1 ? int.Parse(words[1]) : 0;
         var cell = words.Length > 2 ? uint.Parse(words[2]) : 0u;
+        var id = ConnectPlayer(area);
+        JoinArea(id, area, quiet: true);
         _server.Players[id] = (new AreaId(area), new CellId(cell));
-        // The player's entity, made as an archetype (with the mixins mods add to players), then the host is told.
+        Console.WriteLine($"player {id} connected in area {area} cell {cell}; its player entity is {_playerEntities[id]}");
+    }
+
+    /// <summary>A player joins the server: its entity is made as an archetype (with the mixins mods add to players),
+    /// then the host is told. It is in no area until it joins one.</summary>
+    public byte ConnectPlayer(int area = 0)
+    {
+        var id = (byte)Enumerable.Range(1, 254).First(i => !_server.Players.ContainsKey((byte)i));
+        _server.Players[id] = (new AreaId(0), new CellId(0));
         var player = ((ServerEntities)ModHost.Services!.Resolve<IEntities>()).Create<Player>();
         player.PlayerId = new PlayerId(id);
         var entity = EntityHandle.Of(player).Id;
         _playerEntities[id] = entity;
         _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerConnected, Player = id, Account = Guid.NewGuid(), Area = area, Entity = entity });
-        _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerJoinedArea, Player = id, Area = area, Entity = entity });
-        Console.WriteLine($"player {id} connected in area {area} cell {cell}; its player entity is {entity}");
+        return id;
+    }
+
+    /// <summary>The player goes to an area (0: none): it leaves the one it was in, then joins the new one.</summary>
+    public void JoinArea(byte player, int area, bool quiet = false)
+    {
+        var (from, _) = _server.Players[player];
+        var entity = _playerEntities.GetValueOrDefault(player);
+        if (from.Value != 0 && from.Value != area)
+            _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerLeftArea, Player = player, Area = from.Value, Entity = entity });
+        _server.Players[player] = (new AreaId(area), new CellId(0));
+        if (area != 0 && from.Value != area)
+            _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerJoinedArea, Player = player, Area = area, Entity = entity });
+        if (!quiet)
+            Console.WriteLine(area == 0 ? $"player {player} left area {from.Value}" : $"player {player} is in area {area}");
+    }
+
+    /// <summary>A network player in an area plays its main character there, as the native server gives a joining player
+    /// one: the character it has, or one made in the area's scope and owned by it.</summary>
+    public void GiveCharacter(byte player, int area)
+    {
+        var areaEntity = _server.Entities().FirstOrDefault(e => Memory<AreaScopeComponent>(e) is var a && a != null && a->AreaId.Value == area);
+        if (areaEntity == 0 || _server.Entities().Any(e => Memory<MainCharacterComponent>(e) is var c && c != null && c->PlayerId == new PlayerId(player)))
+            return;
+        var entity = Create(typeof(MainCharacter), areaEntity, player);
+        Console.WriteLine($"player {player}'s MainCharacter is entity {entity}");
+        Set(entity, "MainCharacterComponent.PlayerId", player.ToString());
+    }
+
+    /// <summary>The player's active cells: it stands in the middle one, and becomes the master of each of them that has
+    /// none, as the native server hands out cell masters.</summary>
+    public void SetActiveCells(byte player, CellId[] cells)
+    {
+        var (area, _) = _server.Players[player];
+        var here = cells.Length == 0 ? new CellId(0) : cells[cells.Length / 2];
+        _server.Players[player] = (area, here);
+        foreach (var entity in _server.Entities())
+        {
+            var scope = Memory<CellScopeComponent>(entity);
+            if (scope == null || scope->FullCellId.AreaId != area || !cells.Contains(scope->FullCellId.CellId) || scope->MasterClient != PlayerId.Invalid)
+                continue;
+            var master = *scope;
+            master.MasterClient = new PlayerId(player);
+            _entities.ReplaceIndexed<CellScopeComponent, FullCellId>(new RawEntity(entity), master);
+            Console.WriteLine($"player {player} is the master of cell {area.Value}/{master.FullCellId.CellId.Value} (entity {entity})");
+        }
+        Console.WriteLine($"player {player} is in cell {area.Value}/{here.Value} with {cells.Length} active cell(s)");
     }
 
     /// <summary>The player leaves its area, then the server: the host is told both, as the native server tells it.</summary>
-    private void Disconnect(byte player)
+    public void Disconnect(byte player)
     {
         if (!_server.Players.Remove(player, out var where))
         {
@@ -162,11 +226,20 @@ internal sealed unsafe class Commands
         }
 
         var entity = _playerEntities.GetValueOrDefault(player);
-        _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerLeftArea, Player = player, Area = where.Area.Value, Entity = entity });
+        if (where.Area.Value != 0)
+            _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerLeftArea, Player = player, Area = where.Area.Value, Entity = entity });
         _server.Raise(new ServerEventRecord { Kind = ServerEventRecord.PlayerDisconnected, Player = player, Area = where.Area.Value, Entity = entity });
         // Then the server drops the player's entity.
         if (entity != 0) _entities.Delete(new RawEntity(entity));
-        Console.WriteLine("disconnected");
+        Console.WriteLine($"player {player} disconnected");
+    }
+
+    /// <summary>A client's message for the mods (code, payload), as the native server hands it to the host.</summary>
+    public void Receive(byte player, ushort code, byte[] payload)
+    {
+        var name = _server.MessageNames.GetValueOrDefault(code, $"code {code}");
+        var handled = _server.Receive(player, code, payload);
+        Console.WriteLine(handled ? $"{name} from player {player} handled" : $"no handler took {name} from player {player}");
     }
 
     private void Send(string[] words)
@@ -190,8 +263,7 @@ internal sealed unsafe class Commands
 
         var writer = new NetDataWriter();
         foreach (var arg in words.Skip(3)) PutArgument(writer, arg);
-        var handled = _server.Receive(player, matches[0].Key, writer.CopyData());
-        Console.WriteLine(handled ? $"{matches[0].Value} from player {player} handled" : $"no handler took {matches[0].Value}");
+        Receive(player, matches[0].Key, writer.CopyData());
     }
 
     private static void PutArgument(NetDataWriter writer, string arg)
@@ -418,7 +490,7 @@ internal sealed unsafe class Commands
         return string.Join(", ", members);
     }
 
-    private static object Read(Type type, void* memory) =>
+    internal static object Read(Type type, void* memory) =>
         typeof(Commands).GetMethod(nameof(ReadAt), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(type).Invoke(null, [(nint)memory])!;
 
     private static void Write(Type type, void* memory, object value) =>
@@ -428,7 +500,7 @@ internal sealed unsafe class Commands
 
     private static void WriteAt<T>(nint memory, object value) => Unsafe.Write((void*)memory, (T)value);
 
-    private static Type? TypeNamed(string fullName) =>
+    internal static Type? TypeNamed(string fullName) =>
         AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(fullName, false)).FirstOrDefault(t => t != null);
 
     private static string ShortName(string fullName) => fullName[(Math.Max(fullName.LastIndexOf('.'), fullName.LastIndexOf('+')) + 1)..];

@@ -43,6 +43,12 @@ internal sealed unsafe class NativeServer : IDisposable
 
     public Dictionary<ushort, string> MessageNames { get; } = new();
 
+    /// <summary>The components the host registered as the server's own (not replicated), by id.</summary>
+    public HashSet<int> LocalComponents { get; } = new();
+
+    /// <summary>What the server does with a message for a player besides keeping it (a network player's peer gets it).</summary>
+    public Action<byte, byte[]>? Deliver { get; set; }
+
     /// <summary>Every component type name the host asked an id for, by id.</summary>
     public SortedDictionary<int, string> ComponentNames { get; } = new();
 
@@ -167,7 +173,13 @@ internal sealed unsafe class NativeServer : IDisposable
     private static NativeServer Of(nint context) => (NativeServer)GCHandle.FromIntPtr(context).Target!;
 
     [UnmanagedCallersOnly]
-    private static int RegisterComponent(nint context, byte* name, int length, int size, byte local) => IdByName(name, length);
+    private static int RegisterComponent(nint context, byte* name, int length, int size, byte local)
+    {
+        var id = IdByName(name, length);
+        if (local != 0)
+            _current!.LocalComponents.Add(id);
+        return id;
+    }
 
     [UnmanagedCallersOnly]
     private static int GetComponentIdByName(byte* name, int length) => IdByName(name, length);
@@ -243,7 +255,9 @@ internal sealed unsafe class NativeServer : IDisposable
         var sent = Of(context).Sent;
         if (!sent.TryGetValue(player, out var messages))
             sent[player] = messages = new List<byte[]>();
-        messages.Add(new ReadOnlySpan<byte>(data, length).ToArray());
+        var message = new ReadOnlySpan<byte>(data, length).ToArray();
+        messages.Add(message);
+        Of(context).Deliver?.Invoke(player, message);
     }
 
     [UnmanagedCallersOnly]

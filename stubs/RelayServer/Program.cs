@@ -1,5 +1,6 @@
 // Stand-in for the native relay server's main loop: brings the plugin host up on one thread (InitializeAotManaged, then
-// InitializeManaged), ticks it on a fixed step and, between ticks, runs the typed lines read from stdin (see `help`).
+// InitializeManaged), listens for clients on a port, ticks it on a fixed step and, between ticks, takes what the clients
+// sent and runs the typed lines read from stdin (see `help`).
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using BraviLor.Relay.Server.PluginHost;
@@ -8,17 +9,21 @@ using RelayServer;
 
 string? modDir = null;
 var stepMs = 50;
+var port = 7777;
 for (var i = 0; i + 1 < args.Length; i += 2)
 {
     if (args[i] == "--mods") modDir = args[i + 1];
     else if (args[i] == "--step-ms") stepMs = int.Parse(args[i + 1]);
+    else if (args[i] == "--port") port = int.Parse(args[i + 1]);
 }
 
 using var server = new NativeServer();
 ModHost.InitializeAotManaged(server.AotParams(modDir));
 server.Started(ModHost.InitializeManaged(server.HostParams()));
 var commands = new Commands(server, stepMs);
-Console.WriteLine($"Relay server stand-in up: ticking every {stepMs} ms ({(server.Ticks ? "mod systems" : "no mod systems")}). Type 'help'.");
+using var listener = new RelayListener(server, commands);
+var listening = listener.Start(port);
+Console.WriteLine($"Relay server stand-in up: {(listening ? $"clients connect on port {listener.Port}" : $"not listening (port {port} is taken)")}, ticking every {stepMs} ms ({(server.Ticks ? "mod systems" : "no mod systems")}). Type 'help'.");
 
 var lines = new BlockingCollection<string>();
 var reader = new Thread(() =>
@@ -32,6 +37,7 @@ var clock = Stopwatch.StartNew();
 var nextTick = (double)stepMs;
 while (true)
 {
+    listener.Poll();
     var wait = nextTick - clock.Elapsed.TotalMilliseconds;
     if (wait <= 0)
     {
@@ -40,7 +46,7 @@ while (true)
         continue;
     }
 
-    if (lines.TryTake(out var line, TimeSpan.FromMilliseconds(wait)))
+    if (lines.TryTake(out var line, TimeSpan.FromMilliseconds(Math.Min(wait, 5))))
     {
         if (!commands.Run(line)) break;
     }

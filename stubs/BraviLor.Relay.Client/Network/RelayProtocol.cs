@@ -44,16 +44,5 @@ public static class RelayProtocol
 
     public static void PutCode(this NetDataWriter writer, ushort code) => writer.PutVarUShort(code);
 
-    public static ushort GetCode(this NetDataReader reader)
-    {
-        ushort value = 0;
-        for (var shift = 0; shift < 16; shift += 7)
-        {
-            var b = reader.GetByte();
-            value |= (ushort)((b & 0x7F) << shift);
-            if ((b & 0x80) == 0)
-                break;
-        }
-        return value;
-    }
+    public static ushort GetCode(this NetDataReader reader) => reader.GetVarUShort();
 }

@@ -1,6 +1,7 @@
 // Stand-in for BraviLor.Relay.Client.State.ClientNetworkedEntityState: makes and removes the networked entities of
-// this client's store, each with the components of its archetype. An entity the relay replicates keeps the network id
-// the relay gave it; one this client makes (and owns) gets a local id until the relay confirms it.
+// this client's store. An entity the relay replicates has the relay's entity id, as its id and its network id; one this
+// client makes (and owns) gets the components of its archetype and an id of its own, from a range the relay's ids do
+// not reach.
 using BraviLor.Api.ECS.Worlds;
 using BraviLor.Api.Idents;
 using BraviLor.Api.Multiplayer.ECS.Components;
@@ -20,27 +21,32 @@ public interface IClientEntityManager
 public sealed class ClientNetworkedEntityState(EntityStore store, NetworkedEntityManager entities, ClientState state, IArchetypeShapes shapes)
     : IClientEntityManager
 {
-    // Ids this client gives its own entities before the relay confirms them, counted down from the top.
-    private uint _nextLocalId = uint.MaxValue;
+    private const int FirstLocalId = 1 << 30;
+    private int _nextLocalId = FirstLocalId;
 
+    /// <summary>An entity the relay replicated: its id is the relay's.</summary>
     public Entity CreateNetworkedEntity(NetworkId netId, ArchetypeId archetype, PlayerId owner)
     {
-        var entity = store.CreateEntity();
-        if (shapes.TryGetComponents(archetype, out var components))
-        {
-            foreach (var component in components)
-                store.AddComponent(entity.Id, component);
-        }
+        var entity = store.CreateEntity((int)netId.Value);
         entity.Set(new MetadataComponent { NetId = netId, Owner = owner, Archetype = archetype });
         entities.Add(netId, entity);
         return entity;
     }
 
-    /// <summary>An entity this client makes and owns; the relay replicates it to the others.</summary>
+    /// <summary>An entity this client makes and owns, with its archetype's components.</summary>
     public Entity CreateOwnedEntity(ArchetypeId archetype)
     {
         var owner = state.LocalPlayerId ?? throw new InvalidOperationException("No local player: the relay has not welcomed this client yet.");
-        return CreateNetworkedEntity(new NetworkId(_nextLocalId--), archetype, owner);
+        var entity = store.CreateEntity(_nextLocalId++);
+        if (shapes.TryGetComponents(archetype, out var components))
+        {
+            foreach (var component in components)
+                store.AddComponent(entity.Id, component);
+        }
+        var netId = new NetworkId((uint)entity.Id);
+        entity.Set(new MetadataComponent { NetId = netId, Owner = owner, Archetype = archetype });
+        entities.Add(netId, entity);
+        return entity;
     }
 
     public bool DeleteNetworkedEntity(NetworkId netId)
