@@ -223,6 +223,7 @@ sealed class DI : DependencyContainerBase
       Container.Register<INetworkedComponentRegistration, ReplicatedShapeRegistration>();
       Container.Register<INetworkedComponentRegistry, NetworkedComponentRegistry>();
       Container.Register<INetworkedComponentJobRegistration, DefaultNetworkedComponentJobRegistration>();
+      Container.Register<INetworkedComponentJobRegistration, Mappings.LocalOblivionComponentJobRegistration>();
       Container.Register<NetworkedComponentJobRegistry>();
       Container.Register<ClientState>();
       Container.Register<NativeClientState>();

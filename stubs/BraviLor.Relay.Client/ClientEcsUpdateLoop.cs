@@ -1,14 +1,24 @@
 // Stand-in for BraviLor.Relay.Client.ClientEcsUpdateLoop: the client's ECS loop, ticked by the game each frame. A tick
-// polls the relay connection, runs the receive system, updates the world's systems, then sends what was scheduled.
+// polls the relay connection, runs the receive system, updates the world's systems, sends what changed in the
+// ownership-based components of the entities this client owns (the owner's word), then what was scheduled.
+using System.Reflection;
 using BraviLor.Api.ECS.Worlds;
+using BraviLor.Api.Mapping.Tags;
 using BraviLor.Api.Multiplayer.Client;
+using BraviLor.Api.Multiplayer.ECS.Components;
 using BraviLor.Api.Multiplayer.ECS.Systems;
+using BraviLor.Relay.Client.Network;
+using BraviLor.Relay.Client.State;
+using Friflo.Engine.ECS;
 using Friflo.Engine.ECS.Systems;
+using LiteNetLib.Utils;
 
 namespace BraviLor.Relay.Client;
 
-public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient relay, ReceiveSystem receive)
+public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient relay, ReceiveSystem receive, ClientState state)
 {
+    private static readonly MethodInfo TakeMethod = typeof(ClientEcsUpdateLoop).GetMethod(nameof(TakeChanged), BindingFlags.NonPublic | BindingFlags.Static)!;
+
     private float _time;
 
     public bool IsRunning { get; private set; }
@@ -30,6 +40,7 @@ public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient rel
         relay.Current?.Poll();
         receive.Update(tick);
         world.SystemRoot.Update(tick);
+        SendOwnedChanges();
         relay.Scheduler.Run(default(RelaySendTick));
         Ticks++;
     }
@@ -43,5 +54,48 @@ public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient rel
             Thread.Sleep(1);
         }
         return task.GetAwaiter().GetResult();
+    }
+
+    private void SendOwnedChanges()
+    {
+        if (state.LocalPlayerId is not { } local || relay.Current is not { IsConnected: true } connection)
+            return;
+        var store = world.Entities;
+        foreach (var entity in world.Query<MetadataComponent>().Entities)
+        {
+            if (entity.GetComponent<MetadataComponent>().Owner != local)
+                continue;
+            var changed = new List<(string Type, byte[] Bytes)>();
+            foreach (var type in store.ComponentTypesOf(entity.Id).Where(t => typeof(IOwnershipBased).IsAssignableFrom(t) && typeof(INetSerializable).IsAssignableFrom(t)))
+            {
+                if (TakeMethod.MakeGenericMethod(type).Invoke(null, [entity]) is byte[] bytes)
+                    changed.Add((type.FullName!, bytes));
+            }
+            if (changed.Count == 0)
+                continue;
+            var packet = RelayProtocol.Packet(RelayPacketKind.Components);
+            packet.Put(entity.Id);
+            packet.Put(changed.Count);
+            foreach (var (type, bytes) in changed)
+            {
+                packet.Put(type);
+                packet.Put(bytes.Length);
+                packet.Put(bytes);
+            }
+            connection.Send(packet, LiteNetLib.DeliveryMethod.ReliableOrdered);
+        }
+    }
+
+    /// <summary>A component's bytes when it changed since it was last taken (its dirty marks are cleared), else null.</summary>
+    private static byte[]? TakeChanged<T>(Entity entity) where T : struct, IComponent
+    {
+        object component = entity.GetComponent<T>();
+        if (typeof(T).GetProperty("IsDirty")?.GetValue(component) is not true)
+            return null;
+        var writer = new NetDataWriter();
+        ((INetSerializable)component).Serialize(writer);
+        typeof(T).GetMethod("ClearDirty", Type.EmptyTypes)?.Invoke(component, null);
+        entity.Set((T)component);
+        return writer.CopyData();
     }
 }

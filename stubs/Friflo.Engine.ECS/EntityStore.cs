@@ -112,6 +112,9 @@ public sealed class EntityStore
     /// <summary>The live entities that carry every one of the types, in id order.</summary>
     public IReadOnlyList<int> EntitiesWith(params Type[] types) => Matching(types);
 
+    /// <summary>The types of the components an entity carries.</summary>
+    public IEnumerable<Type> ComponentTypesOf(int id) => _pools.Where(p => p.Value.Has(id)).Select(p => p.Key).ToList();
+
     public bool Has(Type type, int id) => _pools.TryGetValue(type, out var pool) && pool.Has(id);
 
     internal bool SetComponent<T>(int id, in T component) where T : struct

@@ -1,5 +1,4 @@
 // Stand-in for what happens in the game while the client mod runs: the typed lines of the game stand-in.
-using System.Numerics;
 using System.Runtime.InteropServices;
 using BraviLor.Api.Idents;
 using BraviLor.Native.Container;
@@ -26,7 +25,10 @@ internal sealed unsafe class Commands(GameSession session)
         discovered           the game completes the discovery of that cell
         appear <ref> <base>  an NPC actor appears in the player's cell
         leveled <form> <chance none> <level>:<count>:<form>:<type> ...   the game found a leveled list
-        load                 the game loads a save: the reconnect handoff, the level ending and playing again
+        load                 the game loads a save: the reconnect handoff, the level ending and playing again, then
+                             GameLoadedEvent
+        raise <event> [fields]   the game raises a game event, its fields in order: an actor by its ref id (0x14 is the
+                             player; 0: none), a vector as x,y,z, an enum by name (e.g. raise MeleeHit 0x14 0xFF000800 1 1.5 2)
         """;
 
     private ref DiscoveryBinding Discovery => ref session.Managed.CellDiscovery;
@@ -66,6 +68,7 @@ internal sealed unsafe class Commands(GameSession session)
                 case "appear": Appear(Number(words[1]), Number(words[2])); break;
                 case "leveled": Leveled(words); break;
                 case "load": session.Load(); break;
+                case "raise": session.Events.Raise(words[1], words[2..]); break;
                 default: Console.WriteLine($"unknown command '{words[0]}', type 'help'"); break;
             }
         }
@@ -90,11 +93,7 @@ internal sealed unsafe class Commands(GameSession session)
         return pending.FirstOrDefault(h => CellOf(h).CellId == here, pending[0]);
     }
 
-    private GameWorld.Ref Place(uint refId, uint baseId, nint cell)
-    {
-        var found = new GameWorld.Ref(refId, baseId, CellOf(cell).CellId.Value, 0);
-        return session.World.Refs[refId] = found;
-    }
+    private GameWorld.Ref Place(uint refId, uint baseId, nint cell) => session.World.Place(refId, baseId, CellOf(cell).CellId.Value);
 
     private void Actors(FormType type, IEnumerable<string> refs)
     {
@@ -142,7 +141,7 @@ internal sealed unsafe class Commands(GameSession session)
     private void Appear(uint refId, uint baseId)
     {
         var (kind, x, y) = session.World.PlayerCell;
-        session.World.Refs[refId] = new GameWorld.Ref(refId, baseId, GameWorld.CellOf(kind, x, y).Value, 0) { Position = new Vector3(0, 0, 0) };
+        session.World.Place(refId, baseId, GameWorld.CellOf(kind, x, y).Value);
         Discovery.OnNpcActorAppeared(Discovery.ManagedTarget, refId);
         GameWorld.Log($"NPC actor ref {refId:X8} (base {baseId:X8}) appeared in the player's cell");
     }

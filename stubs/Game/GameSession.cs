@@ -35,10 +35,17 @@ internal sealed unsafe class GameSession(ModExports exports, GameWorld world)
         return true;
     }
 
+    /// <summary>The game events the game raises and plays.</summary>
+    public GameEvents Events => _events ??= new GameEvents(this);
+
+    private GameEvents? _events;
+
     public bool Frame(float deltaSeconds)
     {
         Frames++;
-        return Ok("Update", Exports.Call("Update", ref deltaSeconds));
+        var updated = Ok("Update", Exports.Call("Update", ref deltaSeconds));
+        Events.Play();
+        return updated;
     }
 
     /// <summary>The area the level plays, while one does.</summary>
@@ -68,7 +75,8 @@ internal sealed unsafe class GameSession(ModExports exports, GameWorld world)
     }
 
     /// <summary>A save loads, as the game does it: the session is captured, cleaned up before the unload (polled each
-    /// frame), the level ends; after the load the session is restored (polled each frame) and the level plays again.</summary>
+    /// frame), the level ends; after the load the session is restored (polled each frame), the level plays again and the
+    /// game says it loaded.</summary>
     public bool Load()
     {
         var handoff = new ReconnectHandoff();
@@ -85,6 +93,7 @@ internal sealed unsafe class GameSession(ModExports exports, GameWorld world)
         GameWorld.Log("loaded: the session is restored");
         if (area != null)
             BeginPlay(area.Value);
+        Events.Raise("GameLoadedEvent", ["0"]);
         return true;
     }
 

@@ -55,6 +55,9 @@ internal sealed class GameWorld
     public static CellId CellOf(ParentCellKind kind, int x, int y) =>
         kind == ParentCellKind.Exterior ? OblivionCellIds.Exterior(x, y) : OblivionCellIds.Interior;
 
+    /// <summary>A ref the game loaded in a cell, with its object.</summary>
+    public Ref Place(uint refId, uint baseId, uint cell) => Refs[refId] = new Ref(refId, baseId, cell, _nextPawn += 0x10);
+
     public Ref SpawnActor(uint baseId, uint cell, Vector3 position)
     {
         var actor = new Ref(_nextDynamicRefId++, baseId, cell, _nextPawn += 0x10) { Position = position };

@@ -21,6 +21,9 @@ internal sealed unsafe class ModExports
             throw new InvalidOperationException("AlcBootstrap made no load context (see AlcBootstrap.log).");
     }
 
+    /// <summary>The load context AlcBootstrap made for the mod (its handle is a GCHandle to it).</summary>
+    public System.Runtime.Loader.AssemblyLoadContext LoadContext => (System.Runtime.Loader.AssemblyLoadContext)GCHandle.FromIntPtr(_context).Target!;
+
     /// <summary>Calls an export with a struct; returns its result.</summary>
     public int Call<T>(string export, ref T args, int? sizeBytes = null) where T : unmanaged
     {

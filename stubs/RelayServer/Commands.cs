@@ -184,6 +184,22 @@ internal sealed unsafe class Commands
             Console.WriteLine(area == 0 ? $"player {player} left area {from.Value}" : $"player {player} is in area {area}");
     }
 
+    /// <summary>The area's master stays while it is in the area; else it is the first player in it (none when empty), as
+    /// the native server hands out area masters.</summary>
+    public void UpdateAreaMaster(int area)
+    {
+        var entity = _server.Entities().FirstOrDefault(e => Memory<AreaScopeComponent>(e) is var a && a != null && a->AreaId.Value == area);
+        if (entity == 0)
+            return;
+        var scope = *Memory<AreaScopeComponent>(entity);
+        var inArea = _server.Players.Where(p => p.Value.Area.Value == area).Select(p => p.Key).Order().ToList();
+        if (inArea.Contains(scope.MasterClient.Value) || inArea.Count == 0 && scope.MasterClient == PlayerId.Invalid)
+            return;
+        scope.MasterClient = inArea.Count == 0 ? PlayerId.Invalid : new PlayerId(inArea[0]);
+        _entities.ReplaceIndexed<AreaScopeComponent, AreaId>(new RawEntity(entity), scope);
+        Console.WriteLine(inArea.Count == 0 ? $"area {area} has no master" : $"player {inArea[0]} is the master of area {area}");
+    }
+
     /// <summary>A network player in an area plays its main character there, as the native server gives a joining player
     /// one: the character it has, or one made in the area's scope and owned by it.</summary>
     public void GiveCharacter(byte player, int area)
@@ -376,13 +392,19 @@ internal sealed unsafe class Commands
             field.SetValue(boxed, Parse(field.FieldType, value));
         else
             throw new ArgumentException($"{type.Name} has no settable member '{member}'");
+        Replace(entity, type, memory, boxed);
+        Console.WriteLine($"{type.Name} of {entity}: {Describe(type, boxed)}");
+    }
+
+    /// <summary>Writes a component's new value, an indexed one through the host's api (so that its index follows).</summary>
+    internal void Replace(int entity, Type type, void* memory, object value)
+    {
         var indexed = type.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IIndexedComponent<>));
         if (indexed == null)
-            Write(type, memory, boxed);
+            Write(type, memory, value);
         else
             typeof(ServerEntityApi).GetMethod(nameof(ServerEntityApi.ReplaceIndexed))!.MakeGenericMethod(type, indexed.GetGenericArguments()[0])
-                .Invoke(_entities, [new RawEntity(entity), boxed]);
-        Console.WriteLine($"{type.Name} of {entity}: {Describe(type, boxed)}");
+                .Invoke(_entities, [new RawEntity(entity), value]);
     }
 
     /// <summary>Adds an item to a list of a component, as the client's write of a networked list would.</summary>

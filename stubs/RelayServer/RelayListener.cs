@@ -1,9 +1,10 @@
 // Stand-in for the native relay server's network side: a LiteNetLib listener speaking the relay wire format of the
 // client stand-in (stubs/BraviLor.Relay.Client/Network/RelayProtocol.cs). A peer that connects becomes a player, as
 // `connect` makes one; its messages for the mods are handled as `rpc` / `event` hand them over; its client RPCs go to
-// the other players of its area; what the mods send the player goes to its peer; and each tick the entities in the
-// player's scope (its area, its active cells, its own player entity, and what is in them) are replicated to it: sent
-// when they enter scope or change, removed when they leave it.
+// the other players of its area; what the mods send the player goes to its peer; what it writes into the entities it
+// owns is written into the server's; and each tick the entities in the player's scope (its area, its active cells, its
+// own player entity, and what is in them) are replicated to it: sent when they enter scope or change, removed when they
+// leave it.
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
@@ -20,7 +21,7 @@ namespace RelayServer;
 internal sealed unsafe class RelayListener : INetEventListener, IDisposable
 {
     // The packet kinds of the relay wire format.
-    private const byte Rpc = 0, Relay = 1, Welcome = 2, Area = 3, ActiveCells = 4, EntityUpdate = 5, EntityRemove = 6;
+    private const byte Rpc = 0, Relay = 1, Welcome = 2, Area = 3, ActiveCells = 4, EntityUpdate = 5, EntityRemove = 6, Components = 7;
 
     private readonly NativeServer _server;
     private readonly Commands _commands;
@@ -112,7 +113,9 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
         _replicated.Remove(player);
         _activeCells.Remove(player);
         Console.WriteLine($"player {player}'s peer went: {disconnectInfo.Reason}");
+        var area = _server.Players[player].Area.Value;
         _commands.Disconnect(player);
+        _commands.UpdateAreaMaster(area);
     }
 
     void INetEventListener.OnNetworkReceive(NetPeer peer, NetPacketReader reader, byte channelNumber, DeliveryMethod deliveryMethod)
@@ -124,7 +127,14 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
             case Rpc:
             {
                 var code = reader.GetVarUShort();
-                _commands.Receive(player, code, reader.GetRemainingBytes());
+                try
+                {
+                    _commands.Receive(player, code, reader.GetRemainingBytes());
+                }
+                catch (Exception ex) when (ex is FormatException or ArgumentException or IndexOutOfRangeException or InvalidOperationException)
+                {
+                    Console.WriteLine($"the message of code {code} from player {player} is malformed: {ex.Message}");
+                }
                 break;
             }
             case Relay:
@@ -148,7 +158,10 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
             case Area:
             {
                 var area = reader.GetInt();
+                var from = _server.Players[player].Area.Value;
                 _commands.JoinArea(player, area);
+                _commands.UpdateAreaMaster(from);
+                _commands.UpdateAreaMaster(area);
                 _commands.GiveCharacter(player, area);
                 _activeCells[player].Clear();
                 var packet = Packet(Area);
@@ -156,6 +169,9 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
                 peer.Send(packet, DeliveryMethod.ReliableOrdered);
                 break;
             }
+            case Components:
+                TakeComponents(player, reader);
+                break;
             case ActiveCells:
             {
                 var cells = new CellId[reader.GetInt()];
@@ -182,6 +198,29 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
 
     void INetEventListener.OnNetworkLatencyUpdate(NetPeer peer, int latency)
     {
+    }
+
+    /// <summary>What the owner of an entity wrote into its ownership-based components is written into the server's: each
+    /// reads itself from its bytes over the server's copy. From a player that does not own the entity, nothing is.</summary>
+    private void TakeComponents(byte player, NetDataReader reader)
+    {
+        var entity = reader.GetInt();
+        var metadata = _server.Entities().Contains(entity) ? Get<MetadataComponent>(entity) : null;
+        if (metadata == null || metadata->Owner != new PlayerId(player))
+            return;
+        for (var count = reader.GetInt(); count > 0; count--)
+        {
+            var name = reader.GetString();
+            var bytes = new byte[reader.GetInt()];
+            reader.GetBytes(bytes, bytes.Length);
+            var id = _server.ComponentNames.FirstOrDefault(c => c.Value == name).Key;
+            var memory = id == 0 ? null : _server.Component(entity, id);
+            if (memory == null || TypeOf(id, name) is not { } type || !typeof(INetSerializable).IsAssignableFrom(type))
+                continue;
+            var component = (INetSerializable)Commands.Read(type, memory);
+            component.Deserialize(new NetDataReader(bytes));
+            _commands.Replace(entity, type, memory, component);
+        }
     }
 
     /// <summary>A message the mods sent the player (its code at the head) goes to the player's peer.</summary>

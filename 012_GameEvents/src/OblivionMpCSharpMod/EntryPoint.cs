@@ -139,7 +139,8 @@ public static class EntryPoint
             DI.Instance.World.SystemRoot.Add(new ModSystemUpdates(DI.Instance));
 
             SetUpClientRpcOffsets();
-            SetUpServerRpcOffsets();
+            SetUpServerRpcOffsets("ServerRpcManifest");
+            SetUpServerRpcOffsets("NetworkedEventManifest");
             DI.Instance.StartHostedServices();
 
             var modData = DI.Instance.Container.Resolve<ModData>();
@@ -427,7 +428,7 @@ public static class EntryPoint
 
     // Finds the generated ServerRpcManifest of every loaded assembly and assigns each contract set
     // a base offset from the server offset provider, in order of the manifest Id.
-    private static void SetUpServerRpcOffsets()
+    private static void SetUpServerRpcOffsets(string manifestName)
     {
         DI.Instance.ModLoader.LoadModDependencyAssemblies();
 
@@ -438,7 +439,7 @@ public static class EntryPoint
         {
             Type? manifest = AssemblyTypes.Loadable(asm, DI.Instance.Logger)
                 .FirstOrDefault(t => t is not null
-                                     && t.Name == "ServerRpcManifest"
+                                     && t.Name == manifestName
                                      && t.IsAbstract && t.IsSealed);
             if (manifest is null) continue;
 

@@ -12,6 +12,11 @@ public struct NativeList<T> : IEnumerable<T>, IDisposable
     private readonly List<T>? _items => NativeHandles<List<T>>.Get(_handle);
     private AllocatorKind _kind;
 
+    /// <summary>An empty list with its storage (as <c>[]</c> makes one); <c>default</c> is a list not created.</summary>
+    public NativeList() : this(0)
+    {
+    }
+
     public NativeList(int initialCapacity, AllocatorKind allocatorKind = AllocatorKind.Heap, NativeLogLevel logLevel = default)
     {
         _handle = NativeHandles<List<T>>.Add(new List<T>(initialCapacity));

@@ -31,6 +31,10 @@ public enum RelayPacketKind : byte
 
     /// <summary>Server → client: a networked entity left this client's scope ([uint net id]).</summary>
     EntityRemove,
+
+    /// <summary>Client → server: what the owner wrote into components of an entity it owns ([int entity][int count] and
+    /// each component as [type name][int length][bytes]).</summary>
+    Components,
 }
 
 public static class RelayProtocol
