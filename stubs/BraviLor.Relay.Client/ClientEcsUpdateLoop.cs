@@ -66,7 +66,7 @@ public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient rel
             if (entity.GetComponent<MetadataComponent>().Owner != local)
                 continue;
             var changed = new List<(string Type, byte[] Bytes)>();
-            foreach (var type in store.ComponentTypesOf(entity.Id).Where(t => typeof(IOwnershipBased).IsAssignableFrom(t) && typeof(INetSerializable).IsAssignableFrom(t)))
+            foreach (var type in store.ComponentTypesOf(entity.Id).Where(t => typeof(IOwnershipBased).IsAssignableFrom(t)))
             {
                 if (TakeMethod.MakeGenericMethod(type).Invoke(null, [entity]) is byte[] bytes)
                     changed.Add((type.FullName!, bytes));
@@ -86,16 +86,22 @@ public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient rel
         }
     }
 
-    /// <summary>A component's bytes when it changed since it was last taken (its dirty marks are cleared), else null.</summary>
+    /// <summary>A component's bytes (what it writes of itself, or its memory) when it changed since it was last taken (its
+    /// dirty marks are cleared), else null.</summary>
     private static byte[]? TakeChanged<T>(Entity entity) where T : struct, IComponent
     {
         object component = entity.GetComponent<T>();
         if (typeof(T).GetProperty("IsDirty")?.GetValue(component) is not true)
             return null;
         var writer = new NetDataWriter();
-        ((INetSerializable)component).Serialize(writer);
+        if (component is INetSerializable serializable)
+            serializable.Serialize(writer);
         typeof(T).GetMethod("ClearDirty", Type.EmptyTypes)?.Invoke(component, null);
         entity.Set((T)component);
-        return writer.CopyData();
+        if (component is INetSerializable)
+            return writer.CopyData();
+        // A plain one goes as its memory, as the relay sends it.
+        var value = (T)component;
+        return System.Runtime.InteropServices.MemoryMarshal.AsBytes(new ReadOnlySpan<T>(ref value)).ToArray();
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for what happens in the game while the client mod runs: the typed lines of the game stand-in.
 using System.Runtime.InteropServices;
+using System.Numerics;
 using BraviLor.Api.Idents;
 using BraviLor.Native.Container;
 using BraviLor.Relay.Common.Oblivion.ECS.Values;
@@ -27,6 +28,10 @@ internal sealed unsafe class Commands(GameSession session)
         leveled <form> <chance none> <level>:<count>:<form>:<type> ...   the game found a leveled list
         load                 the game loads a save: the reconnect handoff, the level ending and playing again, then
                              GameLoadedEvent
+        walk <x> <y> <z> [rot]   the player's actor goes to a position (and turns)
+        hp <n>               the player's health becomes n
+        equip <form> <count> the player carries count of a form (0: none)
+        summon <base> [seconds]  the player casts a summon of a base form (lasting that long; else until ended)
         raise <event> [fields]   the game raises a game event, its fields in order: an actor by its ref id (0x14 is the
                              player; 0: none), a vector as x,y,z, an enum by name (e.g. raise MeleeHit 0x14 0xFF000800 1 1.5 2)
         """;
@@ -69,6 +74,20 @@ internal sealed unsafe class Commands(GameSession session)
                 case "leveled": Leveled(words); break;
                 case "load": session.Load(); break;
                 case "raise": session.Events.Raise(words[1], words[2..]); break;
+                case "walk":
+                    var player = session.World.Refs[GameWorld.PlayerRefId];
+                    player.Position = new Vector3(Float(words[1]), Float(words[2]), Float(words[3]));
+                    session.World.PlayerRotation = words.Length > 4 ? Float(words[4]) : session.World.PlayerRotation;
+                    GameWorld.Log($"the player is at {player.Position}, turned {session.World.PlayerRotation}");
+                    break;
+                case "hp": session.World.PlayerHp = Float(words[1]); break;
+                case "equip":
+                    session.World.PlayerItems.RemoveAll(i => i.FormId == Number(words[1]));
+                    if (int.Parse(words[2]) > 0) session.World.PlayerItems.Add((Number(words[1]), int.Parse(words[2])));
+                    break;
+                case "summon":
+                    session.World.SummonRequests.Enqueue(new() { MasterRefId = GameWorld.PlayerRefId, BaseId = Number(words[1]), Position = session.World.Refs[GameWorld.PlayerRefId].Position, Level = 1, Expires = (byte)(words.Length > 2 ? 1 : 0), RemainingSeconds = words.Length > 2 ? Float(words[2]) : 0 });
+                    break;
                 default: Console.WriteLine($"unknown command '{words[0]}', type 'help'"); break;
             }
         }
@@ -78,6 +97,8 @@ internal sealed unsafe class Commands(GameSession session)
         }
         return true;
     }
+
+    private static float Float(string value) => float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 
     private static uint Number(string value) =>
         value.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Convert.ToUInt32(value[2..], 16) : uint.Parse(value);

@@ -57,7 +57,10 @@ internal static unsafe class CoreNatives
     [UnmanagedCallersOnly]
     public static void BringRef(nint target, uint refId, Vector3* position, byte hasPosition)
     {
-        if (World.Refs.TryGetValue(refId, out var found) && hasPosition != 0)
+        // A persistent ref the loaded cells lack is loaded into the player's cell.
+        if (!World.Refs.TryGetValue(refId, out var found))
+            found = World.Place(refId, 0, World.Refs[GameWorld.PlayerRefId].Cell);
+        if (hasPosition != 0)
             found.Position = *position;
         GameWorld.Log($"brought ref {refId:X8}{(hasPosition != 0 ? $" to {*position}" : "")}");
     }
@@ -70,10 +73,18 @@ internal static unsafe class CoreNatives
 
     // NativeClientState
     [UnmanagedCallersOnly]
-    public static void OnConnected(nint target, byte player) => GameWorld.Log($"connected to the relay as player {player}");
+    public static void OnConnected(nint target, byte player)
+    {
+        World.LocalPlayer = player;
+        GameWorld.Log($"connected to the relay as player {player}");
+    }
 
     [UnmanagedCallersOnly]
-    public static void OnDisconnected(nint target) => GameWorld.Log("disconnected from the relay");
+    public static void OnDisconnected(nint target)
+    {
+        World.LocalPlayer = 0;
+        GameWorld.Log("disconnected from the relay");
+    }
 
     // CellDiscoveryManager
     [UnmanagedCallersOnly]

@@ -22,6 +22,7 @@ internal sealed unsafe class GameSession(ModExports exports, GameWorld world)
     public bool Start()
     {
         CoreNatives.World = World;
+        SyncNatives.Mod = Exports.LoadContext;
         nint tracker = 0;
         if (!Ok("InitNativeTracker", Exports.Call("InitNativeTracker", ref tracker))
             || !Ok("Init", Exports.Call("Init")))

@@ -32,6 +32,20 @@ internal sealed class GameWorld
     /// <summary>Cells the mod asked to discover: the handle it gave, which comes back when discovery completes.</summary>
     public List<nint> PendingDiscoveries { get; } = new();
 
+    /// <summary>The player this game is on the relay, once connected (0: none).</summary>
+    public byte LocalPlayer { get; set; }
+
+    public float PlayerRotation { get; set; }
+
+    /// <summary>The player's health, once a typed line set it.</summary>
+    public float? PlayerHp { get; set; }
+
+    /// <summary>What the player carries: form id and count.</summary>
+    public List<(uint FormId, int Count)> PlayerItems { get; } = new();
+
+    /// <summary>Summons the player cast, waiting for the mod to take them.</summary>
+    public Queue<OblivionMpCSharpMod.ECS.Systems.SummonRequestSystem.NativeSummonRequest> SummonRequests { get; } = new();
+
     /// <summary>The cell the player stands in (an exterior one by its grid, or an interior).</summary>
     public (ParentCellKind Kind, int X, int Y) PlayerCell { get; private set; } = (ParentCellKind.Unknown, 0, 0);
 

@@ -1,6 +1,7 @@
 // Stand-in for the game's tables of the client mod's ECS systems. A sync system hands the game each entity of its query
-// with its components each update; the game stand-in keeps, per system, the entities it was last handed (`systems`
-// prints them); the parent cell sync is handed the player's cell. Form syncs list no forms the player made; NPCs simulate here; summons are never requested by this game.
+// with its components each update; the game stand-in keeps, per system, the entities it was last handed and does the
+// game's part (SyncNatives); the parent cell sync is handed the player's cell. Form syncs list no forms the player made;
+// NPCs simulate here; the player's summons are queued by a typed line.
 using System.Runtime.InteropServices;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Idents;
@@ -30,16 +31,32 @@ internal static unsafe class SystemNatives
     }
 
     [UnmanagedCallersOnly]
-    public static void Update2(nint target, int entity, void* c1, void* c2) => Saw(target, entity);
+    public static void Update2(nint target, int entity, void* c1, void* c2)
+    {
+        Saw(target, entity);
+        SyncNatives.Sync(target, entity, [(nint)c1, (nint)c2]);
+    }
 
     [UnmanagedCallersOnly]
-    public static void Update3(nint target, int entity, void* c1, void* c2, void* c3) => Saw(target, entity);
+    public static void Update3(nint target, int entity, void* c1, void* c2, void* c3)
+    {
+        Saw(target, entity);
+        SyncNatives.Sync(target, entity, [(nint)c1, (nint)c2, (nint)c3]);
+    }
 
     [UnmanagedCallersOnly]
-    public static void Update4(nint target, int entity, void* c1, void* c2, void* c3, void* c4) => Saw(target, entity);
+    public static void Update4(nint target, int entity, void* c1, void* c2, void* c3, void* c4)
+    {
+        Saw(target, entity);
+        SyncNatives.Sync(target, entity, [(nint)c1, (nint)c2, (nint)c3, (nint)c4]);
+    }
 
     [UnmanagedCallersOnly]
-    public static void Update5(nint target, int entity, void* c1, void* c2, void* c3, void* c4, void* c5) => Saw(target, entity);
+    public static void Update5(nint target, int entity, void* c1, void* c2, void* c3, void* c4, void* c5)
+    {
+        Saw(target, entity);
+        SyncNatives.Sync(target, entity, [(nint)c1, (nint)c2, (nint)c3, (nint)c4, (nint)c5]);
+    }
 
     /// <summary>The parent cell sync: the game writes the cell the player's own actor stands in.</summary>
     [UnmanagedCallersOnly]
@@ -83,11 +100,19 @@ internal static unsafe class SystemNatives
 
     // NPC simulation
     [UnmanagedCallersOnly]
-    public static byte IsSimulated(nint target, nint pawn) => CoreNatives.World.RefOfPawn(pawn) is { Disabled: false } ? (byte)1 : (byte)0;
+    public static byte IsSimulated(nint target, nint pawn) =>
+        CoreNatives.World.RefOfPawn(pawn) is { Disabled: false } && Simulated.GetValueOrDefault(pawn, true) ? (byte)1 : (byte)0;
 
     [UnmanagedCallersOnly]
-    public static void SetSimulated(nint target, nint pawn, byte simulated) =>
+    public static void SetSimulated(nint target, nint pawn, byte simulated)
+    {
+        if (Simulated.TryGetValue(pawn, out var was) && was == (simulated != 0))
+            return;
+        Simulated[pawn] = simulated != 0;
         GameWorld.Log($"actor {pawn:X} {(simulated != 0 ? "simulates here" : "is simulated elsewhere")}");
+    }
+
+    private static readonly Dictionary<nint, bool> Simulated = new();
 
     [UnmanagedCallersOnly]
     public static byte TakeDoorResult(nint target, uint* localRef, DoorFollowResult* result, FullCellId* destination) => 0;
@@ -108,7 +133,14 @@ internal static unsafe class SystemNatives
 
     // Summons
     [UnmanagedCallersOnly]
-    public static byte TakeRequest(nint target, uint requestId, uint size, uint* record) => 0;
+    public static byte TakeRequest(nint target, uint requestId, uint size, uint* record)
+    {
+        if (size != sizeof(OblivionMpCSharpMod.ECS.Systems.SummonRequestSystem.NativeSummonRequest) || !CoreNatives.World.SummonRequests.TryDequeue(out var request))
+            return 0;
+        *(OblivionMpCSharpMod.ECS.Systems.SummonRequestSystem.NativeSummonRequest*)record = request;
+        GameWorld.Log($"the mod took summon request {requestId} (base {request.BaseId:X8})");
+        return 1;
+    }
 
     [UnmanagedCallersOnly]
     public static byte TakeEnded(nint target, uint requestId) => 0;

@@ -201,7 +201,8 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
     }
 
     /// <summary>What the owner of an entity wrote into its ownership-based components is written into the server's: each
-    /// reads itself from its bytes over the server's copy. From a player that does not own the entity, nothing is.</summary>
+    /// reads itself from its bytes over the server's copy, or a plain one is its bytes. From a player that does not own
+    /// the entity, nothing is.</summary>
     private void TakeComponents(byte player, NetDataReader reader)
     {
         var entity = reader.GetInt();
@@ -215,11 +216,18 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
             reader.GetBytes(bytes, bytes.Length);
             var id = _server.ComponentNames.FirstOrDefault(c => c.Value == name).Key;
             var memory = id == 0 ? null : _server.Component(entity, id);
-            if (memory == null || TypeOf(id, name) is not { } type || !typeof(INetSerializable).IsAssignableFrom(type))
+            if (memory == null || TypeOf(id, name) is not { } type)
                 continue;
-            var component = (INetSerializable)Commands.Read(type, memory);
-            component.Deserialize(new NetDataReader(bytes));
-            _commands.Replace(entity, type, memory, component);
+            if (Commands.Read(type, memory) is INetSerializable component)
+            {
+                component.Deserialize(new NetDataReader(bytes));
+                _commands.Replace(entity, type, memory, component);
+            }
+            else if (IsPlain(type) && bytes.Length == SizeOf(type))
+            {
+                fixed (byte* value = bytes)
+                    _commands.Replace(entity, type, memory, Commands.Read(type, value));
+            }
         }
     }
 
