@@ -27,6 +27,14 @@ internal sealed unsafe class Commands(GameSession session)
         appear <ref> <base>  an NPC actor appears in the player's cell
         leveled <form> <chance none> <level>:<count>:<form>:<type> ...   the game found a leveled list
         load                 the game loads a save: the reconnect handoff, the level ending and playing again
+        press <key> [<modifiers>] [<source>]   the player presses a key (e.g. 'press R', 'press F Shift'); menu open|closed:
+                             a menu holds the input, or none does
+        died                 the player's character dies
+        culture [<name>]     the game's language (e.g. de-DE; none: no language set)
+        snippet list         the mod's managed snippets, with their parameter types
+        snippet call <name> <type>:<value> ...   calls a sync snippet (types: int, long, float, double, bool, wstring, ptr)
+        snippet begin <name> <type>:<value> ...  begins a snippet; snippet step [n], snippet poll, snippet cancel: runs,
+                             asks after and cancels it
         """;
 
     private ref DiscoveryBinding Discovery => ref session.Managed.CellDiscovery;
@@ -66,6 +74,11 @@ internal sealed unsafe class Commands(GameSession session)
                 case "appear": Appear(Number(words[1]), Number(words[2])); break;
                 case "leveled": Leveled(words); break;
                 case "load": session.Load(); break;
+                case "press": UiLines.Press(session, words); break;
+                case "menu": UiLines.Menu(words[1] == "open"); break;
+                case "died": UiLines.Died(session); break;
+                case "culture": UiLines.Culture(session, words.Length > 1 ? words[1] : ""); break;
+                case "snippet": Snippets.Run(session.Exports, words[1..]); break;
                 default: Console.WriteLine($"unknown command '{words[0]}', type 'help'"); break;
             }
         }

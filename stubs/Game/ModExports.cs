@@ -31,25 +31,29 @@ internal sealed unsafe class ModExports
     public int Call(string export, nint args = 0, int sizeBytes = 0) =>
         ((delegate* unmanaged[Stdcall]<nint, int, int>)Pointer(export))(args, sizeBytes);
 
-    private nint Pointer(string export)
-    {
-        if (_exports.TryGetValue(export, out var pointer))
-            return pointer;
+    private nint Pointer(string export) =>
+        _exports.TryGetValue(export, out var pointer) ? pointer : _exports[export] = Pointer(EntryType, export, null);
 
+    /// <summary>A function pointer to a static method of the mod through a delegate type of the mod (AlcHost's delegate
+    /// mode), or through its entry point signature when no delegate type is given.</summary>
+    public nint Pointer(string typeName, string methodName, string? delegateTypeName)
+    {
         delegate* unmanaged<nint, nint, nint, nint, nint, nint, int> get = &AlcHost.GetFunctionPointer;
-        nint path = Marshal.StringToHGlobalUni(_modPath), type = Marshal.StringToHGlobalUni(EntryType), method = Marshal.StringToHGlobalUni(export);
+        nint path = Marshal.StringToHGlobalUni(_modPath), type = Marshal.StringToHGlobalUni(typeName), method = Marshal.StringToHGlobalUni(methodName);
+        nint delegateType = delegateTypeName == null ? 0 : Marshal.StringToHGlobalUni(delegateTypeName);
         nint result = Marshal.AllocHGlobal(IntPtr.Size);
         try
         {
-            if (get(_context, path, type, method, 0, result) != 0)
-                throw new InvalidOperationException($"AlcBootstrap has no function pointer for {export} (see AlcBootstrap.log).");
-            return _exports[export] = Marshal.ReadIntPtr(result);
+            if (get(_context, path, type, method, delegateType, result) != 0)
+                throw new InvalidOperationException($"AlcBootstrap has no function pointer for {methodName} (see AlcBootstrap.log).");
+            return Marshal.ReadIntPtr(result);
         }
         finally
         {
             Marshal.FreeHGlobal(path);
             Marshal.FreeHGlobal(type);
             Marshal.FreeHGlobal(method);
+            Marshal.FreeHGlobal(delegateType);
             Marshal.FreeHGlobal(result);
         }
     }

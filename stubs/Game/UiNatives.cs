@@ -68,8 +68,5 @@ internal static unsafe class UiNatives
     /// <summary>The player pressed a key: the mod's callback for it runs; false when the mod did not take it.</summary>
     public static bool Press(Key key, ModifierKeys modifiers, KeySource source) =>
         KeyCallbacks.TryGetValue((key, modifiers, source), out var callback)
-        && Marshal.GetDelegateForFunctionPointer<Pressed>(callback)() != 0;
-
-    [UnmanagedFunctionPointer(CallingConvention.Winapi)]
-    private delegate byte Pressed();
+        && ((delegate* unmanaged<byte>)callback)() != 0;
 }

@@ -166,6 +166,26 @@ public sealed class ConnectionTests : IDisposable
         Assert.Contains("Entity 17 left this client's scope", ClientLog);
     }
 
+    [Fact]
+    public void A_death_in_the_area_prompts_for_the_rebirth_key_which_a_menu_holding_the_input_refuses()
+    {
+        JoinSeededCell();
+        Until(() => ClientLog.Contains("the relay put the player in area 1"), "the player is in area 1");
+
+        Game("died");
+        Assert.Contains("info message: You died. Press R to be reborn.", ClientLog);
+        Game("menu open");
+        Game("press R");
+        Game("menu closed");
+        Assert.Contains("key None+R (Keyboard) pressed: the game handles it", ClientLog);
+        Assert.DoesNotContain("CharacterRebirthEvent", ClientLog);
+
+        Game("press R");
+
+        Assert.Contains("info message hidden\n[game] key None+R (Keyboard) pressed: the mod took it", ClientLog);
+        Assert.Contains("the mod asks the game for CharacterRebirthEvent: Actor=65536", ClientLog);
+    }
+
     public void Dispose()
     {
         _session?.Stop();

@@ -687,6 +687,35 @@ public static class EntryPoint
         return 0;
     }
 
+    // Describes the snippet at an index of the catalog: its name and parameter types.
+    public static unsafe int SnippetEntry(IntPtr args, int sizeBytes)
+    {
+        if (sizeBytes != Marshal.SizeOf<SnippetEntryArgs>())
+        {
+            Logging.Logging.LogError("SnippetEntry invalid size: C++ {Actual} != {Expected} C#", sizeBytes, Marshal.SizeOf<SnippetEntryArgs>());
+            return 1;
+        }
+
+        ref var entry = ref new Memory(args, sizeBytes).ReadRef<SnippetEntryArgs>();
+        entry.Found = entry.Index >= 0 && entry.Index < Snippets.Catalog.Count ? 1 : 0;
+        if (entry.Found == 0)
+        {
+            return 0;
+        }
+
+        ManagedSnippet snippet = Snippets.Catalog[entry.Index];
+        fixed (byte* name = entry.Name)
+        {
+            entry.NameLen = WriteUtf8(name, 128, snippet.Name);
+        }
+        entry.ParamCount = Math.Min(snippet.ParamTypes.Count, 16);
+        for (int i = 0; i < entry.ParamCount; i++)
+        {
+            entry.ParamTypes[i] = (byte)snippet.ParamTypes[i];
+        }
+        return 0;
+    }
+
     private static unsafe int WriteUtf8(byte* dest, int cap, string s)
     {
         byte[] bytes = Encoding.UTF8.GetBytes(s);
@@ -724,6 +753,82 @@ public static class EntryPoint
 
     private static ManagedSnippetExecution? _currentExecution;
     private static CancellationTokenSource? _currentCts;
+
+    // Starts a snippet as the current execution, which SnippetStep runs on and SnippetPoll reports (a failure to start
+    // too); SnippetCancel cancels it.
+    public static unsafe int SnippetBegin(IntPtr args, int sizeBytes)
+    {
+        if (sizeBytes != Marshal.SizeOf<SnippetBeginArgs>())
+        {
+            Logging.Logging.LogError("SnippetBegin invalid size: C++ {Actual} != {Expected} C#", sizeBytes, Marshal.SizeOf<SnippetBeginArgs>());
+            return 1;
+        }
+
+        ref var begin = ref new Memory(args, sizeBytes).ReadRef<SnippetBeginArgs>();
+        _currentCts = new CancellationTokenSource();
+        fixed (byte* name = begin.Name)
+        {
+            _currentExecution = StartSnippet(ReadUtf8(name, begin.NameLen), begin.ArgCount, begin.ArgsPtr, _currentCts.Token);
+        }
+        return 0;
+    }
+
+    // Runs a sync snippet to its end and writes its result.
+    public static unsafe int SnippetCall(IntPtr args, int sizeBytes)
+    {
+        if (sizeBytes != Marshal.SizeOf<SnippetCallArgs>())
+        {
+            Logging.Logging.LogError("SnippetCall invalid size: C++ {Actual} != {Expected} C#", sizeBytes, Marshal.SizeOf<SnippetCallArgs>());
+            return 1;
+        }
+
+        ref var call = ref new Memory(args, sizeBytes).ReadRef<SnippetCallArgs>();
+        string name;
+        fixed (byte* bytes = call.Name)
+        {
+            name = ReadUtf8(bytes, call.NameLen);
+        }
+        SnippetCallResult result = Snippets.TryGet(name, out ManagedSnippet? snippet) && snippet.Kind is ReturnKind.AsyncVoid or ReturnKind.AsyncValue
+            ? SnippetCallResult.Failure($"snippet '{name}' is async: begin it, then step and poll it")
+            : StartSnippet(name, call.ArgCount, call.ArgsPtr, CancellationToken.None).Result;
+
+        call.Ok = result.Ok ? 1 : 0;
+        call.HasReturn = result.Return is null ? 0 : 1;
+        fixed (byte* error = call.Error)
+        fixed (byte* text = call.ReturnStr)
+        {
+            call.ErrorLen = result.Ok ? 0 : WriteUtf8(error, 512, result.Error ?? "snippet failed");
+            if (result.Return?.Type == SnippetType.WString)
+            {
+                call.Return.Type = (byte)SnippetType.WString;
+                call.ReturnStrLen = WriteUtf8(text, 512, (string)result.Return.Value!);
+            }
+            else if (result.Return is not null)
+            {
+                SnippetInterop.WriteNumericReturn(ref call.Return, result.Return);
+            }
+        }
+        return 0;
+    }
+
+    private static unsafe string ReadUtf8(byte* source, int length) => Encoding.UTF8.GetString(source, Math.Clamp(length, 0, 128));
+
+    private static unsafe ManagedSnippetExecution StartSnippet(string name, int argCount, nint argsPtr, CancellationToken cancellation)
+    {
+        var values = new SnippetArgValue[argsPtr == 0 ? 0 : Math.Max(argCount, 0)];
+        try
+        {
+            for (int i = 0; i < values.Length; i++)
+            {
+                values[i] = SnippetInterop.ToManaged(((SnippetValueNative*)argsPtr)[i]);
+            }
+        }
+        catch (ArgumentOutOfRangeException e)
+        {
+            return ManagedSnippetExecution.Completed(SnippetCallResult.Failure(e.Message));
+        }
+        return Snippets.Start(name, values, cancellation);
+    }
 
     private unsafe struct SnippetPollArgs
     {
