@@ -31,6 +31,8 @@ internal sealed unsafe class Commands(GameSession session)
                              a menu holds the input, or none does
         died                 the player's character dies
         culture [<name>]     the game's language (e.g. de-DE; none: no language set)
+        page <name> [<text>] the page of the browser drawn last sends the mod a message; after a frame (its handler runs
+                             on the game thread) the page takes the answers
         snippet list         the mod's managed snippets, with their parameter types
         snippet call <name> <type>:<value> ...   calls a sync snippet (types: int, long, float, double, bool, wstring, ptr)
         snippet begin <name> <type>:<value> ...  begins a snippet; snippet step [n], snippet poll, snippet cancel: runs,
@@ -78,6 +80,7 @@ internal sealed unsafe class Commands(GameSession session)
                 case "menu": UiLines.Menu(words[1] == "open"); break;
                 case "died": UiLines.Died(session); break;
                 case "culture": UiLines.Culture(session, words.Length > 1 ? words[1] : ""); break;
+                case "page": CefNatives.Page(session, words[1], string.Join(' ', words[2..])); break;
                 case "snippet": Snippets.Run(session.Exports, words[1..]); break;
                 default: Console.WriteLine($"unknown command '{words[0]}', type 'help'"); break;
             }

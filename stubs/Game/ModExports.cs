@@ -1,5 +1,6 @@
 // Stand-in for the game's side of the client mod's start: AlcBootstrap makes a load context and hands out a function
-// pointer per EntryPoint export (each `int X(nint args, int sizeBytes)`); the game calls them with its structs.
+// pointer per EntryPoint export (each `int X(nint args, int sizeBytes)`); the game calls them with its structs. Other
+// functions of the mod's load context are had the same way (a delegate type of the mod, or an [UnmanagedCallersOnly]).
 using System.Runtime.InteropServices;
 using AlcBootstrap;
 
@@ -34,13 +35,17 @@ internal sealed unsafe class ModExports
     private nint Pointer(string export) =>
         _exports.TryGetValue(export, out var pointer) ? pointer : _exports[export] = Pointer(EntryType, export, null);
 
-    /// <summary>A function pointer to a static method of the mod through a delegate type of the mod (AlcHost's delegate
-    /// mode), or through its entry point signature when no delegate type is given.</summary>
+    /// <summary>For <see cref="Pointer(string, string, string?)"/>: the method's own [UnmanagedCallersOnly] entry point.</summary>
+    public const string UnmanagedCallersOnly = "[UnmanagedCallersOnly]";
+
+    /// <summary>A function pointer to a static method of a type in the mod's load context: through a delegate type of
+    /// the mod (AlcHost's delegate mode), the method's own entry point (<see cref="UnmanagedCallersOnly"/>), or its entry
+    /// point signature when no delegate type is given.</summary>
     public nint Pointer(string typeName, string methodName, string? delegateTypeName)
     {
         delegate* unmanaged<nint, nint, nint, nint, nint, nint, int> get = &AlcHost.GetFunctionPointer;
         nint path = Marshal.StringToHGlobalUni(_modPath), type = Marshal.StringToHGlobalUni(typeName), method = Marshal.StringToHGlobalUni(methodName);
-        nint delegateType = delegateTypeName == null ? 0 : Marshal.StringToHGlobalUni(delegateTypeName);
+        nint delegateType = delegateTypeName switch { null => 0, UnmanagedCallersOnly => -1, _ => Marshal.StringToHGlobalUni(delegateTypeName) };
         nint result = Marshal.AllocHGlobal(IntPtr.Size);
         try
         {
@@ -53,7 +58,8 @@ internal sealed unsafe class ModExports
             Marshal.FreeHGlobal(path);
             Marshal.FreeHGlobal(type);
             Marshal.FreeHGlobal(method);
-            Marshal.FreeHGlobal(delegateType);
+            if (delegateType > 0)
+                Marshal.FreeHGlobal(delegateType);
             Marshal.FreeHGlobal(result);
         }
     }

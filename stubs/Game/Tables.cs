@@ -44,6 +44,7 @@ internal static unsafe class Tables
         binding.HudControl = new() { Target = 26, SetHudVisible = &UiNatives.SetHudVisible };
         binding.CharacterCreatorControl = new() { Target = 27, OpenCharacterCreator = &UiNatives.OpenCharacterCreator };
         binding.MarkerControl = new() { Target = 28, SetMarker = &UiNatives.SetMarker, RemoveMarker = &UiNatives.RemoveMarker };
+        binding.Cef = CefNatives.Table();
         binding.OblivionInputHandler = new()
         {
             Target = (void*)29,

@@ -4,8 +4,9 @@ using Game;
 
 namespace OblivionMpCSharpMod.Tests;
 
-// The client mod's jobs besides sync, on the game stand-in's typed lines: managed snippets, the game's language. The mod
-// is laid out as the game finds it (with the example snippet assembly), its config pointing at a port nothing listens on.
+// The client mod's jobs besides sync, on the game stand-in's typed lines: managed snippets, the game's language, the
+// browser host and page messages. The mod is laid out as the game finds it (with the example snippet assembly and the
+// example UI mod, whose page the host shows), its config pointing at a port nothing listens on.
 [Collection("console")]
 public sealed class ClientJobsTests : IDisposable
 {
@@ -15,6 +16,7 @@ public sealed class ClientJobsTests : IDisposable
     private readonly string _folder = Directory.CreateTempSubdirectory("client-mod").FullName;
     private readonly GameSession _session;
     private readonly Commands _game;
+    private readonly string _startLog;
 
     public ClientJobsTests()
     {
@@ -34,6 +36,7 @@ public sealed class ClientJobsTests : IDisposable
         Console.SetOut(_writer);
         _session = new GameSession(new ModExports(Path.Combine(_folder, "OblivionMpCSharpMod.dll")), new GameWorld());
         Assert.True(_session.Start(), _out.ToString());
+        _startLog = _out.ToString();
         _game = new Commands(_session);
     }
 
@@ -95,6 +98,33 @@ public sealed class ClientJobsTests : IDisposable
     [Fact]
     public void An_invalid_culture_name_is_refused() =>
         Assert.Contains("Failed to set culture", Game("culture not/a-culture"));
+
+    [Fact]
+    public void The_browser_host_loads_CEF_from_the_games_module_and_reports_its_state()
+    {
+        Assert.Contains("[Cef] bravilor://schemecheck/ serves the CEF module's test pages.", _startLog);
+        Assert.Contains("[game] browser 2 (CEF browser 1) is drawn", _startLog);
+        Assert.Contains("[CefManaged] adopted=False scheme=True viewports=1 browsers=1", Game("cef"));
+    }
+
+    [Fact]
+    public void A_page_message_reaches_its_handler_on_the_game_thread_and_the_answer_goes_back_to_the_page()
+    {
+        string log = Game("page example.echo hello");
+
+        Assert.Contains("EchoHandler: browser#2 says 'hello'", log);
+        Assert.Contains("[game] the page of browser 2 got 'example.echoed' (request 1, Text): hello", log);
+    }
+
+    [Fact]
+    public void A_malformed_page_message_is_refused_and_one_without_a_handler_is_dropped()
+    {
+        string log = Game($"page {new string('x', 65)} hi", "page example.nope hi");
+
+        Assert.Contains("[game] the browser process refused the message", log);
+        Assert.Contains("browser#2 sent 'example.nope', which has no handler.", log);
+        Assert.DoesNotContain("got '", log);
+    }
 
     public void Dispose()
     {
