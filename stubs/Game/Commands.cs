@@ -34,6 +34,15 @@ internal sealed unsafe class Commands(GameSession session)
         summon <base> [seconds]  the player casts a summon of a base form (lasting that long; else until ended)
         raise <event> [fields]   the game raises a game event, its fields in order: an actor by its ref id (0x14 is the
                              player; 0: none), a vector as x,y,z, an enum by name (e.g. raise MeleeHit 0x14 0xFF000800 1 1.5 2)
+        press <key> [<modifiers>] [<source>]   the player presses a key (e.g. 'press R', 'press F Shift'); menu open|closed:
+                             a menu holds the input, or none does
+        culture [<name>]     the game's language (e.g. de-DE; none: no language set)
+        page <name> [<text>] the page of the browser drawn last sends the mod a message; after a frame (its handler runs
+                             on the game thread) the page takes the answers
+        snippet list         the mod's managed snippets, with their parameter types
+        snippet call <name> <type>:<value> ...   calls a sync snippet (types: int, long, float, double, bool, wstring, ptr)
+        snippet begin <name> <type>:<value> ...  begins a snippet; snippet step [n], snippet poll, snippet cancel: runs,
+                             asks after and cancels it
         """;
 
     private ref DiscoveryBinding Discovery => ref session.Managed.CellDiscovery;
@@ -88,6 +97,11 @@ internal sealed unsafe class Commands(GameSession session)
                 case "summon":
                     session.World.SummonRequests.Enqueue(new() { MasterRefId = GameWorld.PlayerRefId, BaseId = Number(words[1]), Position = session.World.Refs[GameWorld.PlayerRefId].Position, Level = 1, Expires = (byte)(words.Length > 2 ? 1 : 0), RemainingSeconds = words.Length > 2 ? Float(words[2]) : 0 });
                     break;
+                case "press": UiLines.Press(session, words); break;
+                case "menu": UiLines.Menu(words[1] == "open"); break;
+                case "culture": UiLines.Culture(session, words.Length > 1 ? words[1] : ""); break;
+                case "page": CefNatives.Page(session, words[1], string.Join(' ', words[2..])); break;
+                case "snippet": Snippets.Run(session.Exports, words[1..]); break;
                 default: Console.WriteLine($"unknown command '{words[0]}', type 'help'"); break;
             }
         }

@@ -1,5 +1,6 @@
 // Stand-in for the game's side of the client mod's start: AlcBootstrap makes a load context and hands out a function
-// pointer per EntryPoint export (each `int X(nint args, int sizeBytes)`); the game calls them with its structs.
+// pointer per EntryPoint export (each `int X(nint args, int sizeBytes)`); the game calls them with its structs. Other
+// functions of the mod's load context are had the same way (a delegate type of the mod, or an [UnmanagedCallersOnly]).
 using System.Runtime.InteropServices;
 using AlcBootstrap;
 
@@ -34,25 +35,34 @@ internal sealed unsafe class ModExports
     public int Call(string export, nint args = 0, int sizeBytes = 0) =>
         ((delegate* unmanaged[Stdcall]<nint, int, int>)Pointer(export))(args, sizeBytes);
 
-    private nint Pointer(string export)
-    {
-        if (_exports.TryGetValue(export, out var pointer))
-            return pointer;
+    private nint Pointer(string export) =>
+        _exports.TryGetValue(export, out var pointer) ? pointer : _exports[export] = Pointer(EntryType, export, null);
 
+    /// <summary>For <see cref="Pointer(string, string, string?)"/>: the method's own [UnmanagedCallersOnly] entry point.</summary>
+    public const string UnmanagedCallersOnly = "[UnmanagedCallersOnly]";
+
+    /// <summary>A function pointer to a static method of a type in the mod's load context: through a delegate type of
+    /// the mod (AlcHost's delegate mode), the method's own entry point (<see cref="UnmanagedCallersOnly"/>), or its entry
+    /// point signature when no delegate type is given.</summary>
+    public nint Pointer(string typeName, string methodName, string? delegateTypeName)
+    {
         delegate* unmanaged<nint, nint, nint, nint, nint, nint, int> get = &AlcHost.GetFunctionPointer;
-        nint path = Marshal.StringToHGlobalUni(_modPath), type = Marshal.StringToHGlobalUni(EntryType), method = Marshal.StringToHGlobalUni(export);
+        nint path = Marshal.StringToHGlobalUni(_modPath), type = Marshal.StringToHGlobalUni(typeName), method = Marshal.StringToHGlobalUni(methodName);
+        nint delegateType = delegateTypeName switch { null => 0, UnmanagedCallersOnly => -1, _ => Marshal.StringToHGlobalUni(delegateTypeName) };
         nint result = Marshal.AllocHGlobal(IntPtr.Size);
         try
         {
-            if (get(_context, path, type, method, 0, result) != 0)
-                throw new InvalidOperationException($"AlcBootstrap has no function pointer for {export} (see AlcBootstrap.log).");
-            return _exports[export] = Marshal.ReadIntPtr(result);
+            if (get(_context, path, type, method, delegateType, result) != 0)
+                throw new InvalidOperationException($"AlcBootstrap has no function pointer for {methodName} (see AlcBootstrap.log).");
+            return Marshal.ReadIntPtr(result);
         }
         finally
         {
             Marshal.FreeHGlobal(path);
             Marshal.FreeHGlobal(type);
             Marshal.FreeHGlobal(method);
+            if (delegateType > 0)
+                Marshal.FreeHGlobal(delegateType);
             Marshal.FreeHGlobal(result);
         }
     }

@@ -84,4 +84,23 @@ public sealed class ConnectionTests : RelayRun
         Until(() => ClientLog.Contains("info message: Disconnected from the server"), "the lost connection is reported");
         Until(() => ClientLog.Contains("Entity 17 left this client's scope"), "the character goes");
     }
+
+    [Fact]
+    public void A_death_in_the_area_prompts_for_the_rebirth_key_which_a_menu_holding_the_input_refuses()
+    {
+        JoinSeededCell();
+
+        Game("raise CharacterDied 0x14");
+        Until(() => ClientLog.Contains("info message: You died. Press R to be reborn."), "the rebirth prompt shows");
+        Game("menu open");
+        Game("press R");
+        Game("menu closed");
+        Until(() => ClientLog.Contains("key None+R (Keyboard) pressed: the game handles it"), "the menu holds the key");
+        Assert.DoesNotContain("CharacterRebirthEvent", ClientLog);
+
+        Game("press R");
+
+        Until(() => ClientLog.Contains("plays CharacterRebirthEvent(Actor=ref 00000014)"), "the game plays the rebirth");
+        Assert.Contains("info message hidden", ClientLog);
+    }
 }
