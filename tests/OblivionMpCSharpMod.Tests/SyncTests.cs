@@ -24,7 +24,8 @@ public sealed class SyncTests : RelayRun
         Assert.Matches("ref FF000800 <- LocalInterpolationComponent<TransformComponent>\\(Current=\\{Position=<(?!100,)[0-9.]+, ", OtherLog);
         Until(() => OtherLog.Contains("ref FF000800 <- LocalEquipmentComponent(ItemsCount=1 [{FormId=135174, Count=1,"), "its equipment, in player 2's form ids");
         Until(() => OtherLog.Contains("ref FF000800 <- VitalsComponent(IsDead=False, Hp=80,"), "its health");
-        Assert.DoesNotContain("ref FF000800 <- VitalsComponent", ClientLog.Replace("ref FF000800 <- VitalsComponent(IsDead=False, Hp=0,", ""));
+        // The owner's game reports its character and never applies it.
+        Assert.DoesNotContain("ref 00000014 <-", ClientLog);
     }
 
     [Fact]
