@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.Loader;
 using BraviLor.Api.DI;
 using BraviLor.Api.ECS.Worlds;
 using BraviLor.Api.Multiplayer.ECS.Managers;
@@ -51,9 +52,17 @@ public static class ClientSdk
         }
     }
 
-    /// <summary>Maps each declared archetype to the id the relay names it by, with its own components.</summary>
+    /// <summary>Maps each declared archetype to the id the relay names it by, with its own components. The archetypes are
+    /// declared by the generated registrations of the assemblies the client mod runs with, applied first.</summary>
     public static void ApplyShapeMappings(this DependencyContainerBase services)
     {
+        var logger = services.Resolve<ILogger>();
+        var context = AssemblyLoadContext.GetLoadContext(services.GetType().Assembly) ?? AssemblyLoadContext.Default;
+        foreach (var reference in services.GetType().Assembly.GetReferencedAssemblies())
+            context.LoadFromAssemblyName(reference);
+        GeneratedShapes.ApplyAll(context.Assemblies.ToList(),
+            assembly => logger.LogInformation("Registered shapes from {Assembly}", assembly.GetName().Name),
+            (assembly, ex) => logger.LogError(ex, "Failed to register shapes from {Assembly}", assembly.GetName().Name));
         var shapes = services.Resolve<ClientShapes>();
         foreach (var archetype in ArchetypeRegistry.Archetypes())
             shapes.Map(archetype, ((IArchetypeQueryable)Activator.CreateInstance(archetype)!).Components.Types);

@@ -1,6 +1,7 @@
 // Stand-in for BraviLor.Relay.Client.ClientEcsUpdateLoop: the client's ECS loop, ticked by the game each frame. A tick
 // polls the relay connection, runs the receive system, updates the world's systems, sends what changed in the
-// ownership-based components of the entities this client owns (the owner's word), then what was scheduled.
+// ownership-based components of the entities this client owns (the owner's word) and, once, each entity it made, then
+// what was scheduled.
 using System.Reflection;
 using BraviLor.Api.ECS.Worlds;
 using BraviLor.Api.Mapping.Tags;
@@ -15,8 +16,11 @@ using LiteNetLib.Utils;
 
 namespace BraviLor.Relay.Client;
 
-public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient relay, ReceiveSystem receive, ClientState state)
+public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient relay, ReceiveSystem receive, ClientState state,
+    ClientNetworkedEntityState entities)
 {
+    private readonly HashSet<int> _announced = new();
+
     private static readonly MethodInfo TakeMethod = typeof(ClientEcsUpdateLoop).GetMethod(nameof(TakeChanged), BindingFlags.NonPublic | BindingFlags.Static)!;
 
     private float _time;
@@ -63,18 +67,23 @@ public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient rel
         var store = world.Entities;
         foreach (var entity in world.Query<MetadataComponent>().Entities)
         {
-            if (entity.GetComponent<MetadataComponent>().Owner != local)
+            var metadata = entity.GetComponent<MetadataComponent>();
+            if (metadata.Owner != local || !_announced.Add(entity.Id) && entities.IsUnannounced(entity))
                 continue;
+            // One this client made goes to the relay whole, once; afterwards, as any it owns, what changed.
+            var create = entities.IsUnannounced(entity);
             var changed = new List<(string Type, byte[] Bytes)>();
-            foreach (var type in store.ComponentTypesOf(entity.Id).Where(t => typeof(IOwnershipBased).IsAssignableFrom(t)))
+            foreach (var type in store.ComponentTypesOf(entity.Id).Where(t => create ? typeof(INetworkedComponent).IsAssignableFrom(t) : typeof(IOwnershipBased).IsAssignableFrom(t)))
             {
-                if (TakeMethod.MakeGenericMethod(type).Invoke(null, [entity]) is byte[] bytes)
+                if (TakeMethod.MakeGenericMethod(type).Invoke(null, [entity, create]) is byte[] bytes)
                     changed.Add((type.FullName!, bytes));
             }
-            if (changed.Count == 0)
+            if (changed.Count == 0 && !create)
                 continue;
-            var packet = RelayProtocol.Packet(RelayPacketKind.Components);
-            packet.Put(entity.Id);
+            var packet = RelayProtocol.Packet(create ? RelayPacketKind.Create : RelayPacketKind.Components);
+            packet.Put(create ? entity.Id : (int)metadata.NetId.Value);
+            if (create)
+                packet.Put(metadata.Archetype.Value);
             packet.Put(changed.Count);
             foreach (var (type, bytes) in changed)
             {
@@ -86,12 +95,12 @@ public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient rel
         }
     }
 
-    /// <summary>A component's bytes (what it writes of itself, or its memory) when it changed since it was last taken (its
-    /// dirty marks are cleared), else null.</summary>
-    private static byte[]? TakeChanged<T>(Entity entity) where T : struct, IComponent
+    /// <summary>A component's bytes (what it writes of itself, or its memory) when it changed since it was last taken, or
+    /// in any case when all are asked for (its dirty marks are cleared); else null.</summary>
+    private static byte[]? TakeChanged<T>(Entity entity, bool all) where T : struct, IComponent
     {
         object component = entity.GetComponent<T>();
-        if (typeof(T).GetProperty("IsDirty")?.GetValue(component) is not true)
+        if (!all && typeof(T).GetProperty("IsDirty")?.GetValue(component) is not true)
             return null;
         var writer = new NetDataWriter();
         if (component is INetSerializable serializable)

@@ -1,9 +1,10 @@
 // Stand-in for BraviLor.Api.Multiplayer.ECS.Systems.ReceiveSystem: the first thing of each ECS tick. It applies the
 // entity packets the relay connection received (an entity entering the client's scope is made with the relay's id and
-// its components, a change is written in, an entity leaving scope is deleted), runs the component jobs of each component
-// that arrived, then runs what was scheduled for the ECS thread. A component of an entity this client owns, written by
-// its owner (ownership-based), is the client's word once the entity exists: the relay's copy of it is not applied.
-// When the connection ends, the replicated entities go.
+// its components, a change is written in, an entity leaving scope is deleted; the relay taking an entity this client
+// made gives it the relay's id), runs the component jobs of each component that arrived, then runs what was scheduled
+// for the ECS thread. A component of an entity this client owns, written by its owner (ownership-based), is the
+// client's word once the entity exists: the relay's copy of it is not applied. When the connection ends, the replicated
+// entities go.
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Loader;
@@ -66,6 +67,8 @@ public sealed class ReceiveSystem : BaseSystem, IDisposable
                 var reader = new NetDataReader(packet.Payload);
                 if (packet.Kind == RelayPacketKind.EntityUpdate)
                     ApplyUpdate(reader);
+                else if (packet.Kind == RelayPacketKind.Create)
+                    _entities.Adopt(reader.GetInt(), new NetworkId(reader.GetUInt()));
                 else
                     Remove(new NetworkId(reader.GetUInt()));
             }
@@ -79,8 +82,10 @@ public sealed class ReceiveSystem : BaseSystem, IDisposable
         var scope = reader.GetInt();
         var owner = new PlayerId(reader.GetByte());
         var archetype = new ArchetypeId(reader.GetUShort());
-        var created = !_store.IsAlive(id);
-        var entity = created ? _entities.CreateNetworkedEntity(new NetworkId((uint)id), archetype, owner) : _store.GetEntityById(id);
+        // An entity this client made, which the relay took, is the client's own under the relay's id.
+        var own = _netIds.TryGetEntityByNetworkId(new NetworkId((uint)id), out var made) && made.Value.Id != id;
+        var created = !own && !_store.IsAlive(id);
+        var entity = own ? made!.Value : created ? _entities.CreateNetworkedEntity(new NetworkId((uint)id), archetype, owner) : _store.GetEntityById(id);
         if (created)
             _replicated.Add(id);
         else

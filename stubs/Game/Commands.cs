@@ -31,6 +31,7 @@ internal sealed unsafe class Commands(GameSession session)
         walk <x> <y> <z> [rot]   the player's actor goes to a position (and turns)
         hp <n>               the player's health becomes n
         equip <form> <count> the player carries count of a form (0: none)
+        make <potion|spell|enchanted> <form> [name]   the player makes a form (a dynamic one: 0xFF......)
         summon <base> [seconds]  the player casts a summon of a base form (lasting that long; else until ended)
         raise <event> [fields]   the game raises a game event, its fields in order: an actor by its ref id (0x14 is the
                              player; 0: none), a vector as x,y,z, an enum by name (e.g. raise MeleeHit 0x14 0xFF000800 1 1.5 2)
@@ -93,6 +94,9 @@ internal sealed unsafe class Commands(GameSession session)
                 case "equip":
                     session.World.PlayerItems.RemoveAll(i => i.FormId == Number(words[1]));
                     if (int.Parse(words[2]) > 0) session.World.PlayerItems.Add((Number(words[1]), int.Parse(words[2])));
+                    break;
+                case "make":
+                    session.World.PlayerForms[words[1]].Add((Number(words[2]), words.Length > 3 ? string.Join(' ', words[3..]) : ""));
                     break;
                 case "summon":
                     session.World.SummonRequests.Enqueue(new() { MasterRefId = GameWorld.PlayerRefId, BaseId = Number(words[1]), Position = session.World.Refs[GameWorld.PlayerRefId].Position, Level = 1, Expires = (byte)(words.Length > 2 ? 1 : 0), RemainingSeconds = words.Length > 2 ? Float(words[2]) : 0 });

@@ -46,6 +46,17 @@ internal sealed unsafe class GameSession(ModExports exports, GameWorld world)
         Frames++;
         var updated = Ok("Update", Exports.Call("Update", ref deltaSeconds));
         Events.Play();
+        // The forms the game made in the frame: the mod is told each one's id.
+        while (World.PendingForms.TryDequeue(out var made))
+        {
+            var setFormId = made.Kind switch
+            {
+                "potion" => _managed.AlchemyFormMaterializationSystem.SetFormId,
+                "spell" => _managed.SpellFormMaterializationSystem.SetFormId,
+                _ => _managed.EnchantedItemFormMaterializationSystem.SetFormId,
+            };
+            setFormId(new Friflo.Engine.ECS.RawEntity(made.Entity), made.FormId);
+        }
         return updated;
     }
 

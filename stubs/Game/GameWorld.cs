@@ -43,6 +43,18 @@ internal sealed class GameWorld
     /// <summary>What the player carries: form id and count.</summary>
     public List<(uint FormId, int Count)> PlayerItems { get; } = new();
 
+    /// <summary>The forms the player made, by kind (potion, spell, enchanted): local form id and name.</summary>
+    public Dictionary<string, List<(uint Id, string Name)>> PlayerForms { get; } = new() { ["potion"] = [], ["spell"] = [], ["enchanted"] = [] };
+
+    /// <summary>Dynamic forms this game made for form entities (by entity), and those the mod is yet to be told of.</summary>
+    public Dictionary<int, uint> MadeForms { get; } = new();
+
+    public Queue<(string Kind, int Entity, uint FormId)> PendingForms { get; } = new();
+
+    private uint _nextFormId = 0xFF000900;
+
+    public uint NextFormId() => _nextFormId++;
+
     /// <summary>Summons the player cast, waiting for the mod to take them.</summary>
     public Queue<OblivionMpCSharpMod.ECS.Systems.SummonRequestSystem.NativeSummonRequest> SummonRequests { get; } = new();
 

@@ -2,7 +2,8 @@
 // the components of the system's query (the mod's own types, read through its load context). For the player's own
 // actor the game writes what the actor holds into them (its position, health, equipment and cell, which typed lines
 // change); for any other entity it applies them to the game: a remote actor moves to its interpolated position, a
-// container holds its items, the time, weather, journal take their values. What it applies is printed when it changed.
+// container holds its items, the time, weather, journal take their values, a form another player made is made here.
+// What it applies is printed when it changed.
 using System.Globalization;
 using System.Numerics;
 using System.Reflection;
@@ -43,6 +44,8 @@ internal static unsafe class SyncNatives
         var owner = IndexOf(types, nameof(MetadataComponent)) is >= 0 and var o ? ((MetadataComponent*)components[o])->Owner.Value : (byte)0;
         var refId = IndexOf(types, "LocalRefIdComponent") is >= 0 and var r ? *(uint*)components[r] : 0;
         var own = pawn == GameWorld.PlayerPawn || pawn == 0 && owner != 0 && owner == CoreNatives.World.LocalPlayer;
+        if (!own && IndexOf(types, "LocalDynamicFormComponent") is >= 0 and var f && *(uint*)components[f] == 0)
+            Materialize(target, entity);
         for (var i = 0; i < types.Length; i++)
         {
             if (own)
@@ -50,6 +53,17 @@ internal static unsafe class SyncNatives
             else if (Shown(types, types[i]))
                 Apply(target, entity, pawn != 0 ? CoreNatives.World.RefOfPawn(pawn) : CoreNatives.World.Refs.GetValueOrDefault(refId), types[i], components[i]);
         }
+    }
+
+    /// <summary>A form entity this game has no form for: the game makes one (once), and tells the mod after the frame.</summary>
+    private static void Materialize(nint target, int entity)
+    {
+        var world = CoreNatives.World;
+        if (world.MadeForms.ContainsKey(entity))
+            return;
+        var formId = world.MadeForms[entity] = world.NextFormId();
+        world.PendingForms.Enqueue((SystemNatives.FormKind(target), entity, formId));
+        GameWorld.Log($"made {SystemNatives.FormKind(target)} form {formId:X8} for form entity {entity}");
     }
 
     /// <summary>The game writes what the player's actor holds.</summary>

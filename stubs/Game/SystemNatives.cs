@@ -1,8 +1,9 @@
 // Stand-in for the game's tables of the client mod's ECS systems. A sync system hands the game each entity of its query
 // with its components each update; the game stand-in keeps, per system, the entities it was last handed and does the
-// game's part (SyncNatives); the parent cell sync is handed the player's cell. Form syncs list no forms the player made;
-// NPCs simulate here; the player's summons are queued by a typed line.
+// game's part (SyncNatives); the parent cell sync is handed the player's cell. Form syncs list the forms the player
+// made; NPCs simulate here; the player's summons are queued by a typed line.
 using System.Runtime.InteropServices;
+using BraviLor.Native.Container;
 using BraviLor.Api.ECS.Components;
 using BraviLor.Api.Idents;
 using BraviLor.Api.Multiplayer.ECS.Values;
@@ -79,24 +80,40 @@ internal static unsafe class SystemNatives
     {
     }
 
-    // Local player form syncs: this game's player made no forms.
+    // Local player form syncs: the forms of a kind the player made (a typed line makes one), without effects.
     [UnmanagedCallersOnly]
-    public static void CountForms(nint target, int* forms, int* effects) => (*forms, *effects) = (0, 0);
+    public static void CountForms(nint target, int* forms, int* effects) => (*forms, *effects) = (FormsOf(target).Count, 0);
 
     [UnmanagedCallersOnly]
     public static void ListAlchemyForms(nint target, LocalAlchemyFormEntry* forms, int formCapacity, MagicEffectEntry* effects, int effectCapacity)
     {
+        foreach (var (i, (id, name)) in FormsOf(target).Take(formCapacity).Index())
+            forms[i] = new LocalAlchemyFormEntry { LocalFormId = id, Name = new NativeString256(name) };
     }
 
     [UnmanagedCallersOnly]
     public static void ListSpellForms(nint target, LocalSpellFormEntry* forms, int formCapacity, MagicEffectEntry* effects, int effectCapacity)
     {
+        foreach (var (i, (id, _)) in FormsOf(target).Take(formCapacity).Index())
+            forms[i] = new LocalSpellFormEntry { LocalFormId = id };
     }
 
     [UnmanagedCallersOnly]
     public static void ListEnchantedItemForms(nint target, LocalEnchantedItemFormEntry* forms, int formCapacity, MagicEffectEntry* effects, int effectCapacity)
     {
+        foreach (var (i, (id, name)) in FormsOf(target).Take(formCapacity).Index())
+            forms[i] = new LocalEnchantedItemFormEntry { LocalFormId = id, Name = new NativeString256(name) };
     }
+
+    /// <summary>The kind of form a form system is about, by its name: potion, spell or enchanted.</summary>
+    public static string FormKind(nint target) => Names.GetValueOrDefault(target, "") switch
+    {
+        var n when n.Contains("Alchemy") => "potion",
+        var n when n.Contains("Spell") => "spell",
+        _ => "enchanted",
+    };
+
+    private static List<(uint Id, string Name)> FormsOf(nint target) => CoreNatives.World.PlayerForms[FormKind(target)];
 
     // NPC simulation
     [UnmanagedCallersOnly]

@@ -313,6 +313,9 @@ internal sealed unsafe class Commands
                 .MakeGenericMethod(archetype).Invoke(null, null)!
             : ComponentSet.Of(archetype);
 
+    /// <summary>An entity a player made, of an archetype, owned by it.</summary>
+    internal int CreateOwned(Type archetype, byte owner) => Create(archetype, 0, owner);
+
     private int Create(Type archetype, int scope, byte owner = 0)
     {
         var entity = _entities.Create(ComponentsOf(archetype), scope == 0 ? null : new RawEntity(scope), owner == 0 ? null : new PlayerId(owner)).Id;

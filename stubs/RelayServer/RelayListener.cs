@@ -2,9 +2,9 @@
 // client stand-in (stubs/BraviLor.Relay.Client/Network/RelayProtocol.cs). A peer that connects becomes a player, as
 // `connect` makes one; its messages for the mods are handled as `rpc` / `event` hand them over; its client RPCs go to
 // the other players of its area; what the mods send the player goes to its peer; what it writes into the entities it
-// owns is written into the server's; and each tick the entities in the player's scope (its area, its active cells, its
-// own player entity, and what is in them) are replicated to it: sent when they enter scope or change, removed when they
-// leave it.
+// owns is written into the server's, and an entity it makes becomes the server's; and each tick the entities in the
+// player's scope (its area, its active cells, its own player entity, and what is in them) are replicated to it: sent
+// when they enter scope or change, removed when they leave it.
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
@@ -21,7 +21,7 @@ namespace RelayServer;
 internal sealed unsafe class RelayListener : INetEventListener, IDisposable
 {
     // The packet kinds of the relay wire format.
-    private const byte Rpc = 0, Relay = 1, Welcome = 2, Area = 3, ActiveCells = 4, EntityUpdate = 5, EntityRemove = 6, Components = 7;
+    private const byte Rpc = 0, Relay = 1, Welcome = 2, Area = 3, ActiveCells = 4, EntityUpdate = 5, EntityRemove = 6, Components = 7, Create = 8;
 
     private readonly NativeServer _server;
     private readonly Commands _commands;
@@ -172,6 +172,9 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
             case Components:
                 TakeComponents(player, reader);
                 break;
+            case Create:
+                MakeEntity(player, peer, reader);
+                break;
             case ActiveCells:
             {
                 var cells = new CellId[reader.GetInt()];
@@ -209,6 +212,32 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
         var metadata = _server.Entities().Contains(entity) ? Get<MetadataComponent>(entity) : null;
         if (metadata == null || metadata->Owner != new PlayerId(player))
             return;
+        WriteComponents(entity, reader);
+    }
+
+    /// <summary>An entity a client made (a form its player created) becomes the server's: of its archetype, owned by the
+    /// player, with the components it sent. The client is told the id the relay gave it.</summary>
+    private void MakeEntity(byte player, NetPeer peer, NetDataReader reader)
+    {
+        var localId = reader.GetInt();
+        var archetype = new ArchetypeId(reader.GetUShort());
+        var type = DeclaredArchetypes().FirstOrDefault(a => ArchetypeId.Of(a.Name) == archetype);
+        if (type == null)
+        {
+            Console.WriteLine($"player {player} made an entity of archetype #{archetype.Value}, which no mod declares");
+            return;
+        }
+        var entity = _commands.CreateOwned(type, player);
+        WriteComponents(entity, reader);
+        var packet = Packet(Create);
+        packet.Put(localId);
+        packet.Put((uint)entity);
+        peer.Send(packet, DeliveryMethod.ReliableOrdered);
+        Console.WriteLine($"player {player} made {type.Name} entity {entity}");
+    }
+
+    private void WriteComponents(int entity, NetDataReader reader)
+    {
         for (var count = reader.GetInt(); count > 0; count--)
         {
             var name = reader.GetString();
@@ -335,10 +364,9 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
     private static ArchetypeId ArchetypeOf(HashSet<Type> components)
     {
         var registry = typeof(BraviLor.SDK.Archetypes.ArchetypeRegistry);
-        var declared = (IReadOnlyList<Type>)registry.GetMethod("Archetypes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.Invoke(null, null)!;
         Type? best = null;
         var bestCount = -1;
-        foreach (var archetype in declared)
+        foreach (var archetype in DeclaredArchetypes())
         {
             var set = (BraviLor.SDK.Archetypes.ComponentSet)registry.GetMethod("ComponentsOf", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!
                 .MakeGenericMethod(archetype).Invoke(null, null)!;
@@ -349,6 +377,9 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
         }
         return best == null ? default : ArchetypeId.Of(best.Name);
     }
+
+    private static IReadOnlyList<Type> DeclaredArchetypes() =>
+        (IReadOnlyList<Type>)typeof(BraviLor.SDK.Archetypes.ArchetypeRegistry).GetMethod("Archetypes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!.Invoke(null, null)!;
 
     private static bool IsPlain(Type type) =>
         !(bool)typeof(RuntimeHelpers).GetMethod(nameof(RuntimeHelpers.IsReferenceOrContainsReferences))!.MakeGenericMethod(type).Invoke(null, null)!

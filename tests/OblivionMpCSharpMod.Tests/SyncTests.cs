@@ -52,6 +52,19 @@ public sealed class SyncTests : RelayRun
     }
 
     [Fact]
+    public void A_form_one_player_makes_is_made_once_on_the_others_game_and_named_by_it_there()
+    {
+        Game("make spell 0xFF000123 Fire Bolt");
+        Until(() => ServerLog.Contains("player 1 made SpellForm entity"), "the relay takes the form entity");
+        Until(() => OtherLog.Contains("made spell form FF000900 for form entity"), "player 2's game makes its own copy");
+
+        Game("raise SpellCast 0x14 0xFF000123");
+
+        Until(() => OtherLog.Contains($"plays SpellCastEvent(Caster=ref FF000800, MagicFormId={0xFF000900u})"), "the cast names player 2's copy");
+        Assert.Equal(1, Count(OtherLog, "made spell form"));
+    }
+
+    [Fact]
     public void A_dynamic_form_with_no_form_entity_is_not_sent()
     {
         Game("raise SpellCast 0x14 0xFF000123");

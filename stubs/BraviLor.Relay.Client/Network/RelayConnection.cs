@@ -143,7 +143,7 @@ public sealed class RelayConnection : INetEventListener, IDisposable
                 _state.SetActiveCells(cells);
                 break;
             }
-            case RelayPacketKind.EntityUpdate or RelayPacketKind.EntityRemove:
+            case RelayPacketKind.EntityUpdate or RelayPacketKind.EntityRemove or RelayPacketKind.Create:
                 EntityPackets.Enqueue((kind, reader.GetRemainingBytes()));
                 break;
             default:

@@ -35,6 +35,11 @@ public enum RelayPacketKind : byte
     /// <summary>Client → server: what the owner wrote into components of an entity it owns ([int entity][int count] and
     /// each component as [type name][int length][bytes]).</summary>
     Components,
+
+    /// <summary>Client → server: an entity this client made, owned by its player ([int local id][ushort archetype][int
+    /// count] and its components as for <see cref="Components"/>). Server → client: the relay took it ([int local id]
+    /// [uint relay id]).</summary>
+    Create,
 }
 
 public static class RelayProtocol

@@ -1,7 +1,7 @@
 // Stand-in for BraviLor.Relay.Client.State.ClientNetworkedEntityState: makes and removes the networked entities of
 // this client's store. An entity the relay replicates has the relay's entity id, as its id and its network id; one this
 // client makes (and owns) gets the components of its archetype and an id of its own, from a range the relay's ids do
-// not reach.
+// not reach, until the relay takes it: then it goes by the relay's id.
 using BraviLor.Api.ECS.Worlds;
 using BraviLor.Api.Idents;
 using BraviLor.Api.Multiplayer.ECS.Components;
@@ -47,6 +47,19 @@ public sealed class ClientNetworkedEntityState(EntityStore store, NetworkedEntit
         entity.Set(new MetadataComponent { NetId = netId, Owner = owner, Archetype = archetype });
         entities.Add(netId, entity);
         return entity;
+    }
+
+    /// <summary>Whether the entity is one this client made that the relay has not taken yet.</summary>
+    public bool IsUnannounced(Entity entity) => entity.Id >= FirstLocalId && entity.GetComponent<MetadataComponent>().NetId.Value == (uint)entity.Id;
+
+    /// <summary>The relay took an entity this client made: from now on it goes by the relay's id.</summary>
+    public void Adopt(int localId, NetworkId relayId)
+    {
+        if (!store.TryGetEntityById(localId, out var entity))
+            return;
+        entities.Remove(new NetworkId((uint)localId));
+        entity.GetComponent<MetadataComponent>().NetId = relayId;
+        entities.Add(relayId, entity);
     }
 
     public bool DeleteNetworkedEntity(NetworkId netId)
