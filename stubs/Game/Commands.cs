@@ -118,7 +118,7 @@ internal sealed unsafe class Commands(GameSession session)
 
     private static float Float(string value) => float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 
-    private static uint Number(string value) =>
+    internal static uint Number(string value) =>
         value.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Convert.ToUInt32(value[2..], 16) : uint.Parse(value);
 
     /// <summary>The cell the game discovers now: the player's, when it was asked for, or else the first asked for.</summary>

@@ -62,7 +62,7 @@ internal sealed unsafe class GameEvents(GameSession session)
     private object Parse(Type type, string value)
     {
         if (type == typeof(nint))
-            return value == "0" ? (nint)0 : session.World.Refs.TryGetValue(Number(value), out var found) ? found.Pawn : throw new ArgumentException($"no ref {value} in this game");
+            return value == "0" ? (nint)0 : session.World.Refs.TryGetValue(Commands.Number(value), out var found) ? found.Pawn : throw new ArgumentException($"no ref {value} in this game");
         if (type == typeof(Vector3))
         {
             var parts = value.Split(',').Select(p => float.Parse(p, CultureInfo.InvariantCulture)).ToArray();
@@ -71,16 +71,13 @@ internal sealed unsafe class GameEvents(GameSession session)
         if (type.IsEnum)
             return Enum.Parse(type, value, true);
         if (type.IsPrimitive)
-            return Convert.ChangeType(value.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Number(value) : value, type, CultureInfo.InvariantCulture);
+            return Convert.ChangeType(value.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Commands.Number(value) : value, type, CultureInfo.InvariantCulture);
         // A struct of one value (an area id, a form id).
         var boxed = Activator.CreateInstance(type)!;
         var field = type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Single();
         field.SetValue(boxed, Parse(field.FieldType, value));
         return boxed;
     }
-
-    private static uint Number(string value) =>
-        value.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Convert.ToUInt32(value[2..], 16) : uint.Parse(value, CultureInfo.InvariantCulture);
 
     private string Describe(Type type, object @event) =>
         $"{type.Name}({string.Join(", ", Fields(type).Select(f => $"{f.Name}={Value(f.GetValue(@event))}"))})";

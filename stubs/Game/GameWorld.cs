@@ -61,9 +61,6 @@ internal sealed class GameWorld
     /// <summary>The cell the player stands in (an exterior one by its grid, or an interior).</summary>
     public (ParentCellKind Kind, int X, int Y) PlayerCell { get; private set; } = (ParentCellKind.Unknown, 0, 0);
 
-    /// <summary>Whether the printed log includes each frame's system updates.</summary>
-    public bool Verbose { get; set; }
-
     public GameWorld()
     {
         Refs[PlayerRefId] = new Ref(PlayerRefId, 0x7, 0, PlayerPawn);

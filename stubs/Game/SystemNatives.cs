@@ -1,6 +1,5 @@
 // Stand-in for the game's tables of the client mod's ECS systems. A sync system hands the game each entity of its query
-// with its components each update; the game stand-in keeps, per system, the entities it was last handed and does the
-// game's part (SyncNatives); the parent cell sync is handed the player's cell. Form syncs list the forms the player
+// with its components each update; the game stand-in does the game's part (SyncNatives); the parent cell sync is handed the player's cell. Form syncs list the forms the player
 // made; NPCs simulate here; the player's summons are queued by a typed line.
 using System.Runtime.InteropServices;
 using BraviLor.Native.Container;
@@ -15,47 +14,32 @@ namespace Game;
 
 internal static unsafe class SystemNatives
 {
-    /// <summary>The system names by table target, and the entities each was handed in its last update.</summary>
+    /// <summary>The system names by table target.</summary>
     public static Dictionary<nint, string> Names { get; } = new();
 
-    public static Dictionary<nint, SortedSet<int>> Seen { get; } = new();
-
     public static ushort PlayerLevel { get; set; } = 1;
-
-    private static void Saw(nint target, int entity)
-    {
-        if (!Seen.TryGetValue(target, out var entities))
-            Seen[target] = entities = new();
-        entities.Add(entity);
-        if (CoreNatives.World.Verbose)
-            GameWorld.Log($"{Names.GetValueOrDefault(target, target.ToString())} synced entity {entity}");
-    }
 
     [UnmanagedCallersOnly]
     public static void Update2(nint target, int entity, void* c1, void* c2)
     {
-        Saw(target, entity);
         SyncNatives.Sync(target, entity, [(nint)c1, (nint)c2]);
     }
 
     [UnmanagedCallersOnly]
     public static void Update3(nint target, int entity, void* c1, void* c2, void* c3)
     {
-        Saw(target, entity);
         SyncNatives.Sync(target, entity, [(nint)c1, (nint)c2, (nint)c3]);
     }
 
     [UnmanagedCallersOnly]
     public static void Update4(nint target, int entity, void* c1, void* c2, void* c3, void* c4)
     {
-        Saw(target, entity);
         SyncNatives.Sync(target, entity, [(nint)c1, (nint)c2, (nint)c3, (nint)c4]);
     }
 
     [UnmanagedCallersOnly]
     public static void Update5(nint target, int entity, void* c1, void* c2, void* c3, void* c4, void* c5)
     {
-        Saw(target, entity);
         SyncNatives.Sync(target, entity, [(nint)c1, (nint)c2, (nint)c3, (nint)c4, (nint)c5]);
     }
 
@@ -63,7 +47,6 @@ internal static unsafe class SystemNatives
     [UnmanagedCallersOnly]
     public static void UpdateParentCell(nint target, int entity, void* metadata, void* mapping, void* parentCell)
     {
-        Saw(target, entity);
         var cell = (ParentCellComponent*)parentCell;
         var (kind, x, y) = CoreNatives.World.PlayerCell;
         if (((MappingComponent<nint>*)mapping)->GameObject != GameWorld.PlayerPawn || (cell->Kind, cell->X, cell->Y) == (kind, x, y))
@@ -73,7 +56,9 @@ internal static unsafe class SystemNatives
     }
 
     [UnmanagedCallersOnly]
-    public static void BeginScope(nint target) => Seen.Remove(target);
+    public static void BeginScope(nint target)
+    {
+    }
 
     [UnmanagedCallersOnly]
     public static void EndScope(nint target)

@@ -188,7 +188,7 @@ internal sealed unsafe class Commands
     /// the native server hands out area masters.</summary>
     public void UpdateAreaMaster(int area)
     {
-        var entity = _server.Entities().FirstOrDefault(e => Memory<AreaScopeComponent>(e) is var a && a != null && a->AreaId.Value == area);
+        var entity = AreaEntity(area);
         if (entity == 0)
             return;
         var scope = *Memory<AreaScopeComponent>(entity);
@@ -200,11 +200,15 @@ internal sealed unsafe class Commands
         Console.WriteLine(inArea.Count == 0 ? $"area {area} has no master" : $"player {inArea[0]} is the master of area {area}");
     }
 
+    /// <summary>The entity of an area (0 when there is none).</summary>
+    private int AreaEntity(int area) =>
+        _server.Entities().FirstOrDefault(e => Memory<AreaScopeComponent>(e) is var a && a != null && a->AreaId.Value == area);
+
     /// <summary>A network player in an area plays its main character there, as the native server gives a joining player
     /// one: the character it has, or one made in the area's scope and owned by it.</summary>
     public void GiveCharacter(byte player, int area)
     {
-        var areaEntity = _server.Entities().FirstOrDefault(e => Memory<AreaScopeComponent>(e) is var a && a != null && a->AreaId.Value == area);
+        var areaEntity = AreaEntity(area);
         if (areaEntity == 0 || _server.Entities().Any(e => Memory<MainCharacterComponent>(e) is var c && c != null && c->PlayerId == new PlayerId(player)))
             return;
         var entity = Create(typeof(MainCharacter), areaEntity, player);
@@ -350,7 +354,7 @@ internal sealed unsafe class Commands
 
     private void CreateCell(int area, uint cell)
     {
-        var areaEntity = _server.Entities().FirstOrDefault(e => Memory<AreaScopeComponent>(e) is var a && a != null && a->AreaId.Value == area);
+        var areaEntity = AreaEntity(area);
         if (areaEntity == 0)
         {
             Console.WriteLine($"no area {area}; create it with 'area {area}'");

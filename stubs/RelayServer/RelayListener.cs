@@ -31,6 +31,7 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
     private readonly Dictionary<byte, Dictionary<int, byte[]>> _replicated = new();
     private readonly Dictionary<byte, HashSet<CellId>> _activeCells = new();
     private readonly Dictionary<int, Type?> _types = new();
+    private readonly Dictionary<Type, int> _ids = new();
 
     public RelayListener(NativeServer server, Commands commands)
     {
@@ -307,14 +308,12 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
         return known[entity] = inScope && (scope == 0 || alive.Contains(scope) && InScope(scope, player, area, alive, known));
     }
 
+    /// <summary>An entity's component of a type, by the id the host registered the type under (looked up once).</summary>
     private T* Get<T>(int entity) where T : unmanaged
     {
-        foreach (var (id, name) in _server.ComponentNames)
-        {
-            if (name == typeof(T).FullName)
-                return (T*)_server.Component(entity, id);
-        }
-        return null;
+        if (!_ids.TryGetValue(typeof(T), out var id) && (id = _server.ComponentNames.FirstOrDefault(c => c.Value == typeof(T).FullName).Key) != 0)
+            _ids[typeof(T)] = id;
+        return id == 0 ? null : (T*)_server.Component(entity, id);
     }
 
     /// <summary>[int entity][int scope][byte owner][ushort archetype][int count] and each component as [type name][int
