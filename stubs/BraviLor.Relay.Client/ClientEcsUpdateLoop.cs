@@ -1,7 +1,7 @@
 // Stand-in for BraviLor.Relay.Client.ClientEcsUpdateLoop: the client's ECS loop, ticked by the game each frame. A tick
 // polls the relay connection, runs the receive system, updates the world's systems, sends what changed in the
-// ownership-based components of the entities this client owns (the owner's word) and, once, each entity it made, then
-// what was scheduled.
+// ownership-based components of the entities this client owns and of its player entity (its word) and, once, each
+// entity it made, then what was scheduled.
 using System.Reflection;
 using BraviLor.Api.ECS.Worlds;
 using BraviLor.Api.Mapping.Tags;
@@ -68,7 +68,8 @@ public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient rel
         foreach (var entity in world.Query<MetadataComponent>().Entities)
         {
             var metadata = entity.GetComponent<MetadataComponent>();
-            if (metadata.Owner != local || !_announced.Add(entity.Id) && entities.IsUnannounced(entity))
+            if (metadata.Owner != local && !(entity.TryGetComponent(out PlayerScopeComponent scope) && scope.PlayerId == local)
+                || !_announced.Add(entity.Id) && entities.IsUnannounced(entity))
                 continue;
             // One this client made goes to the relay whole, once; afterwards, as any it owns, what changed.
             var create = entities.IsUnannounced(entity);

@@ -3,8 +3,8 @@
 // its components, a change is written in, an entity leaving scope is deleted; the relay taking an entity this client
 // made gives it the relay's id), runs the component jobs of each component that arrived, then runs what was scheduled
 // for the ECS thread. A component of an entity this client owns, written by its owner (ownership-based), is the
-// client's word once the entity exists: the relay's copy of it is not applied. When the connection ends, the replicated
-// entities go.
+// client's word once the entity exists, as is one of its own player entity: the relay's copy of it is not applied.
+// When the connection ends, the replicated entities go.
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Loader;
@@ -93,7 +93,7 @@ public sealed class ReceiveSystem : BaseSystem, IDisposable
         if (scope != 0)
             entity.Set(new InScopeComponent { ScopeEntity = _store.GetEntityById(scope) });
 
-        var owned = _state.LocalPlayerId == owner;
+        var owned = _state.LocalPlayerId == owner || entity.TryGetComponent(out PlayerScopeComponent player) && player.PlayerId == _state.LocalPlayerId;
         var components = new List<string>();
         for (var count = reader.GetInt(); count > 0; count--)
         {

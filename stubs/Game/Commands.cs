@@ -33,6 +33,10 @@ internal sealed unsafe class Commands(GameSession session)
         equip <form> <count> the player carries count of a form (0: none)
         make <potion|spell|enchanted> <form> [name]   the player makes a form (a dynamic one: 0xFF......)
         summon <base> [seconds]  the player casts a summon of a base form (lasting that long; else until ended)
+        unsummon <request>   the summon of that request ends in the game
+        door followed|stayed|left <ref> [<area> <cell>]   an NPC followed the player through a load door, stayed behind
+                             when the player took one, or took one on its own (to that cell)
+        topic <topic> [<speaker>]   the player spoke a topic (to the speaker's ref)
         raise <event> [fields]   the game raises a game event, its fields in order: an actor by its ref id (0x14 is the
                              player; 0: none), a vector as x,y,z, an enum by name (e.g. raise MeleeHit 0x14 0xFF000800 1 1.5 2)
         press <key> [<modifiers>] [<source>]   the player presses a key (e.g. 'press R', 'press F Shift'); menu open|closed:
@@ -101,6 +105,12 @@ internal sealed unsafe class Commands(GameSession session)
                 case "summon":
                     session.World.SummonRequests.Enqueue(new() { MasterRefId = GameWorld.PlayerRefId, BaseId = Number(words[1]), Position = session.World.Refs[GameWorld.PlayerRefId].Position, Level = 1, Expires = (byte)(words.Length > 2 ? 1 : 0), RemainingSeconds = words.Length > 2 ? Float(words[2]) : 0 });
                     break;
+                case "unsummon": session.World.EndedSummons.Add(Number(words[1])); break;
+                case "door":
+                    var destination = words.Length > 4 ? new FullCellId(new AreaId(int.Parse(words[3])), new CellId(Number(words[4]))) : default;
+                    session.World.DoorResults.Enqueue((Number(words[2]), Enum.Parse<DoorFollowResult>(words[1], true), destination));
+                    break;
+                case "topic": session.World.SpokenTopics.Enqueue((Number(words[1]), words.Length > 2 ? Number(words[2]) : 0)); break;
                 case "press": UiLines.Press(session, words); break;
                 case "menu": UiLines.Menu(words[1] == "open"); break;
                 case "culture": UiLines.Culture(session, words.Length > 1 ? words[1] : ""); break;

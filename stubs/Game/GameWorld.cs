@@ -58,6 +58,15 @@ internal sealed class GameWorld
     /// <summary>Summons the player cast, waiting for the mod to take them.</summary>
     public Queue<OblivionMpCSharpMod.ECS.Systems.SummonRequestSystem.NativeSummonRequest> SummonRequests { get; } = new();
 
+    /// <summary>Summons the player ended (by request id), each told to the mod once.</summary>
+    public HashSet<uint> EndedSummons { get; } = new();
+
+    /// <summary>What the game saw at load doors (local ref id, result, destination), waiting for the mod to take them.</summary>
+    public Queue<(uint RefId, DoorFollowResult Result, FullCellId Destination)> DoorResults { get; } = new();
+
+    /// <summary>Topics the player spoke (topic id, speaker ref id), waiting for the spoken-topics sync.</summary>
+    public Queue<(uint TopicId, uint SpeakerRefId)> SpokenTopics { get; } = new();
+
     /// <summary>The cell the player stands in (an exterior one by its grid, or an interior).</summary>
     public (ParentCellKind Kind, int X, int Y) PlayerCell { get; private set; } = (ParentCellKind.Unknown, 0, 0);
 

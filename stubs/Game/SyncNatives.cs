@@ -1,8 +1,9 @@
 // Stand-in for the game's part of the client mod's sync systems. Each update hands the game an entity with pointers to
 // the components of the system's query (the mod's own types, read through its load context). For the player's own
 // actor the game writes what the actor holds into them (its position, health, equipment and cell, which typed lines
-// change); for any other entity it applies them to the game: a remote actor moves to its interpolated position, a
-// container holds its items, the time, weather, journal take their values, a form another player made is made here.
+// change), and into the player's entity the topics it spoke; for any other entity it applies them to the game: a remote
+// actor moves to its interpolated position, a container holds its items, the time, weather, journal take their values,
+// a form another player made is made here.
 // What it applies is printed when it changed.
 using System.Globalization;
 using System.Numerics;
@@ -44,11 +45,12 @@ internal static unsafe class SyncNatives
         var owner = IndexOf(types, nameof(MetadataComponent)) is >= 0 and var o ? ((MetadataComponent*)components[o])->Owner.Value : (byte)0;
         var refId = IndexOf(types, "LocalRefIdComponent") is >= 0 and var r ? *(uint*)components[r] : 0;
         var own = pawn == GameWorld.PlayerPawn || pawn == 0 && owner != 0 && owner == CoreNatives.World.LocalPlayer;
+        var player = IndexOf(types, nameof(PlayerScopeComponent)) is >= 0 and var p && ((PlayerScopeComponent*)components[p])->PlayerId.Value == CoreNatives.World.LocalPlayer;
         if (!own && IndexOf(types, "LocalDynamicFormComponent") is >= 0 and var f && *(uint*)components[f] == 0)
             Materialize(target, entity);
         for (var i = 0; i < types.Length; i++)
         {
-            if (own)
+            if (own || player && types[i].Name == nameof(SpokenTopicsComponent))
                 Load(types[i], components[i]);
             else if (Shown(types, types[i]))
                 Apply(target, entity, pawn != 0 ? CoreNatives.World.RefOfPawn(pawn) : CoreNatives.World.Refs.GetValueOrDefault(refId), types[i], components[i]);
@@ -97,8 +99,21 @@ internal static unsafe class SyncNatives
                     list.GetType().GetMethod("Add")!.Invoke(list, [entry]);
                 }
                 type.GetMethod("SetItems")!.Invoke(equipment, [list]);
-                typeof(SyncNatives).GetMethod(nameof(WriteAt), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(type).Invoke(null, [component, equipment]);
+                Write(type, component, equipment);
                 ((IDisposable)list).Dispose();
+                break;
+            case nameof(SpokenTopicsComponent) when world.SpokenTopics.Count > 0:
+                var topics = Read(type, component);
+                var topicType = type.GetMethod("GetTopics", [typeof(int)])!.ReturnType;
+                while (world.SpokenTopics.TryDequeue(out var spoken))
+                {
+                    var topic = Activator.CreateInstance(topicType)!;
+                    topicType.GetField("TopicId")!.SetValue(topic, spoken.TopicId);
+                    topicType.GetField("SpeakerRefId")!.SetValue(topic, spoken.SpeakerRefId);
+                    type.GetMethod("AddTopics")!.Invoke(topics, [topic]);
+                    GameWorld.Log($"the player's entity holds spoken topic {spoken.TopicId} (speaker ref {spoken.SpeakerRefId:X8})");
+                }
+                Write(type, component, topics);
                 break;
         }
     }
@@ -142,6 +157,9 @@ internal static unsafe class SyncNatives
     /// <summary>A component's value, boxed, from its memory.</summary>
     private static object Read(Type type, nint component) =>
         typeof(SyncNatives).GetMethod(nameof(ReadAt), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(type).Invoke(null, [component])!;
+
+    private static void Write(Type type, nint component, object value) =>
+        typeof(SyncNatives).GetMethod(nameof(WriteAt), BindingFlags.NonPublic | BindingFlags.Static)!.MakeGenericMethod(type).Invoke(null, [component, value]);
 
     private static object ReadAt<T>(nint component) => System.Runtime.CompilerServices.Unsafe.Read<T>((void*)component)!;
 

@@ -1,6 +1,6 @@
 // Stand-in for the game's tables of the client mod's ECS systems. A sync system hands the game each entity of its query
 // with its components each update; the game stand-in does the game's part (SyncNatives); the parent cell sync is handed the player's cell. Form syncs list the forms the player
-// made; NPCs simulate here; the player's summons are queued by a typed line.
+// made; NPCs simulate here and their load door results are queued by a typed line, as are the player's summons and their ends.
 using System.Runtime.InteropServices;
 using BraviLor.Native.Container;
 using BraviLor.Api.ECS.Components;
@@ -117,7 +117,14 @@ internal static unsafe class SystemNatives
     private static readonly Dictionary<nint, bool> Simulated = new();
 
     [UnmanagedCallersOnly]
-    public static byte TakeDoorResult(nint target, uint* localRef, DoorFollowResult* result, FullCellId* destination) => 0;
+    public static byte TakeDoorResult(nint target, uint* localRef, DoorFollowResult* result, FullCellId* destination)
+    {
+        if (!CoreNatives.World.DoorResults.TryDequeue(out var door))
+            return 0;
+        (*localRef, *result, *destination) = door;
+        GameWorld.Log($"the mod took the load door result of ref {door.RefId:X8}: {door.Result}");
+        return 1;
+    }
 
     // Session scaling
     [UnmanagedCallersOnly]
@@ -145,7 +152,7 @@ internal static unsafe class SystemNatives
     }
 
     [UnmanagedCallersOnly]
-    public static byte TakeEnded(nint target, uint requestId) => 0;
+    public static byte TakeEnded(nint target, uint requestId) => CoreNatives.World.EndedSummons.Remove(requestId) ? (byte)1 : (byte)0;
 
     [UnmanagedCallersOnly]
     public static void Claim(nint target, uint masterRefId, nint pawn) => GameWorld.Log($"actor {pawn:X} is a summon of ref {masterRefId:X8}");

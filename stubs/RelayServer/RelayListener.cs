@@ -2,9 +2,9 @@
 // client stand-in (stubs/BraviLor.Relay.Client/Network/RelayProtocol.cs). A peer that connects becomes a player, as
 // `connect` makes one; its messages for the mods are handled as `rpc` / `event` hand them over; its client RPCs go to
 // the other players of its area; what the mods send the player goes to its peer; what it writes into the entities it
-// owns is written into the server's, and an entity it makes becomes the server's; and each tick the entities in the
-// player's scope (its area, its active cells, its own player entity, and what is in them) are replicated to it: sent
-// when they enter scope or change, removed when they leave it.
+// owns and into its player entity is written into the server's, and an entity it makes becomes the server's; and each
+// tick the entities in the player's scope (its area, its active cells, its own player entity, and what is in them) are
+// replicated to it: sent when they enter scope or change, removed when they leave it.
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
@@ -206,12 +206,14 @@ internal sealed unsafe class RelayListener : INetEventListener, IDisposable
 
     /// <summary>What the owner of an entity wrote into its ownership-based components is written into the server's: each
     /// reads itself from its bytes over the server's copy, or a plain one is its bytes. From a player that does not own
-    /// the entity, nothing is.</summary>
+    /// the entity, nothing is, but for its own player entity.</summary>
     private void TakeComponents(byte player, NetDataReader reader)
     {
         var entity = reader.GetInt();
-        var metadata = _server.Entities().Contains(entity) ? Get<MetadataComponent>(entity) : null;
-        if (metadata == null || metadata->Owner != new PlayerId(player))
+        var alive = _server.Entities().Contains(entity);
+        var metadata = alive ? Get<MetadataComponent>(entity) : null;
+        var scope = alive ? Get<PlayerScopeComponent>(entity) : null;
+        if ((metadata == null || metadata->Owner != new PlayerId(player)) && (scope == null || scope->PlayerId != new PlayerId(player)))
             return;
         WriteComponents(entity, reader);
     }

@@ -2,8 +2,8 @@ using System.Net.Sockets;
 
 namespace OblivionMpCSharpMod.Tests;
 
-// A client joins the relay, its cell discovery reaches the server's handler, the server's entities reach it, and the
-// load handoff reconnects it (see RelayRun for how the programs are started).
+// A client joins the relay, its cell discovery, an npc's load door and a spoken topic reach the server's handlers, the
+// server's entities reach it, and the load handoff reconnects it (see RelayRun for how the programs are started).
 [Collection("console")]
 public sealed class ConnectionTests : RelayRun
 {
@@ -18,6 +18,32 @@ public sealed class ConnectionTests : RelayRun
         Until(() => ServerLog.Contains("MarkCellDiscovered (OblivionMP.SDK.Common) from player 1 handled"), "the server handles the rpc");
         Server("show 6");
         Until(() => ServerLog.Contains("CellDiscoveryComponent: IsDiscovered=True"), "the cell is marked discovered");
+    }
+
+    [Fact]
+    public void An_npc_following_the_player_through_a_load_door_reaches_the_servers_handler()
+    {
+        JoinSeededCell();
+        Game("actors NPC 0x11010:0x22001");
+        Game("discovered");
+
+        Game("door followed 0x11010");
+
+        Until(() => ServerLog.Contains("Npc 11010 follows 1 through a load door"), "the server marks the npc as following");
+    }
+
+    [Fact]
+    public void A_topic_the_player_speaks_completes_the_quests_talk_objective()
+    {
+        JoinSeededCell();
+        Game("discovered");
+        Until(() => ClientLog.Contains("ref 00011002 <- LocalContainerItemsComponent(ItemsCount=1"), "the chest holds its gold");
+        Game("raise ItemTransferRequested 0x11002 0x14 0xF 5 -1 -1 0 0 0 0,0,0 0 1 0 0 Container Container Player");
+        Until(() => ServerLog.Contains("quest 0x2282D00D for 1 opened stage 30"), "the gold is paid");
+
+        Game("topic 3486584181");
+
+        Until(() => ServerLog.Contains("TalkObjectives completed an objective of quest 0x2282D00D for 1 stage 30"), "the topic is spoken");
     }
 
     [Fact]

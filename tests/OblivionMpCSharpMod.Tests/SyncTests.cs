@@ -41,7 +41,7 @@ public sealed class SyncTests : RelayRun
     }
 
     [Fact]
-    public void A_summon_goes_through_the_server_and_is_claimed_by_its_casters_game()
+    public void A_summon_goes_through_the_server_is_claimed_by_its_casters_game_and_its_end_deletes_it()
     {
         Game("discovered");
         Game("summon 0x22001 30");
@@ -49,6 +49,11 @@ public sealed class SyncTests : RelayRun
         Until(() => ServerLog.Contains("SummonRequested (OblivionMP.SDK.Common) from player 1 handled"), "the server handles the request");
         Until(() => ClientLog.Contains("is a summon of ref 00000014"), "player 1's game claims the summon for the player");
         Until(() => Regex.IsMatch(OtherLog, "spawned 1 x form 00022001 \\(level 1\\) for entity \\d+"), "player 2's game shows it");
+
+        Game("unsummon 1");
+
+        Until(() => ServerLog.Contains("Summon 1 of 1 ended, entity OblivionMP.SDK.Common.Archetypes.ServerSummon deleted"), "the server deletes it");
+        Until(() => OtherLog.Contains("despawned actor ref FF000801"), "player 2's game despawns it");
     }
 
     [Fact]

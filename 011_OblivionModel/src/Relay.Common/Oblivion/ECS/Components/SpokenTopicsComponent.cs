@@ -16,7 +16,7 @@ namespace BraviLor.Relay.Common.Oblivion.ECS.Components;
 [NativeComponent]
 [EditorBrowsable(EditorBrowsableState.Never)]
 [DeriveINetworkedComponent(SerializableMode.Dirty | SerializableMode.TrackConflicts | SerializableMode.SupportsExternalApi)]
-public struct SpokenTopicsComponent : BraviLor.Api.Multiplayer.ECS.Components.INetworkedComponent, BraviLor.Api.Mapping.Tags.IOwnershipBased, BraviLor.Api.ECS.Components.INativeInit, System.IDisposable
+public struct SpokenTopicsComponent : BraviLor.Api.Multiplayer.ECS.Components.INetworkedComponent, BraviLor.Api.Mapping.Tags.IOwnershipBased, BraviLor.Api.ECS.Components.INativeInit, INetSerializable, System.IDisposable
 {
     // ===== DELTA/BITMASK TRACKING =====
     private byte _dirtyMask;
