@@ -17,7 +17,7 @@ using LiteNetLib.Utils;
 namespace BraviLor.Relay.Client;
 
 public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient relay, ReceiveSystem receive, ClientState state,
-    ClientNetworkedEntityState entities)
+    ClientNetworkedEntityState entities, ClientOwnershipManager ownership)
 {
     private readonly HashSet<int> _announced = new();
 
@@ -62,14 +62,13 @@ public sealed class ClientEcsUpdateLoop(Store world, HotSwappableRelayClient rel
 
     private void SendOwnedChanges()
     {
-        if (state.LocalPlayerId is not { } local || relay.Current is not { IsConnected: true } connection)
+        if (state.LocalPlayerId is null || relay.Current is not { IsConnected: true } connection)
             return;
         var store = world.Entities;
         foreach (var entity in world.Query<MetadataComponent>().Entities)
         {
             var metadata = entity.GetComponent<MetadataComponent>();
-            if (metadata.Owner != local && !(entity.TryGetComponent(out PlayerScopeComponent scope) && scope.PlayerId == local)
-                || !_announced.Add(entity.Id) && entities.IsUnannounced(entity))
+            if (!ownership.SpeaksFor(entity) || !_announced.Add(entity.Id) && entities.IsUnannounced(entity))
                 continue;
             // One this client made goes to the relay whole, once; afterwards, as any it owns, what changed.
             var create = entities.IsUnannounced(entity);

@@ -34,12 +34,13 @@ public sealed class ReceiveSystem : BaseSystem, IDisposable
     private readonly NetworkedEntityManager _netIds;
     private readonly ClientState _state;
     private readonly NetworkedComponentJobRegistry _jobs;
+    private readonly ClientOwnershipManager _ownership;
     private readonly ILogger _logger;
     private readonly Dictionary<string, Type?> _types = new();
     private readonly HashSet<int> _replicated = new();
 
     public ReceiveSystem(HotSwappableRelayClient relay, EntityStore store, ClientNetworkedEntityState entities,
-        NetworkedEntityManager netIds, ClientState state, NetworkedComponentJobRegistry jobs, ILogger logger)
+        NetworkedEntityManager netIds, ClientState state, NetworkedComponentJobRegistry jobs, ClientOwnershipManager ownership, ILogger logger)
     {
         _relay = relay;
         _store = store;
@@ -47,6 +48,7 @@ public sealed class ReceiveSystem : BaseSystem, IDisposable
         _netIds = netIds;
         _state = state;
         _jobs = jobs;
+        _ownership = ownership;
         _logger = logger;
         _state.OnDisconnected += DeleteReplicated;
     }
@@ -93,7 +95,7 @@ public sealed class ReceiveSystem : BaseSystem, IDisposable
         if (scope != 0)
             entity.Set(new InScopeComponent { ScopeEntity = _store.GetEntityById(scope) });
 
-        var owned = _state.LocalPlayerId == owner || entity.TryGetComponent(out PlayerScopeComponent player) && player.PlayerId == _state.LocalPlayerId;
+        var owned = _ownership.SpeaksFor(entity);
         var components = new List<string>();
         for (var count = reader.GetInt(); count > 0; count--)
         {
