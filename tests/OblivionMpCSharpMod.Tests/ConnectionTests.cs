@@ -44,6 +44,7 @@ public sealed class ConnectionTests : RelayRun
         Game("topic 3486584181");
 
         Until(() => ServerLog.Contains("TalkObjectives completed an objective of quest 0x2282D00D for 1 stage 30"), "the topic is spoken");
+        Until(() => ClientLog.Contains("entity 1 <- WorldStateComponent(FlagsCount=1 [{Name=example.bells, Value=1}])"), "the world flag reaches the game");
     }
 
     [Fact]

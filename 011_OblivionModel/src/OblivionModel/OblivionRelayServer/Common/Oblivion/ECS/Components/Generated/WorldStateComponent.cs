@@ -31,6 +31,7 @@ namespace BraviLor.Relay.Common.Oblivion.ECS.Components {
     public struct WorldStateComponent 
     : INativeInit
     , INetworkedComponent
+    , INetSerializable
     {
         private byte _dirtyMask, _apiMask;
 
