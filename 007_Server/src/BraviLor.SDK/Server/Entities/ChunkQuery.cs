@@ -33,7 +33,7 @@ namespace BraviLor.SDK.Server.Entities
 
 			public readonly void Dispose()
 			{
-				if (_buffer == null) { return; }
+				if (_source == null) { return; }
 				_source.LeaveQuery();
 			}
 		}
