@@ -49,7 +49,11 @@ public sealed class CefContentSettings
         lock (_gate)
         {
             if (!_files.TryGetValue(Key(host, path), out file) && _folders.TryGetValue(host, out string? folder))
-                file = Path.Combine(folder, Uri.UnescapeDataString(path.TrimStart('/')));
+            {
+                file = Path.GetFullPath(Path.Combine(folder, Uri.UnescapeDataString(path.TrimStart('/'))));
+                if (!file.StartsWith(folder.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                    file = null;
+            }
         }
         return file != null && File.Exists(file) ? file : null;
     }
