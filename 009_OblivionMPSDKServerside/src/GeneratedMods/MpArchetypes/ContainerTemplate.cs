@@ -21,7 +21,7 @@ namespace OblivionMP.SDK.Serverside.Archetypes;
 [global::BraviLor.SDK.Attributes.Archetype(Networked = false)]
 [global::BraviLor.SDK.Attributes.Include(typeof(RefIdMixin), "")]
 [global::BraviLor.SDK.Attributes.Include(typeof(ContainerTemplateMixin), "")]
-public readonly struct ContainerTemplate : IArchetype, IArchetypeQueryable, IEntityShape
+public readonly partial struct ContainerTemplate : IArchetype, IArchetypeQueryable, IEntityShape
 {
 	ComponentSet IArchetypeQueryable.Components => global::OblivionMP.SDK.Serverside.Archetypes.ContainerTemplateAccessors.Components;
 

@@ -19,7 +19,7 @@ namespace OblivionMP.SDK.Serverside.Archetypes;
 /// </summary>
 [global::BraviLor.SDK.Attributes.Archetype(Networked = false)]
 [global::BraviLor.SDK.Attributes.Include(typeof(ItemValuesMixin), "")]
-public readonly struct ItemValues : IArchetype, IArchetypeQueryable, IEntityShape
+public readonly partial struct ItemValues : IArchetype, IArchetypeQueryable, IEntityShape
 {
 	ComponentSet IArchetypeQueryable.Components => global::OblivionMP.SDK.Serverside.Archetypes.ItemValuesAccessors.Components;
 
