@@ -204,18 +204,19 @@ public class EventHandlersTests(Host host)
     }
 
     [Fact]
-    public void A_harvest_marks_the_plant_harvested_by_the_sender_and_a_second_harvest_is_refused()
+    public void A_harvest_marks_the_plant_harvested_by_the_sender_gives_it_the_stack_and_a_second_harvest_is_refused()
     {
         var cell = host.Cell(27, 1, master: 15);
-        Character(cell, 15);
+        var equipment = Character(cell, 15).As<Equipment>();
         Character(cell, 16);
         var plant = Placed<Flora>(cell, 0x9306);
         ItemTransferEvent Harvest(byte player) =>
-            Transfer(ItemTransferCause.Harvest, ItemHolder.Of(ItemHolderKind.World, 0x9306), Player(player), default);
+            Transfer(ItemTransferCause.Harvest, ItemHolder.Of(ItemHolderKind.World, 0x9306), Player(player), Stack(0x66, 1));
 
         Raise(new PlayerId(15), Harvest(15));
         Raise(new PlayerId(16), Harvest(16));
 
         Assert.Equal((true, new PlayerId(15)), (plant.IsHarvested, plant.HarvestedBy));
+        Assert.Equal(1, Count(equipment, 0x66));
     }
 }

@@ -430,6 +430,11 @@ internal sealed class ItemTransfers(
 
         flora.IsHarvested = true;
         flora.HarvestedBy = sender;
+        inventories.Add(character.As<Equipment>(), new InventoryEntry(transfer.Stack.BaseId, transfer.Stack.Count, 0)
+        {
+            Health = transfer.Stack.Durability,
+            Charge = transfer.Stack.Charge,
+        });
 
         logger.LogInformation(
             "{Sender} harvested plant {RefId:X}", sender, refId);
