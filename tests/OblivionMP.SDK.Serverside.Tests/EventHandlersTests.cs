@@ -204,6 +204,17 @@ public class EventHandlersTests(Host host)
     }
 
     [Fact]
+    public void A_dead_actor_reporting_health_for_itself_is_revived()
+    {
+        var vitals = Character(host.Cell(28, 1, master: 17), 17).As<Vitals>();
+        host.Run(() => (vitals.HpBase, vitals.Hp) = (10, 0));
+
+        Raise(new PlayerId(17), new HealthChangedEvent { Victim = vitals, Amount = 5 });
+
+        Assert.Equal(5, vitals.Hp);
+    }
+
+    [Fact]
     public void A_harvest_marks_the_plant_harvested_by_the_sender_gives_it_the_stack_and_a_second_harvest_is_refused()
     {
         var cell = host.Cell(27, 1, master: 15);

@@ -49,7 +49,7 @@ internal sealed partial class HealthChangedEventHandler : IService
         }
 
         // A dead actor takes no health from any other entity.
-        if (ev.Victim is { HpBase: > 0, Hp: <= 0 } dead && ev.Amount > 0 && !source.Equals(victim))
+        if (ev.Victim is { HpBase: > 0, Hp: <= 0 } dead && ev.Amount > 0 && !reporter.Equals(victim))
         {
             _logger.LogDebug(
                 "Entity {Victim} is dead, ignoring health {Amount:+0.#} from entity {Source} by {Sender}",
