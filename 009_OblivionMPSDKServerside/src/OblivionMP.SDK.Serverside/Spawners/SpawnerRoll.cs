@@ -51,7 +51,7 @@ internal sealed class SpawnerRoll
             for (var i = 0; i < creature.Count; i++)
             {
                 CreateCreature(cell, master, spawner.RefId, creature.Form, spawner.Position,
-                    spawner.Rotation, sessionLevel);
+                    spawner.Rotation, rolledLevel);
                 count++;
             }
         }

@@ -37,7 +37,7 @@ internal sealed class SpawnerRoll(IEntities entities, ServerRefIds serverRefIds,
         {
             for (int n = 0; n < creature.Count; n++)
             {
-                CreateCreature(cell, master, spawner.RefId, creature.Form, spawner.Position, spawner.Rotation, sessionLevel);
+                CreateCreature(cell, master, spawner.RefId, creature.Form, spawner.Position, spawner.Rotation, level);
                 spawned++;
             }
         }
