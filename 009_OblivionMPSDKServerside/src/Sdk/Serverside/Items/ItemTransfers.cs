@@ -401,6 +401,12 @@ internal sealed class ItemTransfers
 
         flora.IsHarvested = true;
         flora.HarvestedBy = sender;
+        var stack = transfer.Stack;
+        _inventories.Add(EntityHandle.Of(ref character).As<Equipment>(), new InventoryEntry(stack.BaseId, stack.Count, 0)
+        {
+            Health = stack.Durability,
+            Charge = stack.Charge,
+        });
         _logger.LogInformation("{Sender} harvested plant {RefId:X}", sender, target);
     }
 
