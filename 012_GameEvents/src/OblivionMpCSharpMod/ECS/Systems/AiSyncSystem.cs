@@ -130,7 +130,7 @@ namespace OblivionMpCSharpMod.ECS.Systems
                 if (!_netManager.TryGetEntityByNetworkId(entityNetId, out Entity? entity))
                 {
                     localRefId = 0;
-                    return true;
+                    return false;
                 }
 
                 localRefId = entity.Value.TryGetComponent(out LocalRefIdComponent local) ? local.RefId : 0;
@@ -145,7 +145,7 @@ namespace OblivionMpCSharpMod.ECS.Systems
 
             if (!_localRefIdByServerRefId.TryGetValue(serverRefId, out localRefId))
             {
-                return true;
+                return false;
             }
 
             return localRefId != 0;
