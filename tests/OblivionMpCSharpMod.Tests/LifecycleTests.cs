@@ -41,11 +41,13 @@ public class LifecycleTests
     }
 
     [Fact]
-    public void An_export_given_a_struct_of_another_size_refuses_it()
+    public void An_export_given_a_struct_of_another_size_or_a_tracker_it_does_not_share_refuses_it()
     {
         var exports = new ModExports(Path.Combine(ModFolder, "OblivionMpCSharpMod.dll"));
         int four = 0;
+        nint tracker = 1;
         Assert.Equal(1, exports.Call("InitNativeTracker", ref four));
+        Assert.Equal(1, exports.Call("InitNativeTracker", ref tracker));
         Assert.Equal(1, exports.Call("BindNative", ref four));
         Assert.Equal(1, exports.Call("Update", ref four, sizeBytes: 8));
         Assert.Equal(1, exports.Call("DisposeNativeTracker", ref four));

@@ -70,6 +70,7 @@ public static class EntryPoint
         catch (Exception e)
         {
             Logging.Logging.LogException(e, "Exception in InitNativeTracker");
+            return 1;
         }
 
         return 0;
