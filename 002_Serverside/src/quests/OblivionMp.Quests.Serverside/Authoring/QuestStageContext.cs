@@ -49,8 +49,8 @@ public sealed class QuestStageContext
     public int TakeItem(uint formId, int amount) => _inventory.Take(_audience, formId, amount);
 
     /// <summary>Gold is base record <c>0xF</c>.</summary>
-    public int TakeGold(int amount) => TakeItem(0xF, amount);
+    public int TakeGold(int amount) => TakeItem(AudienceInventory.GoldFormId, amount);
 
     /// <summary>Takes gold from everyone, through this audience's inventory.</summary>
-    public int TakeGoldFromEveryone(int amount) => _inventory.TakeFromEveryone(_audience, 0xF, amount);
+    public int TakeGoldFromEveryone(int amount) => _inventory.TakeFromEveryone(_audience, AudienceInventory.GoldFormId, amount);
 }

@@ -90,7 +90,7 @@ internal sealed class Merchants
     public int MercantileOf(MainCharacter character)
     {
         // Mercantile's key among the skill attributes.
-        byte key = 29;
+        byte key = (byte)CharacterAttribute.Mercantile;
         return character.ContainsSkillAttributeKey(ref key) ? (int)character.GetSkillAttribute(ref key) : 0;
     }
 

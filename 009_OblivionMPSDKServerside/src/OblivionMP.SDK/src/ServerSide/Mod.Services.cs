@@ -18,7 +18,7 @@ sealed partial class Mod
         _services.RegisterSingleton(new ServerRefIds(_services.Resolve<IEntities>()));
         _services.RegisterSingleton<SessionClock>();
 
-        _services.RegisterSingleton(new LeveledListRoll(_services.Resolve<IEntities>(), Random.Shared, 8));
+        _services.RegisterSingleton(new LeveledListRoll(_services.Resolve<IEntities>(), Random.Shared, LeveledListRoll.EngineLevelDifferenceMax));
         _services.RegisterSingleton<Inventories>();
         _services.RegisterSingleton<BarterPrices>();
         _services.RegisterSingleton<WorldRefs>();

@@ -34,11 +34,11 @@ public sealed class ServerRefIds(IEntities entities)
     /// never below 0xFFF00000.
     /// </summary>
     public static uint Resume(uint savedNext, uint liveFirstFree) =>
-        Math.Max(Math.Max(savedNext, liveFirstFree), 0xFFF00000u);
+        Math.Max(Math.Max(savedNext, liveFirstFree), OblivionRefIds.FirstServerAssigned);
 
     private uint FirstFree()
     {
-        uint first = 0xFFF00000u;
+        uint first = OblivionRefIds.FirstServerAssigned;
 
         foreach (var entity in entities.Query<RefIdMixin>())
         {
