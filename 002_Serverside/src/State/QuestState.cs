@@ -63,8 +63,8 @@ internal sealed partial class QuestState
         var vars = new Dictionary<string, int>();
 
 
-        foreach (var var in _entities.Query<QuestVar>().InScope(instance))
-            vars[var.Name.ToString()] = var.Value;
+        foreach (var questVar in _entities.Query<QuestVar>().InScope(instance))
+            vars[questVar.Name.ToString()] = questVar.Value;
 
 
         return vars;
@@ -79,13 +79,13 @@ internal sealed partial class QuestState
         var vars = new List<QuestVar>();
 
 
-        foreach (var var in _entities.Query<QuestVar>().InScope(instance))
-            vars.Add(var);
+        foreach (var questVar in _entities.Query<QuestVar>().InScope(instance))
+            vars.Add(questVar);
 
 
-        foreach (var var in vars)
+        foreach (var questVar in vars)
         {
-            var entity = var;
+            var entity = questVar;
 
             if (!_entities.Delete(ref entity))
                 _logger.LogError("Failed to delete a var of quest instance {Instance}", instance);

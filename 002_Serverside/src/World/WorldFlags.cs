@@ -24,15 +24,15 @@ internal sealed partial class WorldFlags
 
     public float Get(string name)
     {
-        WorldState _ = _entities.World.As<WorldState>();
+        WorldState state = _entities.World.As<WorldState>();
 
-        int index = IndexOf(_, name);
+        int index = IndexOf(state, name);
 
         if (index < 0)
             return 0;
 
 
-        return _.GetFlags(index).Value;
+        return state.GetFlags(index).Value;
     }
 
     public void Set(string name, float value)
@@ -41,17 +41,17 @@ internal sealed partial class WorldFlags
             throw new ArgumentException($"World flag name '{name}' exceeds 63 UTF8 bytes.", nameof(name));
 
 
-        WorldState _ = _entities.World.As<WorldState>();
+        WorldState state = _entities.World.As<WorldState>();
 
 
-        int index = IndexOf(_, name);
+        int index = IndexOf(state, name);
 
         if (index >= 0)
         {
-            var entry = _.GetFlags(index);
+            var entry = state.GetFlags(index);
             entry.Value = value;
 
-            _.SetFlags(index, ref entry);
+            state.SetFlags(index, ref entry);
         }
 
         else
@@ -63,7 +63,7 @@ internal sealed partial class WorldFlags
             entry.Value = value;
 
 
-            _.AddFlags(ref entry);
+            state.AddFlags(ref entry);
         }
 
         OnChanged?.Invoke();

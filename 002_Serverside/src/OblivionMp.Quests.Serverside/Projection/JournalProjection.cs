@@ -73,10 +73,10 @@ internal sealed partial class JournalProjection(
                 projections.Add(projection);
         }
 
-        var applied = 0;
+        var playerCount = 0;
         foreach (var player in entities.Query<Player>())
         {
-            applied++;
+            playerCount++;
 
             var journal = player.As<Journal>();
             foreach (var projection in projections)
@@ -92,7 +92,7 @@ internal sealed partial class JournalProjection(
         }
 
         logger.LogInformation("Applied {Projections} journal projection(s) to {Players} player(s)",
-            projections.Count, applied);
+            projections.Count, playerCount);
     }
 
     private bool BuildProjection(Archetypes.QuestInstance instance, out Projection projection)

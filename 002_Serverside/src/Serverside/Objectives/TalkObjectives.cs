@@ -28,9 +28,9 @@ internal sealed partial class TalkObjectives(
     foreach (var player in Entities.Query<BraviLor.SDK.Archetypes.Core.Player>())
     {
       var spoken = player.As<SpokenTopics>();
-      var zeroBasedTopicsCount = spoken.TopicsCount;
+      var topicCount = spoken.TopicsCount;
       for (var topicIndex = 0;
-           topicIndex < zeroBasedTopicsCount;
+           topicIndex < topicCount;
            topicIndex++)
       {
         var topicId = spoken.GetTopics(topicIndex).TopicId;

@@ -98,9 +98,9 @@ internal sealed class ItemTransfers(
     {
         var stack = transfer.Stack;
         var placement = transfer.Placement;
-        var fromItem = transfer.From.Kind == ItemHolderKind.Actor;
+        var fromActor = transfer.From.Kind == ItemHolderKind.Actor;
 
-        if (stack.Count <= 0 || (!fromItem && !IsSender(transfer.From, sender)) ||
+        if (stack.Count <= 0 || (!fromActor && !IsSender(transfer.From, sender)) ||
             transfer.To.Kind != ItemHolderKind.World)
         {
             logger.LogWarning(
@@ -122,14 +122,14 @@ internal sealed class ItemTransfers(
 
         var holder = character.As<Equipment>();
 
-        if (fromItem)
+        if (fromActor)
         {
             var from = transfer.From;
-            PlayerId itemSender = default;
+            PlayerId holderOwner = default;
 
             if (!itemHolders.TryFind(in from, out var fromHolder) ||
-                !EntityOwnership.TryGetOwner(fromHolder, out itemSender) ||
-                itemSender != sender || !worldRefs.IsInArea(fromHolder, area))
+                !EntityOwnership.TryGetOwner(fromHolder, out holderOwner) ||
+                holderOwner != sender || !worldRefs.IsInArea(fromHolder, area))
             {
                 logger.LogWarning(
                     "Drop from {Sender}: actor {Actor:X} is not one they run in their area", sender, transfer.From.RefId);
@@ -148,7 +148,7 @@ internal sealed class ItemTransfers(
             return;
         }
 
-        if (fromItem)
+        if (fromActor)
             holder.IsServerSeeded = true;
 
         var item = entities.Create<DroppedItem>(cell, sender);
@@ -170,9 +170,9 @@ internal sealed class ItemTransfers(
         PlayerId sender, MainCharacter character, AreaId area, in ItemTransferEvent transfer)
     {
         var stack = transfer.Stack;
-        var fromMe = IsSender(transfer.To, sender);
+        var takingOut = IsSender(transfer.To, sender);
 
-        if (stack.Count <= 0 || (!fromMe && !IsSender(transfer.From, sender)))
+        if (stack.Count <= 0 || (!takingOut && !IsSender(transfer.From, sender)))
         {
             logger.LogWarning(
                 "Container transfer from {Sender}: {Count} of {BaseId} is not a stack or neither side is the sender",
@@ -180,7 +180,7 @@ internal sealed class ItemTransfers(
             return;
         }
 
-        var container = fromMe ? transfer.From : transfer.To;
+        var container = takingOut ? transfer.From : transfer.To;
 
         if ((container.Kind != ItemHolderKind.Container && container.Kind != ItemHolderKind.Actor) ||
             !itemHolders.TryFind(in container, out var entity) ||
@@ -205,7 +205,7 @@ internal sealed class ItemTransfers(
 
         if (entity.TryAs<ContainerItems>(out var containerHolder))
         {
-            moved = fromMe
+            moved = takingOut
                 ? inventories.TryMove(containerHolder, holder, in stack)
                 : inventories.TryMove(holder, containerHolder, in stack);
         }
@@ -213,7 +213,7 @@ internal sealed class ItemTransfers(
         {
             var otherHolder = entity.As<Equipment>();
 
-            moved = fromMe
+            moved = takingOut
                 ? inventories.TryMove(otherHolder, holder, in stack)
                 : inventories.TryMove(holder, otherHolder, in stack);
 
@@ -231,8 +231,8 @@ internal sealed class ItemTransfers(
 
         logger.LogInformation(
             "{Sender} {Direction} {Count} of {BaseId} {Preposition} {RefId:X}",
-            sender, fromMe ? "took" : "put", stack.Count, stack.BaseId,
-            fromMe ? "from" : "into", container.RefId);
+            sender, takingOut ? "took" : "put", stack.Count, stack.BaseId,
+            takingOut ? "from" : "into", container.RefId);
     }
 
     private void Buy(

@@ -88,10 +88,10 @@ public sealed class ContainerRoll(LeveledListRoll lists, Inventories inventories
 
         if (containerTemplate.IsOwnedByMerchant)
         {
-            const byte merchantOwned = (byte)CharacterAttribute.Mercantile;
-            if (visitorCharacter.ContainsSkillAttributeKey(merchantOwned))
+            const byte mercantile = (byte)CharacterAttribute.Mercantile;
+            if (visitorCharacter.ContainsSkillAttributeKey(mercantile))
             {
-                level += MercantileLevelOffset((int)visitorCharacter.GetSkillAttribute(merchantOwned));
+                level += MercantileLevelOffset((int)visitorCharacter.GetSkillAttribute(mercantile));
             }
         }
 
