@@ -186,18 +186,17 @@ public sealed class SnapshotCellSeeder: ICellSeeder, IService
 	private static void SeedLock<T>(T shape, RefRecord reference) where T : BraviLor.SDK.Archetypes.IEntityShape
 	{
 		var holder = EntityHandle.Of(in shape);
-		var lockRecord = reference.Lock;
-		if (lockRecord is not { } lck) {
+		if (reference.Lock is not { } lockData) {
 			return;
 		}
 
 		var state = holder.As<LockState>();
 		state.IsLocked = true;
-		state.Level = (int)lck.Level;
+		state.Level = lockData.Level;
 
 		var origin = holder.As<LockSeedOrigin>();
-		origin.Key = new FormId(lck.KeyId ?? 0);
-		origin.IsLeveled = lck.IsLeveled ?? false;
+		origin.Key = new FormId(lockData.KeyId ?? 0);
+		origin.IsLeveled = lockData.IsLeveled ?? false;
 	}
 
 	private void SeedItem(Cell cell, RefRecord reference)

@@ -163,9 +163,7 @@ internal sealed class DialogueProjection : IUpdatingService, IService, IStartedS
         {
             while (instances.MoveNext())
             {
-                var keepAlive = instances.Current.Keep();
-
-                if (BuildProjection(keepAlive, out var projection))
+                if (BuildProjection(instances.Current.Keep(), out var projection))
                     projections.Add(projection);
             }
         }

@@ -337,7 +337,7 @@ internal sealed class ItemTransfers(
         }
 
         if (transfer.Price > 0)
-            inventories.Add(holder, new InventoryEntry((NetworkFormId)new FormId(15u), transfer.Price, 0));
+            inventories.Add(holder, new InventoryEntry(new FormId(15u), transfer.Price, 0));
 
         logger.LogInformation(
             "{Sender} sold {Count} of {BaseId} to {Merchant:X} for {Price}",

@@ -122,9 +122,9 @@ internal sealed class Merchants
     public ItemStackData GoldStack(int count) =>
         new()
         {
-            BaseId = (NetworkFormId)new FormId(15),
+            BaseId = new FormId(15),
             Count = count,
-            Durability = -1f,
-            Charge = -1f,
+            Durability = InventoryEntry.NoInstanceOverride,
+            Charge = InventoryEntry.NoInstanceOverride,
         };
 }

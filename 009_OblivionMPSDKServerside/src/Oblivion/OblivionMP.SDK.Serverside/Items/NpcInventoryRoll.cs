@@ -48,7 +48,7 @@ internal sealed class NpcInventoryRoll
             return;
         }
 
-        Roll(baseId, (int)character.Level, into);
+        Roll(baseId, character.Level, into);
     }
 
     /// Rolls the NPC base's own inventory into the given store: its items, and

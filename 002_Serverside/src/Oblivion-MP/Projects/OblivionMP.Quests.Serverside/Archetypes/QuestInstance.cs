@@ -18,7 +18,7 @@ public readonly partial struct QuestInstance : IScope
     public partial PlayerId AudiencePlayer { get; set; }
 
     public override string ToString()
-        => Audience == default(AudienceKind)
+        => Audience == AudienceKind.World
             ? $"quest 0x{QuestId:X8} for the world"
             : $"quest 0x{QuestId:X8} for {AudiencePlayer}";
 }
