@@ -9,7 +9,7 @@ using static BraviLor.SDK.Attributes.Replication;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
- * User-configured script policy default overrides. (BYOV-120)
+ * User-configured script policy default overrides.
  */
 [ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ScriptPolicyDefaultComponent)), Extends(typeof(World))]
 public readonly struct ScriptPolicyDefault : IArchetypeMixin, IArchetypeQueryable, IEntityShape

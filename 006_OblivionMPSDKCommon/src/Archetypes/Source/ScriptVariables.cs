@@ -12,7 +12,7 @@ using static BraviLor.SDK.Attributes.Replication;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
- * Per-entity script variable mailbox. (BYOV-93)
+ * Per-entity script variable mailbox.
  */
 [ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ScriptVariablesComponent)), ExplicitCollection(nameof(Variables))]
 public readonly struct ScriptVariables : IArchetypeMixin, IArchetypeQueryable, IEntityShape

@@ -9,7 +9,6 @@ using static BraviLor.SDK.Attributes.Replication;
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
  * Where the entity came from.
- * (BYOV-20)
  */
 [ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SeedOriginComponent))]
 public readonly struct SeedOrigin : IArchetypeMixin, IArchetypeQueryable, IEntityShape

@@ -9,7 +9,7 @@ using static BraviLor.SDK.Attributes.Replication;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
- * FormRef string id of the most recently finished TES4Sequence (BYOV-119). A bounded *last* value, not a
+ * FormRef string id of the most recently finished TES4Sequence. A bounded *last* value, not a
  * run history.
  */
 [ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SequenceComponent))]

@@ -8,7 +8,7 @@ using static BraviLor.SDK.Attributes.Replication;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
- * Singleton stamp that owns the server ref id counter (BYOV-33).
+ * Singleton stamp that owns the server ref id counter.
  */
 [ArchetypeMixin(Both), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.ServerRefIdsComponent)), Extends(typeof(World))]
 public readonly struct ServerRefIdMark : IArchetypeMixin, IArchetypeQueryable, IEntityShape

@@ -11,7 +11,7 @@ using static BraviLor.SDK.Attributes.Replication;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 /**
- * TES4IplstObject::_customAttrs bounded attribute key-value sidecar. (BYOV-107)
+ * TES4IplstObject::_customAttrs bounded attribute key-value sidecar.
  */
 [ArchetypeMixin(ToGameOnly), ExplicitComponent(typeof(BraviLor.Relay.Common.Oblivion.ECS.Components.SkillAttributesComponent)), ExplicitCollection("Attribute")]
 public readonly struct SkillAttributes : IArchetypeMixin, IArchetypeQueryable, IEntityShape
