@@ -16,7 +16,7 @@ using BraviLor.SDK.Attributes.Generated;
 
 namespace OblivionMP.SDK.Common.Archetypes
 {
-    [Archetype(Replication = (Replication)5)]
+    [Archetype(Replication = Replication.OwnershipBased)]
     [ExplicitComponent(typeof(SpellFormComponent))]
     [ExplicitCollection("Effects")]
     public readonly struct SpellForm : IArchetype, IArchetypeQueryable, IEntityShape

@@ -17,7 +17,7 @@ using OblivionMP.SDK.Common.Archetypes.Mixins;
 
 namespace OblivionMP.SDK.Common.Archetypes.Mixins;
 
-[ArchetypeMixin((Replication)5)]
+[ArchetypeMixin(Replication.OwnershipBased)]
 [ExplicitComponent(typeof(AppearanceComponent))]
 [ExplicitCollection("FaceMorph")]
 [ExplicitCollection("SkinParam")]
