@@ -14,7 +14,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptHitEventContract : INetworkedEventContract<ScriptHitEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(ushort)(29 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptHitEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
@@ -69,7 +69,7 @@ public sealed class ScriptHitEventContract : INetworkedEventContract<ScriptHitEv
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptHitWithEventContract : INetworkedEventContract<ScriptHitWithEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(ushort)(30 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptHitWithEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
@@ -126,7 +126,7 @@ public sealed class ScriptHitWithEventContract : INetworkedEventContract<ScriptH
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptTriggerEnteredEventContract : INetworkedEventContract<ScriptTriggerEnteredEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(ushort)(31 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptTriggerEnteredEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
@@ -181,7 +181,7 @@ public sealed class ScriptTriggerEnteredEventContract : INetworkedEventContract<
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptTriggerLeftEventContract : INetworkedEventContract<ScriptTriggerLeftEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(ushort)(32 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptTriggerLeftEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
@@ -236,7 +236,7 @@ public sealed class ScriptTriggerLeftEventContract : INetworkedEventContract<Scr
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptVariablesChangeEventContract : INetworkedEventContract<ScriptVariablesChangeEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(ushort)(33 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptVariablesChangeEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Global;
     public Policy Policy => Policy.Anyone;
 
@@ -287,7 +287,7 @@ public sealed class ScriptVariablesChangeEventContract : INetworkedEventContract
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptButtonChosenEventContract : INetworkedEventContract<ScriptButtonChosenEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(ushort)(27 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptButtonChosenEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 
@@ -344,7 +344,7 @@ public sealed class ScriptButtonChosenEventContract : INetworkedEventContract<Sc
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ScriptDialogueResultEventContract : INetworkedEventContract<ScriptDialogueResultEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(ushort)(28 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptDialogueResultEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.Anyone;
 

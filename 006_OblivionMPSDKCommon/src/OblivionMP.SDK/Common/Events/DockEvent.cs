@@ -16,7 +16,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)] // Hides from Intellisense
 public sealed class DockEventContract : INetworkedEventContract<DockEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(13 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.DockEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Area;
     public Policy Policy => Policy.SubjectOwner;
     public EntityHandle? Subject(in DockEvent networkEvent) => EntityHandle.Of(networkEvent.Character);

@@ -16,7 +16,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)] // Hides from Intellisense
 public sealed class DoorTransitionEventContract : INetworkedEventContract<DoorTransitionEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(14 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.DoorTransitionEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
     public Policy Policy => Policy.SubjectOwner;
     public EntityHandle? Subject(in DoorTransitionEvent networkEvent) => networkEvent.Actor is { } Actor_ ? EntityHandle.Of(Actor_) : null;

@@ -16,7 +16,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)] // Hides from Intellisense
 public sealed class HealthChangedEventContract : INetworkedEventContract<HealthChangedEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(15 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.HealthChangedEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
     public Policy Policy => Policy.Anyone;
     public EntityHandle? Subject(in HealthChangedEvent networkEvent) => null;

@@ -15,7 +15,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)] // Hides from Intellisense
 public sealed class HorseDismountedEventContract : INetworkedEventContract<HorseDismountedEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(16 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.HorseDismountedEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
     public Policy Policy => Policy.SubjectOwner;
     public EntityHandle? Subject(in HorseDismountedEvent networkEvent) => EntityHandle.Of(networkEvent.Rider);

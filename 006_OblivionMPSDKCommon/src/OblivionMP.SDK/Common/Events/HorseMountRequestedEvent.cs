@@ -15,7 +15,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)] // Hides from Intellisense
 public sealed class HorseMountRequestedEventContract : INetworkedEventContract<HorseMountRequestedEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(17 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.HorseMountRequestedEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
     public Policy Policy => Policy.SubjectOwner;
     public EntityHandle? Subject(in HorseMountRequestedEvent networkEvent) => EntityHandle.Of(networkEvent.Rider);

@@ -15,7 +15,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)] // Hides from Intellisense
 public sealed class ItemTransferEventContract : INetworkedEventContract<ItemTransferEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(18 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ItemTransferEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
     public Policy Policy => Policy.Anyone;
     public EntityHandle? Subject(in ItemTransferEvent networkEvent) => null;

@@ -15,7 +15,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)] // Hides from Intellisense
 public sealed class LinkedPathPointsChangeEventContract : INetworkedEventContract<LinkedPathPointsChangeEvent>
 {
-    public RelayMessageCode Code => (RelayMessageCode)(19 + NetworkedEventManifest.Offset);
+    public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LinkedPathPointsChangeEventCode + NetworkedEventManifest.Offset);
     public EventScope Scope => EventScope.Cell;
     public Policy Policy => Policy.Anyone;
     public EntityHandle? Subject(in LinkedPathPointsChangeEvent networkEvent) => null;

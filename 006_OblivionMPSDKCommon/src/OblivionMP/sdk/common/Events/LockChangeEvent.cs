@@ -20,7 +20,7 @@ public struct LockChangeEvent : INetworkedEvent {
 	public int Level { get; set; }
 	public LockChangeSource Source { get; set; }
 
-	public RelayMessageCode Code => (RelayMessageCode)(20 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockChangeEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var actor = Actor;
@@ -37,7 +37,7 @@ public struct LockpickClaimEvent : INetworkedEvent {
 	[Subject]
 	public MainCharacter Picker { get; set; }
 	public uint RefId { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(21 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockpickClaimEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var picker = Picker;
@@ -51,7 +51,7 @@ public struct LockpickReleaseEvent : INetworkedEvent {
 	[Subject]
 	public MainCharacter Picker { get; set; }
 	public uint RefId { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(22 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.LockpickReleaseEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var picker = Picker;
@@ -66,7 +66,7 @@ public struct PlacementChangeEvent : INetworkedEvent {
 	public BraviLor.Api.Idents.FullCellId Cell { get; set; }
 	public System.Numerics.Vector3 Position { get; set; }
 	public float Rotation { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(23 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PlacementChangeEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		writer.Put(RefId);
@@ -82,7 +82,7 @@ public struct PlayerConsumeEvent : INetworkedEvent {
 	public Character Character { get; set; }
 	public NetworkFormId Item { get; set; }
 	public ConsumeKind Kind { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(24 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PlayerConsumeEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var character = Character;
@@ -97,7 +97,7 @@ public struct PresenceChangeEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public PresenceFlag Flag { get; set; }
 	public bool Value { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(25 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.PresenceChangeEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		writer.Put(RefId);
@@ -115,7 +115,7 @@ public struct ScriptActivationEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
 	public ulong Seed { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(26 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptActivationEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var instigator = Instigator;
@@ -136,7 +136,7 @@ public struct ScriptButtonChosenEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
 	public sbyte Button { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(27 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptButtonChosenEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var player = Player;
@@ -157,7 +157,7 @@ public struct ScriptDialogueResultEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId TopicInfo { get; set; }
 	public ulong Seed { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(28 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptDialogueResultEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var talker = Talker;
@@ -177,7 +177,7 @@ public struct ScriptHitEvent : INetworkedEvent {
 	public BraviLor.Api.Idents.AreaId Area { get; set; }
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(29 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptHitEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var attacker = Attacker;
@@ -197,7 +197,7 @@ public struct ScriptHitWithEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Weapon { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(30 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptHitWithEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var attacker = Attacker;
@@ -217,7 +217,7 @@ public struct ScriptTriggerEnteredEvent : INetworkedEvent {
 	public BraviLor.Api.Idents.AreaId Area { get; set; }
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(31 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptTriggerEnteredEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var actor = Actor;
@@ -236,7 +236,7 @@ public struct ScriptTriggerLeftEvent : INetworkedEvent {
 	public BraviLor.Api.Idents.AreaId Area { get; set; }
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(32 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptTriggerLeftEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var actor = Actor;
@@ -252,7 +252,7 @@ public struct ScriptVariablesChangeEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId Script { get; set; }
 	public ScriptVariablesData Variables { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(33 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ScriptVariablesChangeEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		writer.Put(RefId);
@@ -265,7 +265,7 @@ public struct ScriptVariablesChangeEvent : INetworkedEvent {
 public struct SequenceChangeEvent : INetworkedEvent {
 	public uint RefId { get; set; }
 	public string Sequence { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(34 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.SequenceChangeEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		writer.Put(RefId);
@@ -279,7 +279,7 @@ public struct ShieldBashEvent : INetworkedEvent {
 	public Character Attacker { get; set; }
 	public Character Struck { get; set; }
 	public uint ActionIndex { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(35 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ShieldBashEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var attacker = Attacker;
@@ -295,7 +295,7 @@ public struct SpellCastEvent : INetworkedEvent {
 	[Subject]
 	public Character Caster { get; set; }
 	public NetworkFormId Spell { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(36 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.SpellCastEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var caster = Caster;
@@ -311,7 +311,7 @@ public struct SpellReleaseCastEvent : INetworkedEvent {
 	public bool IsStaff { get; set; }
 	public System.Numerics.Vector3 AimDirection { get; set; }
 	public uint CastIndex { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(37 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.SpellReleaseCastEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var caster = Caster;
@@ -329,7 +329,7 @@ public struct TimeChangeEvent : INetworkedEvent {
 	public float GameHour { get; set; }
 	public float GameDaysPassed { get; set; }
 	public float TimeScale { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(38 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.TimeChangeEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var area = Area;
@@ -344,7 +344,7 @@ public struct TimeChangeEvent : INetworkedEvent {
 public struct UndockEvent : INetworkedEvent {
 	[Subject]
 	public Character Character { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(39 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.UndockEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var character = Character;
@@ -358,7 +358,7 @@ public struct WeatherChangeEvent : INetworkedEvent {
 	public BraviLor.SDK.Archetypes.Core.Area Area { get; set; }
 	public BraviLor.Relay.Common.Oblivion.FormId WeatherFormId { get; set; }
 	public float TransitionRatio { get; set; }
-	public RelayMessageCode Code => (RelayMessageCode)(40 + NetworkedEventManifest.Offset);
+	public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.WeatherChangeEventCode + NetworkedEventManifest.Offset);
 
 	public void Serialize(NetDataWriter writer) {
 		var area = Area;

@@ -12,7 +12,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class SequenceChangeEventContract : INetworkedEventContract<SequenceChangeEvent>
 {
-  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 34);
+  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.SequenceChangeEventCode + NetworkedEventManifest.Offset);
   public EventScope Scope => EventScope.Global;
   public Policy Policy => Policy.ServerAuthoritative;
 

@@ -12,7 +12,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class ShieldBashEventContract : INetworkedEventContract<ShieldBashEvent>
 {
-  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 35);
+  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.ShieldBashEventCode + NetworkedEventManifest.Offset);
   public EventScope Scope => EventScope.Cell;
   public Policy Policy => Policy.SubjectOwner;
 

@@ -12,7 +12,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class SpellCastEventContract : INetworkedEventContract<SpellCastEvent>
 {
-  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 36);
+  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.SpellCastEventCode + NetworkedEventManifest.Offset);
   public EventScope Scope => EventScope.Cell;
   public Policy Policy => Policy.SubjectOwner;
 

@@ -14,7 +14,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class SpellReleaseCastEventContract : INetworkedEventContract<SpellReleaseCastEvent>
 {
-  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 37);
+  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.SpellReleaseCastEventCode + NetworkedEventManifest.Offset);
   public EventScope Scope => EventScope.Cell;
   public Policy Policy => Policy.SubjectOwner;
 

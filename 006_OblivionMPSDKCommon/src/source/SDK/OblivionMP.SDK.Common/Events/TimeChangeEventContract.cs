@@ -12,7 +12,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class TimeChangeEventContract : INetworkedEventContract<TimeChangeEvent>
 {
-  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 38);
+  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.TimeChangeEventCode + NetworkedEventManifest.Offset);
   public EventScope Scope => EventScope.Area;
   public Policy Policy => Policy.ServerAuthoritative;
 

@@ -12,7 +12,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class UndockEventContract : INetworkedEventContract<UndockEvent>
 {
-  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 39);
+  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.UndockEventCode + NetworkedEventManifest.Offset);
   public EventScope Scope => EventScope.Cell;
   public Policy Policy => Policy.SubjectOwner;
 

@@ -13,7 +13,7 @@ namespace OblivionMP.SDK.Common.Events;
 [EditorBrowsable(EditorBrowsableState.Never)]
 public sealed class WeatherChangeEventContract : INetworkedEventContract<WeatherChangeEvent>
 {
-  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.Offset + 40);
+  public RelayMessageCode Code => (RelayMessageCode)(NetworkedEventManifest.WeatherChangeEventCode + NetworkedEventManifest.Offset);
   public EventScope Scope => EventScope.Area;
   public Policy Policy => Policy.ServerAuthoritative;
 
