@@ -353,8 +353,8 @@ public struct CharacterIdentityComponent : IOwnershipBased, IMappingContext<Frif
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void WriteDelta(NetDataWriter writer)
     {
-        byte humbo = _dirtyMask;
-        writer.Put(humbo);
+        byte dirtyMask = _dirtyMask;
+        writer.Put(dirtyMask);
 
         if ((_dirtyMask & (1 << 0)) != 0)
             _name.Serialize(writer);
@@ -375,32 +375,32 @@ public struct CharacterIdentityComponent : IOwnershipBased, IMappingContext<Frif
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void ReadDelta(NetDataReader reader)
     {
-        byte humbo = reader.GetByte();
-        if ((humbo & (1 << 0)) != 0)
+        byte dirtyMask = reader.GetByte();
+        if ((dirtyMask & (1 << 0)) != 0)
         {
             var localName = new NativeString256();
             localName.Deserialize(reader);
             Name = localName;
         }
-        if ((humbo & (1 << 1)) != 0)
+        if ((dirtyMask & (1 << 1)) != 0)
         {
             var localRace = new FormId();
             localRace.Deserialize(reader);
             Race = localRace;
         }
-        if ((humbo & (1 << 2)) != 0)
+        if ((dirtyMask & (1 << 2)) != 0)
         {
             bool localIsFemale = false;
             localIsFemale = reader.GetByte() != 0;
             IsFemale = localIsFemale;
         }
-        if ((humbo & (1 << 3)) != 0)
+        if ((dirtyMask & (1 << 3)) != 0)
         {
             var localClass = new FormId();
             localClass.Deserialize(reader);
             Class = localClass;
         }
-        if ((humbo & (1 << 4)) != 0)
+        if ((dirtyMask & (1 << 4)) != 0)
         {
             var localBirthsign = new FormId();
             localBirthsign.Deserialize(reader);
@@ -411,8 +411,8 @@ public struct CharacterIdentityComponent : IOwnershipBased, IMappingContext<Frif
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void ReadDeltaTracking(NetDataReader reader, int id)
     {
-        byte humbo = reader.GetByte();
-        if ((humbo & (1 << 0)) != 0)
+        byte dirtyMask = reader.GetByte();
+        if ((dirtyMask & (1 << 0)) != 0)
         {
             if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).NameLastChanged ?? 0))
             {
@@ -427,7 +427,7 @@ public struct CharacterIdentityComponent : IOwnershipBased, IMappingContext<Frif
                 localName.Deserialize(reader);
             }
         }
-        if ((humbo & (1 << 1)) != 0)
+        if ((dirtyMask & (1 << 1)) != 0)
         {
             if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).RaceLastChanged ?? 0))
             {
@@ -442,7 +442,7 @@ public struct CharacterIdentityComponent : IOwnershipBased, IMappingContext<Frif
                 localRace.Deserialize(reader);
             }
         }
-        if ((humbo & (1 << 2)) != 0)
+        if ((dirtyMask & (1 << 2)) != 0)
         {
             if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).IsFemaleLastChanged ?? 0))
             {
@@ -457,7 +457,7 @@ public struct CharacterIdentityComponent : IOwnershipBased, IMappingContext<Frif
                 localIsFemale = reader.GetByte() != 0;
             }
         }
-        if ((humbo & (1 << 3)) != 0)
+        if ((dirtyMask & (1 << 3)) != 0)
         {
             if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).ClassLastChanged ?? 0))
             {
@@ -472,7 +472,7 @@ public struct CharacterIdentityComponent : IOwnershipBased, IMappingContext<Frif
                 localClass.Deserialize(reader);
             }
         }
-        if ((humbo & (1 << 4)) != 0)
+        if ((dirtyMask & (1 << 4)) != 0)
         {
             if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).BirthsignLastChanged ?? 0))
             {

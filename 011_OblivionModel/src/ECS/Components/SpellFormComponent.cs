@@ -176,7 +176,7 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
         ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).FlagsLastChanged = ComponentWriteContext.Current.LastObservedTime;
     }
 
-    [ThreadStatic] static NativeList<MagicEffectEntry> s_sh;
+    [ThreadStatic] static NativeList<MagicEffectEntry> _threadLocal0;
 
     private bool IsEffectsDirty() => (_dirtyMask & (1 << 3)) != 0;
 
@@ -267,11 +267,11 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
         }
     }
 
-    [ThreadStatic] static NativeList<MagicEffectEntry> s_sh_2;
-    [ThreadStatic] static NativeList<MagicEffectEntry> s_sh_3;
-    [ThreadStatic] static NativeList<MagicEffectEntry> s_sh_4;
-    [ThreadStatic] static NativeList<MagicEffectEntry> s_sh_5;
-    [ThreadStatic] static NativeList<MagicEffectEntry> s_sh_6;
+    [ThreadStatic] static NativeList<MagicEffectEntry> _threadLocal1;
+    [ThreadStatic] static NativeList<MagicEffectEntry> _threadLocal2;
+    [ThreadStatic] static NativeList<MagicEffectEntry> _threadLocal3;
+    [ThreadStatic] static NativeList<MagicEffectEntry> _threadLocal4;
+    [ThreadStatic] static NativeList<MagicEffectEntry> _threadLocal5;
 
     private void Effects_SetFromApi(NativeList<MagicEffectEntry> value, int id)
     {
@@ -338,26 +338,26 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
 
     public void Deserialize(NetDataReader reader)
     {
-        uint about_to_allocate_1 = default;
-        about_to_allocate_1 = reader.GetUInt();
-        MagickaCost = about_to_allocate_1;
-        SpellType about_to_allocate_2 = default;
-        about_to_allocate_2 = (SpellType)reader.GetInt();
-        SpellType = about_to_allocate_2;
-        byte about_to_allocate_3 = default;
-        about_to_allocate_3 = reader.GetByte();
-        Flags = about_to_allocate_3;
-        MagicEffectEntry about_to_allocate_4;
-        s_sh.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
+        uint magickaCost = default;
+        magickaCost = reader.GetUInt();
+        MagickaCost = magickaCost;
+        SpellType spellType = default;
+        spellType = (SpellType)reader.GetInt();
+        SpellType = spellType;
+        byte flags = default;
+        flags = reader.GetByte();
+        Flags = flags;
+        MagicEffectEntry effect;
+        _threadLocal0.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
         int _effectsCount = ReadEffectsCount(reader);
-        s_sh.Clear();
-        for (int about_to_allocate_5 = 0; about_to_allocate_5 < _effectsCount; about_to_allocate_5++)
+        _threadLocal0.Clear();
+        for (int i = 0; i < _effectsCount; i++)
         {
-            about_to_allocate_4 = default;
-            about_to_allocate_4.Deserialize(reader);
-            s_sh.Add(about_to_allocate_4);
+            effect = default;
+            effect.Deserialize(reader);
+            _threadLocal0.Add(effect);
         }
-        SetEffects(s_sh);
+        SetEffects(_threadLocal0);
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
@@ -366,9 +366,9 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
         bool applyValue = ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).MagickaCostLastChanged ?? 0);
         if (applyValue)
         {
-            uint about_to_allocate_1 = default;
-            about_to_allocate_1 = reader.GetUInt();
-            MagickaCost = about_to_allocate_1;
+            uint magickaCost = default;
+            magickaCost = reader.GetUInt();
+            MagickaCost = magickaCost;
             ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).MagickaCostLastChanged = ComponentWriteContext.Current.LastObservedTime;
         }
         else
@@ -378,9 +378,9 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
         applyValue = ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).SpellTypeLastChanged ?? 0);
         if (applyValue)
         {
-            SpellType about_to_allocate_2 = default;
-            about_to_allocate_2 = (SpellType)reader.GetInt();
-            SpellType = about_to_allocate_2;
+            SpellType spellType = default;
+            spellType = (SpellType)reader.GetInt();
+            SpellType = spellType;
             ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).SpellTypeLastChanged = ComponentWriteContext.Current.LastObservedTime;
         }
         else
@@ -390,9 +390,9 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
         applyValue = ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).FlagsLastChanged ?? 0);
         if (applyValue)
         {
-            byte about_to_allocate_3 = default;
-            about_to_allocate_3 = reader.GetByte();
-            Flags = about_to_allocate_3;
+            byte flags = default;
+            flags = reader.GetByte();
+            Flags = flags;
             ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).FlagsLastChanged = ComponentWriteContext.Current.LastObservedTime;
         }
         else
@@ -402,30 +402,30 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
         applyValue = ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).EffectsLastChanged ?? 0);
         if (applyValue)
         {
-            MagicEffectEntry about_to_allocate_4;
-            s_sh_2.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
+            MagicEffectEntry effect;
+            _threadLocal1.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
             int _effectsCount = ReadEffectsCount(reader);
-            s_sh_2.Clear();
-            for (int about_to_allocate_5 = 0; about_to_allocate_5 < _effectsCount; about_to_allocate_5++)
+            _threadLocal1.Clear();
+            for (int i = 0; i < _effectsCount; i++)
             {
-                about_to_allocate_4 = default;
-                about_to_allocate_4.Deserialize(reader);
-                s_sh_2.Add(about_to_allocate_4);
+                effect = default;
+                effect.Deserialize(reader);
+                _threadLocal1.Add(effect);
             }
-            SetEffects(s_sh_2);
+            SetEffects(_threadLocal1);
             ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).EffectsLastChanged = ComponentWriteContext.Current.LastObservedTime;
         }
         else
         {
-            MagicEffectEntry about_to_allocate_6;
-            s_sh_3.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
+            MagicEffectEntry effect;
+            _threadLocal2.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
             int _effectsCount = ReadEffectsCount(reader);
-            s_sh_3.Clear();
-            for (int about_to_allocate_7 = 0; about_to_allocate_7 < _effectsCount; about_to_allocate_7++)
+            _threadLocal2.Clear();
+            for (int i = 0; i < _effectsCount; i++)
             {
-                about_to_allocate_6 = default;
-                about_to_allocate_6.Deserialize(reader);
-                s_sh_3.Add(about_to_allocate_6);
+                effect = default;
+                effect.Deserialize(reader);
+                _threadLocal2.Add(effect);
             }
         }
     }
@@ -467,35 +467,35 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
         byte _localMask = reader.GetByte();
         if ((_localMask & (1 << 0)) != 0)
         {
-            uint about_to_allocate_1 = default;
-            about_to_allocate_1 = reader.GetUInt();
-            MagickaCost = about_to_allocate_1;
+            uint magickaCost = default;
+            magickaCost = reader.GetUInt();
+            MagickaCost = magickaCost;
         }
         if ((_localMask & (1 << 1)) != 0)
         {
-            SpellType about_to_allocate_2 = default;
-            about_to_allocate_2 = (SpellType)reader.GetInt();
-            SpellType = about_to_allocate_2;
+            SpellType spellType = default;
+            spellType = (SpellType)reader.GetInt();
+            SpellType = spellType;
         }
         if ((_localMask & (1 << 2)) != 0)
         {
-            byte about_to_allocate_3 = default;
-            about_to_allocate_3 = reader.GetByte();
-            Flags = about_to_allocate_3;
+            byte flags = default;
+            flags = reader.GetByte();
+            Flags = flags;
         }
         if ((_localMask & (1 << 3)) != 0)
         {
-            MagicEffectEntry about_to_allocate_4;
-            s_sh_4.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
+            MagicEffectEntry effect;
+            _threadLocal3.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
             int _effectsCount = ReadEffectsCount(reader);
-            s_sh_4.Clear();
-            for (int about_to_allocate_5 = 0; about_to_allocate_5 < _effectsCount; about_to_allocate_5++)
+            _threadLocal3.Clear();
+            for (int i = 0; i < _effectsCount; i++)
             {
-                about_to_allocate_4 = default;
-                about_to_allocate_4.Deserialize(reader);
-                s_sh_4.Add(about_to_allocate_4);
+                effect = default;
+                effect.Deserialize(reader);
+                _threadLocal3.Add(effect);
             }
-            SetEffects(s_sh_4);
+            SetEffects(_threadLocal3);
         }
     }
 
@@ -508,9 +508,9 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
             bool applyValue = ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).MagickaCostLastChanged ?? 0);
             if (applyValue)
             {
-                uint about_to_allocate_1 = default;
-                about_to_allocate_1 = reader.GetUInt();
-                MagickaCost = about_to_allocate_1;
+                uint magickaCost = default;
+                magickaCost = reader.GetUInt();
+                MagickaCost = magickaCost;
                 ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).MagickaCostLastChanged = ComponentWriteContext.Current.LastObservedTime;
             }
             else
@@ -523,9 +523,9 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
             bool applyValue = ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).SpellTypeLastChanged ?? 0);
             if (applyValue)
             {
-                SpellType about_to_allocate_2 = default;
-                about_to_allocate_2 = (SpellType)reader.GetInt();
-                SpellType = about_to_allocate_2;
+                SpellType spellType = default;
+                spellType = (SpellType)reader.GetInt();
+                SpellType = spellType;
                 ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).SpellTypeLastChanged = ComponentWriteContext.Current.LastObservedTime;
             }
             else
@@ -538,9 +538,9 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
             bool applyValue = ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).FlagsLastChanged ?? 0);
             if (applyValue)
             {
-                byte about_to_allocate_3 = default;
-                about_to_allocate_3 = reader.GetByte();
-                Flags = about_to_allocate_3;
+                byte flags = default;
+                flags = reader.GetByte();
+                Flags = flags;
                 ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).FlagsLastChanged = ComponentWriteContext.Current.LastObservedTime;
             }
             else
@@ -553,30 +553,30 @@ public struct SpellFormComponent : IOwnershipBased, IMappingContext<Friflo.Engin
             bool applyValue = ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).EffectsLastChanged ?? 0);
             if (applyValue)
             {
-                MagicEffectEntry about_to_allocate_4;
-                s_sh_5.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
+                MagicEffectEntry effect;
+                _threadLocal4.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
                 int _effectsCount = ReadEffectsCount(reader);
-                s_sh_5.Clear();
-                for (int about_to_allocate_5 = 0; about_to_allocate_5 < _effectsCount; about_to_allocate_5++)
+                _threadLocal4.Clear();
+                for (int i = 0; i < _effectsCount; i++)
                 {
-                    about_to_allocate_4 = default;
-                    about_to_allocate_4.Deserialize(reader);
-                    s_sh_5.Add(about_to_allocate_4);
+                    effect = default;
+                    effect.Deserialize(reader);
+                    _threadLocal4.Add(effect);
                 }
-                SetEffects(s_sh_5);
+                SetEffects(_threadLocal4);
                 ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).EffectsLastChanged = ComponentWriteContext.Current.LastObservedTime;
             }
             else
             {
-                MagicEffectEntry about_to_allocate_6;
-                s_sh_6.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
+                MagicEffectEntry effect;
+                _threadLocal5.TryCreate(AllocatorKind.Persistent, NativeLogLevel.Off);
                 int _effectsCount = ReadEffectsCount(reader);
-                s_sh_6.Clear();
-                for (int about_to_allocate_7 = 0; about_to_allocate_7 < _effectsCount; about_to_allocate_7++)
+                _threadLocal5.Clear();
+                for (int i = 0; i < _effectsCount; i++)
                 {
-                    about_to_allocate_6 = default;
-                    about_to_allocate_6.Deserialize(reader);
-                    s_sh_6.Add(about_to_allocate_6);
+                    effect = default;
+                    effect.Deserialize(reader);
+                    _threadLocal5.Add(effect);
                 }
             }
         }

@@ -352,15 +352,15 @@ internal partial class CellActorSyncSystem : QuerySystem<RefIdComponent, LocalSy
                 throw new ArgumentOutOfRangeException(nameof(lookup), lookup, "Unhandled dynamic form lookup result.");
         }
 
-        ref TransformComponent transfromComp = ref entity.GetComponent<TransformComponent>();
+        ref TransformComponent transformComp = ref entity.GetComponent<TransformComponent>();
         ushort level = entity.TryGetComponent<LevelComponent>(out LevelComponent levelComp) ? levelComp.Level : (ushort)0;
 
         // Entities without a stack count spawn a single instance.
         int count = entity.TryGetComponent<StackCountComponent>(out StackCountComponent countComp) ? countComp.Count : 1;
 
-        _entityActorState.StartSpawnEntityActor(entity, formId, count, transfromComp.Position, transfromComp.Rotation, level);
+        _entityActorState.StartSpawnEntityActor(entity, formId, count, transformComp.Position, transformComp.Rotation, level);
 
-        transfromComp.ClearApiFlag();
+        transformComp.ClearApiFlag();
     }
 
     private static uint GetLocalRefId(Entity entity)

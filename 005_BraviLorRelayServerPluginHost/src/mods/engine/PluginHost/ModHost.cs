@@ -93,13 +93,13 @@ public static unsafe class ModHost
         var logger = _services.Resolve<ILogger>();
         logger.LogInformation("Mod host pre-initializing");
         
-        var modComponentRegistry = new ModComponentManager();
+        var modComponentManager = new ModComponentManager();
         var serverSideSettings = ServerSideSettings.ServerSide(); // Only Server mods for now. 
-        var componentRegistry = new ModComponentRegistry(initParams.AotPointers, modComponentRegistry, logger);
+        var componentRegistry = new ModComponentRegistry(initParams.AotPointers, modComponentManager, logger);
         var modChangeComponentRegistration = new ModChangeComponentRegistration(serverSideSettings);
         modChangeComponentRegistration.Register(componentRegistry);
         
-        _services.RegisterSingleton(modComponentRegistry);
+        _services.RegisterSingleton(modComponentManager);
         _services.RegisterSingleton(serverSideSettings);
         _services.RegisterSingleton(componentRegistry);
         

@@ -40,7 +40,7 @@ internal partial class CellDiscoveryManager(
     /// Refs to drop from <see cref="_unmappedCandidates"/> after a pass.
     /// Reused across passes.
     /// </summary>
-    private readonly List<uint> _mappedSinceLastPass = [];
+    private readonly List<uint> _candidatesToDrop = [];
     /// <summary>How long an unmapped actor must persist before we report it.</summary>
     private static readonly TimeSpan UnmappedGrace = TimeSpan.FromSeconds(5);
 
@@ -109,20 +109,20 @@ internal partial class CellDiscoveryManager(
         {
             // Collect the refs to drop first; the dictionary can't be changed
             // while it is being enumerated.
-            foreach (var (refId, firstSeen) in _unmappedCandidates)
+            foreach (var (refId, deadline) in _unmappedCandidates)
             {
                 if (refIdsWithEntities.Contains(refId))
-                    _mappedSinceLastPass.Add(refId);
-                else if (now >= firstSeen)
+                    _candidatesToDrop.Add(refId);
+                else if (now >= deadline)
                 {
-                    _mappedSinceLastPass.Add(refId);
+                    _candidatesToDrop.Add(refId);
                     overdue ??= [];
                     overdue.Add(refId);
                 }
             }
-            foreach (var refId in _mappedSinceLastPass)
+            foreach (var refId in _candidatesToDrop)
                 _unmappedCandidates.Remove(refId);
-            _mappedSinceLastPass.Clear();
+            _candidatesToDrop.Clear();
         }
 
         if (overdue == null || _clientState.CurrentAreaId is not { } areaId) return;

@@ -16,7 +16,7 @@ namespace OblivionMpCSharpMod.ECS.Systems
     {
         private OblivionMpEventBus _eventBus = null!;
         private ClientOwnershipManager _clientOwnershipManager = null!;
-        private LocalPlayerCellTrackingSystem _activeCellTracking = null!;
+        private LocalPlayerCellTrackingSystem _localPlayerCellTracking = null!;
         private DynamicFormRegistry _dynamicFormRegistry = null!;
         private ILogger _logger = null!;
 
@@ -27,7 +27,7 @@ namespace OblivionMpCSharpMod.ECS.Systems
             _eventBus = eventBus;
             _clientOwnershipManager = clientOwnershipManager;
             _entityActorState = entityActorState;
-            _activeCellTracking = localPlayerCellTrackingSystem;
+            _localPlayerCellTracking = localPlayerCellTrackingSystem;
             _dynamicFormRegistry = dynamicFormRegistry;
             _logger = logger;
         }
@@ -61,7 +61,7 @@ namespace OblivionMpCSharpMod.ECS.Systems
                 return;
             }
 
-            bool inActiveCell = _activeCellTracking.IsInActiveCell(parentCellComp.Kind, parentCellComp.X,
+            bool inActiveCell = _localPlayerCellTracking.IsInActiveCell(parentCellComp.Kind, parentCellComp.X,
                 parentCellComp.Y);
             var isDespawned = _entityActorState.GetEntityStatus(entity) ==
                               OblivionMpEntityActorState.StatusKind.Despawned;

@@ -172,8 +172,8 @@ if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Cur
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void WriteDelta(NetDataWriter writer) {
-byte _df = _dirtyMask;
-writer.Put(_df);
+byte dirtyMask = _dirtyMask;
+writer.Put(dirtyMask);
 if ((_dirtyMask & 1) != 0) {
 _weatherFormId.Serialize(writer);
 }
@@ -186,11 +186,11 @@ writer.Put(_transitionRatio);
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void ReadDelta(NetDataReader reader) {
-byte _df = reader.GetByte();
-if ((_df & 1) != 0) {
+byte dirtyMask = reader.GetByte();
+if ((dirtyMask & 1) != 0) {
 { var _tmp = new FormId(); _tmp.Deserialize(reader); WeatherFormId = _tmp; };
 }
-if ((_df & 2) != 0) {
+if ((dirtyMask & 2) != 0) {
 { var _tmp = 0f; _tmp = reader.GetFloat(); TransitionRatio = _tmp; };
 }
     }
@@ -199,8 +199,8 @@ if ((_df & 2) != 0) {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void ReadDeltaTracking(NetDataReader reader, int id) {
-byte _df = reader.GetByte();
-if ((_df & 1) != 0) {
+byte dirtyMask = reader.GetByte();
+if ((dirtyMask & 1) != 0) {
 if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).WeatherFormIdLastChanged ?? 0)) {
                 { var _tmp = new FormId(); _tmp.Deserialize(reader); WeatherFormId = _tmp; };
                 if (ComponentWriteContext.Current.ConflictResolver != null) {
@@ -210,7 +210,7 @@ if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Cur
                 { var _tmp = new FormId(); _tmp.Deserialize(reader); }
             }
 }
-if ((_df & 2) != 0) {
+if ((dirtyMask & 2) != 0) {
 if (ComponentWriteContext.Current.LastObservedTime >= (ComponentWriteContext.Current.ConflictResolver?.GetChangeComponent<ChangeComponent>(id).TransitionRatioLastChanged ?? 0)) {
                 { var _tmp = 0f; _tmp = reader.GetFloat(); TransitionRatio = _tmp; };
                 if (ComponentWriteContext.Current.ConflictResolver != null) {

@@ -2,7 +2,7 @@ using DryIoc;
 
 namespace OblivionMpCSharpMod;
 
-internal static class DryDocExtensions
+internal static class DryIocExtensions
 {
     public static void RegisterReused<TService, TImpl>(this IContainer container) where TImpl : TService
     {
