@@ -105,7 +105,7 @@ internal class ModLoader
             {
                 if (ModEntryRegistry.Declares(assembly))
                 {
-                    ServerSdk.RegisterComponents((IComponentRegistry)_componentRegistry);
+                    ServerSdk.RegisterComponents(_componentRegistry);
                     _entryMods.Add((assembly, package.ServerDirectory));
                     _logger.LogInformation("Registered components from {Assembly}", assembly.GetName().Name);
                 }
@@ -134,7 +134,7 @@ internal class ModLoader
             try
             {
                 var entry = ModEntryRegistry.Init(assembly, services, directory);
-                _logger.LogInformation("Initialized mod: {ModType}", ((object?)entry)?.GetType().FullName);
+                _logger.LogInformation("Initialized mod: {ModType}", entry?.GetType().FullName);
             }
             catch (Exception ex)
             {
@@ -225,7 +225,7 @@ internal class ModLoader
             {
                 var code = (ushort)((int)(RelayMessageCode)field.GetValue(null)! + offset);
                 var name = field.Name;
-                return ((RelayMessageCode)(int)code, name.Substring(0, name.Length - CodeSuffix.Length) + " (" + id + ")");
+                return ((RelayMessageCode)code, name.Substring(0, name.Length - CodeSuffix.Length) + " (" + id + ")");
             })
             .ToList();
 

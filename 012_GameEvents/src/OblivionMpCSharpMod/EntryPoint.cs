@@ -63,9 +63,7 @@ public static class EntryPoint
             {
                 throw new InvalidOperationException("Tracking is set up on the C++ side, but it is not set up on the C# side. Incompatible memory layouts will cause crashes!");
             }
-            AllocatorKind allocatorKind = AllocatorKind.Persistent;
-
-            NativeTrackerRepo.Init(nativeTracker, allocatorKind);
+            NativeTrackerRepo.Init(nativeTracker, AllocatorKind.Persistent);
         }
         catch (Exception e)
         {
@@ -894,7 +892,7 @@ public static class EntryPoint
         else if (result.Return.Type == SnippetType.WString)
         {
             poll.HasReturn = 1;
-            poll.Return.Type = 5;
+            poll.Return.Type = (byte)SnippetType.WString;
             unsafe
             {
                 fixed (byte* dest = poll.ReturnStr)

@@ -74,7 +74,7 @@ public static class NetSerializationExtensions
 
         byte count = reader.GetByte();
         NativeStringWireForm form = (NativeStringWireForm)reader.GetByte();
-        if ((byte)form > (byte)NativeStringWireForm.WideAsAscii) throw new InvalidOperationException($"Unknown {type} form {(byte)form}");
+        if (form > NativeStringWireForm.WideAsAscii) throw new InvalidOperationException($"Unknown {type} form {(byte)form}");
 
         // An ascii string widens as it is read
         int length = form == NativeStringWireForm.WideAsAscii ? count * 2 : count;

@@ -59,8 +59,7 @@ namespace BraviLor.SDK.Server.Entities
 			{
 				get
 				{
-					var value = new T { Handle = new EntityHandle(_buffer[_index], _api) };
-					return value;
+					return new T { Handle = new EntityHandle(_buffer[_index], _api) };
 				}
 			}
 

@@ -61,9 +61,9 @@ internal static class PageProtocol
     public static unsafe void Write(nint region, long requestId, PayloadKind kind, string name, ReadOnlySpan<byte> payload)
     {
         // Encodes the name in place, with no intermediate byte[].
-        int written = Encoding.UTF8.GetBytes(name, new Span<byte>((void*)((byte*)region + HeaderSize), MaxNameBytes));
+        int written = Encoding.UTF8.GetBytes(name, new Span<byte>((byte*)region + HeaderSize, MaxNameBytes));
         *(Header*)region = new Header { RequestId = requestId, Kind = (int)kind, NameLength = written };
-        payload.CopyTo(new Span<byte>((void*)((byte*)region + PayloadOffset(written)), payload.Length));
+        payload.CopyTo(new Span<byte>((byte*)region + PayloadOffset(written), payload.Length));
     }
 
     /// <summary>
@@ -82,8 +82,8 @@ internal static class PageProtocol
         if (nameLength <= 0 || nameLength > MaxNameBytes) return false;
         if ((nuint)PayloadOffset(nameLength) > size) return false;
 
-        name = new ReadOnlySpan<byte>((void*)((byte*)region + HeaderSize), nameLength);
-        payload = new ReadOnlySpan<byte>((void*)((byte*)region + PayloadOffset(nameLength)),
+        name = new ReadOnlySpan<byte>((byte*)region + HeaderSize, nameLength);
+        payload = new ReadOnlySpan<byte>((byte*)region + PayloadOffset(nameLength),
             (int)((nint)size - PayloadOffset(nameLength)));
         return true;
     }

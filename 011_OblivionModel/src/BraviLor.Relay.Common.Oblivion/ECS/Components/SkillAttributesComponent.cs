@@ -44,9 +44,9 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
 
   private void SetAttributeDirty()
   {
-    this._dirtyMask |= (byte) 1;
+    this._dirtyMask |= 1;
     if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
-      this._apiMask |= (byte) 1;
+      this._apiMask |= 1;
   }
 
   public NativeDictionary<byte, float, ByteHash>.ReadOnly GetAttribute() => this._attribute.AsReadOnly();
@@ -57,10 +57,10 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
       return;
     this._attribute.TryCreate(AllocatorKind.Temp);
     this._attribute.Assign<NativeDictionary<byte, float, ByteHash>>(value);
-    this._dirtyMask |= (byte) 1;
+    this._dirtyMask |= 1;
     if (!ComponentWriteContext.Current.AutoMarkApiOnWrite)
       return;
-    this._apiMask |= (byte) 1;
+    this._apiMask |= 1;
   }
 
   public int AttributeCount => this._attribute.Count;
@@ -69,10 +69,10 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
   {
     if (!this._attribute.TrySet<float>(key, value))
       return;
-    this._dirtyMask |= (byte) 1;
+    this._dirtyMask |= 1;
     if (!ComponentWriteContext.Current.AutoMarkApiOnWrite)
       return;
-    this._apiMask |= (byte) 1;
+    this._apiMask |= 1;
   }
 
   public bool ContainsAttributeKey(in byte key) => this._attribute.ContainsKey(key);
@@ -90,27 +90,27 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
   public bool AddAttribute(in byte key, in float value)
   {
     bool flag = this._attribute.Add(key, value);
-    this._dirtyMask |= (byte) 1;
+    this._dirtyMask |= 1;
     if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
-      this._apiMask |= (byte) 1;
+      this._apiMask |= 1;
     return flag;
   }
 
   public void ClearAttribute()
   {
     this._attribute.Clear();
-    this._dirtyMask |= (byte) 1;
+    this._dirtyMask |= 1;
     if (!ComponentWriteContext.Current.AutoMarkApiOnWrite)
       return;
-    this._apiMask |= (byte) 1;
+    this._apiMask |= 1;
   }
 
   public bool RemoveAttribute(in byte key)
   {
     bool flag = this._attribute.Remove(key);
-    this._dirtyMask |= (byte) 1;
+    this._dirtyMask |= 1;
     if (ComponentWriteContext.Current.AutoMarkApiOnWrite)
-      this._apiMask |= (byte) 1;
+      this._apiMask |= 1;
     return flag;
   }
 
@@ -120,8 +120,8 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
     {
       this._attribute.TryCreate(AllocatorKind.Temp);
       this._attribute.Assign<NativeDictionary<byte, float, ByteHash>>(value);
-      this._dirtyMask |= (byte) 1;
-      this._apiMask |= (byte) 1;
+      this._dirtyMask |= 1;
+      this._apiMask |= 1;
     }
     IChangeTrackingStore conflictResolver = ComponentWriteContext.Current.ConflictResolver;
     if (conflictResolver == null)
@@ -140,14 +140,14 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   [EditorBrowsable(EditorBrowsableState.Never)]
-  public void ClearApiFlag() => this._apiMask = (byte) 0;
+  public void ClearApiFlag() => this._apiMask = 0;
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   [EditorBrowsable(EditorBrowsableState.Never)]
   public void ClearApiFlag(int field) => this._apiMask &= (byte) ~(1 << field);
 
   [EditorBrowsable(EditorBrowsableState.Never)]
-  public readonly bool ChangedFromApi => this._apiMask != (byte) 0;
+  public readonly bool ChangedFromApi => this._apiMask != 0;
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   [EditorBrowsable(EditorBrowsableState.Never)]
@@ -155,31 +155,31 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   [EditorBrowsable(EditorBrowsableState.Never)]
-  public void MarkAllChangedFromApi() => this._apiMask = (byte) 1;
+  public void MarkAllChangedFromApi() => this._apiMask = 1;
 
   public void Serialize(NetDataWriter writer)
   {
-    int num1 = this._attribute.IsCreated ? this._attribute.Count : 0;
-    writer.Put(num1);
-    if (num1 <= 0)
+    int count = this._attribute.IsCreated ? this._attribute.Count : 0;
+    writer.Put(count);
+    if (count <= 0)
       return;
     foreach (KeyValuePair<byte, float> keyValuePair in this._attribute)
     {
       byte key = keyValuePair.Key;
-      float local = keyValuePair.Value;
+      float value = keyValuePair.Value;
       writer.Put(key);
-      writer.Put(local);
+      writer.Put(value);
     }
   }
 
   public void Deserialize(NetDataReader reader)
   {
     _threadLocal0.TryCreate(AllocatorKind.Temp);
-    int num1 = reader.GetInt();
+    int count = reader.GetInt();
     _threadLocal0.Clear();
-    for (int index1 = 0; index1 < num1; ++index1)
+    for (int i = 0; i < count; ++i)
     {
-      byte key = (byte) 0;
+      byte key = 0;
       float value = 0.0f;
       key = reader.GetByte();
       value = reader.GetFloat();
@@ -193,15 +193,15 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
   {
     uint lastObservedTime = ComponentWriteContext.Current.LastObservedTime;
     IChangeTrackingStore conflictResolver = ComponentWriteContext.Current.ConflictResolver;
-    uint num1 = conflictResolver != null ? conflictResolver.GetChangeComponent<ChangeComponent>(id).AttributeLastChanged : 0U;
-    if (lastObservedTime >= num1)
+    uint lastChanged = conflictResolver != null ? conflictResolver.GetChangeComponent<ChangeComponent>(id).AttributeLastChanged : 0U;
+    if (lastObservedTime >= lastChanged)
     {
       _threadLocal1.TryCreate(AllocatorKind.Temp);
-      int num2 = reader.GetInt();
+      int count = reader.GetInt();
       _threadLocal1.Clear();
-      for (int index1 = 0; index1 < num2; ++index1)
+      for (int i = 0; i < count; ++i)
       {
-        byte key = (byte) 0;
+        byte key = 0;
         float value = 0.0f;
         key = reader.GetByte();
         value = reader.GetFloat();
@@ -216,11 +216,11 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
     else
     {
       _threadLocal2.TryCreate(AllocatorKind.Temp);
-      int num3 = reader.GetInt();
+      int count = reader.GetInt();
       _threadLocal2.Clear();
-      for (int index2 = 0; index2 < num3; ++index2)
+      for (int i = 0; i < count; ++i)
       {
-        byte key = (byte) 0;
+        byte key = 0;
         float value = 0.0f;
         key = reader.GetByte();
         value = reader.GetFloat();
@@ -236,16 +236,16 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
     writer.Put(dirtyMask);
     if (((int) this._dirtyMask & 1) == 0)
       return;
-    int num1 = this._attribute.IsCreated ? this._attribute.Count : 0;
-    writer.Put(num1);
-    if (num1 <= 0)
+    int count = this._attribute.IsCreated ? this._attribute.Count : 0;
+    writer.Put(count);
+    if (count <= 0)
       return;
     foreach (KeyValuePair<byte, float> keyValuePair in this._attribute)
     {
       byte key = keyValuePair.Key;
-      float local = keyValuePair.Value;
+      float value = keyValuePair.Value;
       writer.Put(key);
-      writer.Put(local);
+      writer.Put(value);
     }
   }
 
@@ -255,11 +255,11 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
     if (((int) reader.GetByte() & 1) == 0)
       return;
     _threadLocal3.TryCreate(AllocatorKind.Temp);
-    int num1 = reader.GetInt();
+    int count = reader.GetInt();
     _threadLocal3.Clear();
-    for (int index1 = 0; index1 < num1; ++index1)
+    for (int i = 0; i < count; ++i)
     {
-      byte key = (byte) 0;
+      byte key = 0;
       float value = 0.0f;
       key = reader.GetByte();
       value = reader.GetFloat();
@@ -275,15 +275,15 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
       return;
     uint lastObservedTime = ComponentWriteContext.Current.LastObservedTime;
     IChangeTrackingStore conflictResolver = ComponentWriteContext.Current.ConflictResolver;
-    uint num1 = conflictResolver != null ? conflictResolver.GetChangeComponent<ChangeComponent>(id).AttributeLastChanged : 0U;
-    if (lastObservedTime >= num1)
+    uint lastChanged = conflictResolver != null ? conflictResolver.GetChangeComponent<ChangeComponent>(id).AttributeLastChanged : 0U;
+    if (lastObservedTime >= lastChanged)
     {
       _threadLocal4.TryCreate(AllocatorKind.Temp);
-      int num2 = reader.GetInt();
+      int count = reader.GetInt();
       _threadLocal4.Clear();
-      for (int index1 = 0; index1 < num2; ++index1)
+      for (int i = 0; i < count; ++i)
       {
-        byte key = (byte) 0;
+        byte key = 0;
         float value = 0.0f;
         key = reader.GetByte();
         value = reader.GetFloat();
@@ -298,11 +298,11 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
     else
     {
       _threadLocal5.TryCreate(AllocatorKind.Temp);
-      int num3 = reader.GetInt();
+      int count = reader.GetInt();
       _threadLocal5.Clear();
-      for (int index2 = 0; index2 < num3; ++index2)
+      for (int i = 0; i < count; ++i)
       {
-        byte key = (byte) 0;
+        byte key = 0;
         float value = 0.0f;
         key = reader.GetByte();
         value = reader.GetFloat();
@@ -313,10 +313,10 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   [EditorBrowsable(EditorBrowsableState.Never)]
-  public void ClearDirty() => this._dirtyMask = (byte) 0;
+  public void ClearDirty() => this._dirtyMask = 0;
 
   [EditorBrowsable(EditorBrowsableState.Never)]
-  public bool IsDirty => this._dirtyMask != (byte) 0;
+  public bool IsDirty => this._dirtyMask != 0;
 
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   [EditorBrowsable(EditorBrowsableState.Never)]
@@ -354,19 +354,19 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
   {
     writer.BeginObject();
     writer.Name("Attribute");
-    int num1 = this._attribute.IsCreated ? this._attribute.Count : 0;
-    writer.BeginArray(num1);
-    if (num1 > 0)
+    int count = this._attribute.IsCreated ? this._attribute.Count : 0;
+    writer.BeginArray(count);
+    if (count > 0)
     {
       foreach (KeyValuePair<byte, float> keyValuePair in this._attribute)
       {
         byte key = keyValuePair.Key;
-        float local = keyValuePair.Value;
+        float value = keyValuePair.Value;
         writer.BeginObject();
         writer.Name("k");
         writer.Write(key);
         writer.Name("v");
-        writer.Write(local);
+        writer.Write(value);
         writer.EndObject();
       }
     }
@@ -385,7 +385,7 @@ public partial struct SkillAttributesComponent : IOwnershipBased, IMappingContex
       while (reader.HasMoreElements())
       {
         reader.BeginObject();
-        byte key = (byte) 0;
+        byte key = 0;
         float value = 0.0f;
         reader.Name("k");
         key = reader.ReadByte();

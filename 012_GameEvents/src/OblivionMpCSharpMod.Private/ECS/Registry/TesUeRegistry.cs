@@ -38,7 +38,7 @@ internal partial class TesUeRegistry
         try
         {
             GCHandle handle = GCHandle.FromIntPtr(registryPtr);
-            return (uint)((TesUeRegistry)handle.Target!).FindBaseId(refId);
+            return ((TesUeRegistry)handle.Target!).FindBaseId(refId);
         }
         catch (Exception exception)
         {

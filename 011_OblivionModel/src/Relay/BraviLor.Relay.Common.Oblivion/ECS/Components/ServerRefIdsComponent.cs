@@ -155,7 +155,7 @@ private uint _nextServerRefId; // Auto-tracking field
 	}
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public void ClearDirty() => _dirtyMask = (byte)0;
+	public void ClearDirty() => _dirtyMask = 0;
 
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public bool IsDirty => _dirtyMask != 0;
