@@ -75,7 +75,7 @@ public class EventHandlersTests(Host host)
     }
 
     [Fact]
-    public void Ref_state_changes_apply_to_a_known_ref_and_are_refused_for_an_unknown_one()
+    public void Ref_state_changes_apply_to_a_known_ref_script_variables_merging_by_id_and_are_refused_for_an_unknown_one()
     {
         var cell = host.Cell(21, 1, master: 1);
         var chest = host.Run(() =>
@@ -89,6 +89,10 @@ public class EventHandlersTests(Host host)
         Raise(PlayerId.Server, new PresenceChangeEvent { RefId = 0x9199, Flag = PresenceFlag.Disabled, Value = true });
 
         Assert.True(chest.As<Presence>().IsDisabled);
+
+        Raise(PlayerId.Server, new ScriptVariablesChangeEvent { RefId = 0x9101, Variables = new() { RollIndex = 1, Variables = [new(1, 10), new(2, 20)] } });
+        Raise(PlayerId.Server, new ScriptVariablesChangeEvent { RefId = 0x9101, Variables = new() { RollIndex = 2, Variables = [new(2, 25)] } });
+        Assert.Equal([new ScriptVariable(1, 10), new ScriptVariable(2, 25)], host.Run(() => chest.As<ScriptVariables>().GetVariables().ToArray()));
     }
 
     [Fact]

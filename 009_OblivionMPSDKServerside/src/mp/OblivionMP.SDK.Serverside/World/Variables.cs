@@ -73,9 +73,10 @@ internal sealed class Variables : IService
             return;
         }
 
+        var merged = Normalize([.. refVars.GetVariables(), .. data.Variables]);
         refVars.ClearVariables();
 
-        foreach (var variable in Normalize(data.Variables))
+        foreach (var variable in merged)
         {
             var added = variable;
             refVars.AddVariables(ref added);
