@@ -18,7 +18,7 @@ namespace OblivionMp.Quests.Serverside.Projection;
 /// <summary>
 /// Projects quest state into replicated dialogue topics. Runs after quest state.
 /// </summary>
-public class DialogueProjectionSystem : ModSystemBase
+internal class DialogueProjectionSystem : ModSystemBase
 {
     private readonly EcsApi _ecs;
     private readonly QuestCatalog _quests;

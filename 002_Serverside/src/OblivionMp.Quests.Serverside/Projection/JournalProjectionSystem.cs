@@ -18,7 +18,7 @@ namespace OblivionMp.Quests.Serverside.Projection;
 /// <summary>
 /// Projects quest state into each player's journal component. Runs after quest state.
 /// </summary>
-public class JournalProjectionSystem : ModSystemBase
+internal class JournalProjectionSystem : ModSystemBase
 {
     private readonly EcsApi _ecs;
     private readonly QuestCatalog _quests;

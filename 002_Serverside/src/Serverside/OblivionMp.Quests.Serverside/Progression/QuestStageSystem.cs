@@ -14,7 +14,7 @@ namespace OblivionMp.Quests.Serverside.Progression;
 /// Drives the quest instances forward: it watches each stage's objectives and, as one of
 /// them fails, fails the quest; as every one of them completes, it runs the stage's own
 /// completion handler, then opens the next stage or completes the quest
-public class QuestStageSystem : ModSystemBase
+internal class QuestStageSystem : ModSystemBase
 {
     /// An objective of a running stage, keyed by its entity
     private readonly record struct StageObjective(int EntityId, ObjectivePhase Phase);
