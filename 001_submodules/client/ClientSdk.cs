@@ -26,6 +26,7 @@ public static class ClientSdk
     /// <summary>Registers the SDK's client services: loggers, offset providers, entities and the networked event seams.</summary>
     public static void RegisterBraviLorSdk(this DependencyContainerBase services)
     {
+        RpcHandlerRegistry.HostSide = RpcSide.Client;
         var container = services.Container;
         container.Register(typeof(ILogger<>), typeof(Logger<>));
         container.Register<RpcOffsetProvider>(serviceKey: OffsetProviderKey.Server);
